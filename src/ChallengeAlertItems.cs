@@ -184,7 +184,7 @@ public class ChallengeAlertItems : MonoBehaviour
 			{
 				// With no connection the popup is shown, but the code still falls through to the
 				// setup below.
-				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", 0);
 				MainMenuUI.instance.isFromChallengeAlerts = false;
 			}
 			MainMenuUI.instance.mpScript.BettingAssets.SetActive(false);
@@ -359,12 +359,12 @@ public class ChallengeAlertItems : MonoBehaviour
 			{
 				MainMenuUI.instance.isFromChallengeAlerts = false;
 				this.challengeText = jNode["PushNotificationSend"]["message"];
-				MainMenuUI.instance.obj_PopUp.ShowThePopup(this.challengeText, false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup(this.challengeText, 0);
 			}
 			else
 			{
 				MainMenuUI.instance.isFromChallengeAlerts = false;
-				MainMenuUI.instance.obj_PopUp.ShowThePopup("Connection Error!!!", false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup("Connection Error!!!", 0);
 			}
 		}
 		yield break;
@@ -448,12 +448,12 @@ public class ChallengeAlertItems : MonoBehaviour
 			{
 				MainMenuUI.instance.isFromChallengeAlerts = false;
 				this.challengeText = jNode["PushNotificationSend"]["message"];
-				MainMenuUI.instance.obj_PopUp.ShowThePopup(this.challengeText, false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup(this.challengeText, 0);
 			}
 			else
 			{
 				MainMenuUI.instance.isFromChallengeAlerts = false;
-				MainMenuUI.instance.obj_PopUp.ShowThePopup("Connection Error!!!", false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup("Connection Error!!!", 0);
 			}
 		}
 		yield break;

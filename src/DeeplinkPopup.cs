@@ -1,4 +1,3 @@
-using GreedyGames.Ads;
 using UnityEngine;
 
 /// <summary>
@@ -169,7 +168,7 @@ public class DeeplinkPopup : MonoBehaviour
 			}
 			else
 			{
-				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", 0);
 			}
 		}
 		else if (this.Mode == "6")
@@ -189,7 +188,7 @@ public class DeeplinkPopup : MonoBehaviour
 			}
 			else
 			{
-				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", 0);
 			}
 		}
 		else if (this.Mode == "7")
@@ -204,12 +203,12 @@ public class DeeplinkPopup : MonoBehaviour
 				}
 				else
 				{
-					MainMenuUI.instance.obj_PopUp.ShowThePopup("Sign in to access these features!", false);
+					MainMenuUI.instance.obj_PopUp.ShowThePopup("Sign in to access these features!", 0);
 				}
 			}
 			else
 			{
-				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", false);
+				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", 0);
 			}
 		}
 		else if (this.Mode == "8")

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Kakera;
 using System;
-using Photon;
 using DG.Tweening;
 
 public partial class GameController : MonoBehaviour {

@@ -5,11 +5,8 @@ using System;
 using Facebook.Unity;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
-using Photon;
 using Firebase.Analytics;
-using MobileNativePopups;
 using Firebase.Messaging;
-using P31.RestKit;
 
 public partial class GameController : MonoBehaviour
 {

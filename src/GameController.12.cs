@@ -4,75 +4,10 @@ using Types = System.Collections.Generic.Dictionary<string, object>;
 
 public partial class GameController : MonoBehaviour
 {
-    public bool text;
     /// <summary>
     /// When true, the next penalty skips its notice. Each penalty method clears it.
     /// </summary>
     public bool newToast = true;
-    public int FreestyleUserPts;
-    public int FreestyleAIPts;
-    
-
-    int noOfPocketedWhiteCoins = 0;
-    int noOfPocketedBlackCoins = 0;
-
-    public int noOfPocketedWhiteCoinsnew = 0;
-    public int noOfPocketedBlackCoinsnew = 0;
-
-    public int noOfPocketedWhiteCoinsUser = 0;
-    public int noOfPocketedBlackCoinsUser = 0;
-
-    public int noOfPocketedWhiteCoinsAI = 0;
-    public int noOfPocketedBlackCoinsAI = 0;
-
-
-    /// <summary>
-    /// These are FreeStyle-only counts. They index pocketedUserCoinArray and pocketedAICoinArray in
-    /// the same way the shared counts index the shared arrays.
-    /// </summary>
-    private int noOfPocketedFreeStyleCoinsByUser = 0;
-    private int noOfPocketedFreeStyleCoinsByAI = 0;
-
-    public GameObject striker;
-    public bool queenCoveringShot = false;
-    public MainMenuUI ObjMainMenu;
-
-    int tempCheck = 0;
-
-    #region COIN PANCLE IN UI
-    public CoinInfo[] coin;
-    #endregion
-
-    #region POCKETED_UPDATED_POSITIONS_ARRAY
-
-    /// <summary>
-    /// Coins are stored in pocket order, and each coin's menuPosition matches its index, so entries
-    /// from index 0 up to the count minus one are filled.
-    /// </summary>
-    private CoinInfo[] pocketedWhiteCoinsArray;   //The array of all pocketed white coins as per their positions in the circle.
-    private CoinInfo[] pocketedBlackCoinsArray;   //The array of all pocketed black coins as per their positions in the circle.
-    private CoinInfo[] pocketedUserCoinArray;
-    private CoinInfo[] pocketedAICoinArray;
-    #endregion
-
-    #region STRIKEBY_USERCOIN_COMPUTERCOIN_VARIABLE
-    /// <summary>
-    /// This is compared to "user" and "computer" to pick whose counts and arrays a penalty uses.
-    /// </summary>
-    public string strikeBy = "user"; //Variable to know who has taken the strike.
-    public string userCoin = "white"; //Variable to know which coin belongs to the user.
-    public string computerCoin = "black"; //Variable to know which coin belongs to the computer.
-    #endregion
-
-    /// <summary>
-    /// Indexed by CoinInfo.CoinNo. The "Black" and "White" entries decide how many points a
-    /// returned coin costs.
-    /// </summary>
-    private List<string> CoinType;
-
-    #region Singelton class
-    public static GameController instance = null;
-    #endregion
     /// <summary>
     /// Puts a pocketed coin of the striker's colour back after a Queen cover is missed. It clears
     /// the cover flag and always ends by resetting queenCoveringShot.

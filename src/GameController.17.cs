@@ -5,7 +5,6 @@ using System;
 using System.Security.Principal;
 using System.Linq;
 using Firebase.Analytics;
-using Bolt;
 public partial class GameController : MonoBehaviour
 {
     void CheckForPossibleWinnerForFreeStyle()
@@ -769,8 +768,6 @@ public partial class GameController : MonoBehaviour
 
         return isStrikerPositionedProperly;
     }
-
-    public string strikeByForPassandPlay;
 
     public void SettingTheMPArrowAngle(string data)
     {

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public partial class GameController : MonoBehaviour {
 
-	public static GameController instance = null;	
-
 	/// <summary>
 	/// Per-frame driver of the local player's multiplayer turn; does nothing while the chat panel
 	/// is open or a double touch is being handled. The local side is the one whose MY_TEAM matches

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Linq;
-using Bolt;
 using System.Security.Cryptography;
-using Bolt.AdvancedTutorial;
 using DG.Tweening;
 
 public partial class GameController : MonoBehaviour {

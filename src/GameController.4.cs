@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using BoltInternal;
 using Random = UnityEngine.Random;
-using naichilab;
 
 public partial class GameController : MonoBehaviour {
 

@@ -23,7 +23,7 @@ public partial class GameController : MonoBehaviour
             // limits cleared, before PositionTheStriker places it.
             preferredStrikerPositioningSide = "right";
 
-            strikerTempX = 1f;
+            strikerTempX = 1;
 
             strikerOriginX = strikerInitPosition.x;
 
@@ -779,9 +779,9 @@ public partial class GameController : MonoBehaviour
             if (CONTROLLER.isMultiPlayer)
             {
                 InGameChat.instance.numberOfChats = -1;
-                GameController.chat = false;
-                GameController.text = false;
-                GameController.emoji = false;
+                chat = false;
+                text = false;
+                emoji = false;
                 InGameChat.instance.chatPanelActivated = false;
                 // The chat items are destroyed and the list is cleared only in multiplayer, so no
                 // stale chat entries remain at the start of the computer's rotation.

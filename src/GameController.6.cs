@@ -326,7 +326,7 @@ public partial class GameController : MonoBehaviour
                 coinIndexArrayLength = 0;
                 GetCoinsIndexToBeScanForStrikerPosition();
                 preferredStrikerPositioningSide = "right";
-                strikerTempX = 1f;
+                strikerTempX = 1;
                 strikerOriginX = strikerInitPosition.x;
                 preferredStrikerPosition = strikerInitPosition;
                 rightSideLimitReached = false;
@@ -423,7 +423,7 @@ public partial class GameController : MonoBehaviour
                 coinIndexArrayLength = 0;
                 GetCoinsIndexToBeScanForStrikerPosition();
                 preferredStrikerPositioningSide = "right";
-                strikerTempX = 1f;
+                strikerTempX = 1;
                 strikerOriginX = striker.transform.position.x;
                 preferredStrikerPosition = striker.transform.position;
                 rightSideLimitReached = false;
@@ -714,7 +714,7 @@ public partial class GameController : MonoBehaviour
                         coinIndexArrayLength = 0;
                         GetCoinsIndexToBeScanForStrikerPosition();
                         preferredStrikerPositioningSide = "right";
-                        strikerTempX = 1f;
+                        strikerTempX = 1;
                         strikerOriginX = striker.transform.position.x;
                         preferredStrikerPosition = striker.transform.position;
                         rightSideLimitReached = false;

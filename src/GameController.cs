@@ -2,15 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using System;
-using BestHTTP;
 using Random = UnityEngine.Random;
-using GameVariables;
-using CarromMenuVariables;
-using HutongGames.PlayMaker.Actions;
-using PowerCarromClasses;
-using ConstantVariables;
-using Assets.Scripts.Common.Model;
-using CommandTerminal;
 
 public partial class GameController : MonoBehaviour
 {
@@ -56,7 +48,6 @@ public partial class GameController : MonoBehaviour
      public UIGrid generalRulesGrid;//Ref
      public UIScrollView generalRulesScrollview;//Ref
      public GameObject generalRulesTutorial;
-     public bool newToast;
 
 
      #region ProgrammingReferences
@@ -135,6 +126,10 @@ public partial class GameController : MonoBehaviour
      public int noOfPocketedWhiteCoinsAI;
      public int noOfPocketedBlackCoinsAI;
 
+     /// <summary>
+     /// These are FreeStyle-only counts. They index pocketedUserCoinArray and pocketedAICoinArray in
+     /// the same way the shared counts index the shared arrays.
+     /// </summary>
      private int noOfPocketedFreeStyleCoinsByUser;
      private int noOfPocketedFreeStyleCoinsByAI;
 
@@ -168,6 +163,10 @@ public partial class GameController : MonoBehaviour
      private float computerPullLength = 100f;
 
      private CoinInfo[] TemppocketedWhiteCoinsArray = new CoinInfo[21];
+     /// <summary>
+     /// Coins are stored in pocket order, and each coin's menuPosition matches its index, so entries
+     /// from index 0 up to the count minus one are filled.
+     /// </summary>
      private CoinInfo[] pocketedWhiteCoinsArray = new CoinInfo[21];
      private CoinInfo[] pocketedBlackCoinsArray = new CoinInfo[21];
      private CoinInfo[] pocketedUserCoinArray = new CoinInfo[21];
@@ -397,6 +396,10 @@ public partial class GameController : MonoBehaviour
      /// </summary>
      private Color opponentTempColor = new Color32(21, 21, 21, 135);
 
+     /// <summary>
+     /// Indexed by CoinInfo.CoinNo. The "Black" and "White" entries decide how many points a
+     /// returned coin costs.
+     /// </summary>
      private List<string> CoinType = new List<string>();
      public int animval = -1;
      public float tutval = 20;

@@ -1,15 +1,11 @@
 using UnityEngine;
-using MiniJSON;
 using System.Text;
-using Prime31.ZestKit;
 using System.Text.RegularExpressions;
 using System;
 using UnityEngine.UI;
 using GoogleMobileAds.Api;
 using Facebook.Unity;
 using DG.Tweening;
-using com.shephertz.app42.gaming.multiplayer.client;
-using P31RestKit;
 
 public partial class MainMenuUI : MonoBehaviour {
 	public void BackFromEntryFeepage()

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using Bolt;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 

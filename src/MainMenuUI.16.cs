@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System;
 using SimpleJSON;
 using ExitGames.Client.Photon.LoadBalancing;
-using udpkit;
 
 
 public partial class MainMenuUI : MonoBehaviour

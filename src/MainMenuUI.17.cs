@@ -6,8 +6,6 @@ using SimpleJSON;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using Assets.Scripts;
-using CodeStage.AntiCheat.Detectors;
 using System;
 public partial class MainMenuUI : MonoBehaviour
 {

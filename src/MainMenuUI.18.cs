@@ -45,7 +45,7 @@ public partial class MainMenuUI : MonoBehaviour
 				if (CONTROLLER.signedBy == 0 && obj_LandingPage.activeSelf)
 				{
 					Debug.Log("PHPGetUIDRequest=1==57");
-					StartCoroutine(GetStatisticsFromServer());
+					StartCoroutine(SynchUserStatistics());
 					googlePlayScript.getTheLBdataToLandingPage();
 				}
 			}
@@ -121,7 +121,7 @@ public partial class MainMenuUI : MonoBehaviour
 
 	public void callMatchSync(int earndXp)
 	{
-		StartCoroutine(submitTheMatchResultInServer(earndXp));
+		StartCoroutine(SyncMatchResultFinal(earndXp));
 	}
 
 	public IEnumerator LoadBuddyImage(string url)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ExitGames.Client.Photon.LoadBalancing;
-using ExitGames.Client.Photon;
 using System;
 
 public partial class MainMenuUI : MonoBehaviour

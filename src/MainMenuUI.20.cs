@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using SimpleJSON;
 using System;
-using ExitGames.Client.Photon;
-using ExitGames.Client.Photon.LoadBalancing;
 
 public partial class MainMenuUI : MonoBehaviour
 {

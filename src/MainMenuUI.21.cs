@@ -2,12 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System;
 using UnityEngine.UI;
-using BeldaNo;
 using DG.Tweening;
 using UnityEngine.SocialPlatforms;
 #if UNITY_ANDROID || UNITY_IOS || UNITY_WSA_10_0
 using System.Collections.Generic;
-using ExitGames.Client.Photon.LoadBalancing;
 using Facebook.Unity;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -215,7 +213,7 @@ public partial class MainMenuUI : MonoBehaviour
 	}
 
 
-	IEnumerator SyncMatchResultFinal(ObscuredInt earnedxp)
+	public IEnumerator SyncMatchResultFinal(ObscuredInt earnedxp)
 	{
 		if (CONTROLLER.FakePlayer) {
 			FriendsListScript.opponentId = "none";

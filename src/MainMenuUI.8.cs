@@ -221,7 +221,7 @@ public partial class MainMenuUI : MonoBehaviour {
                             obj_LandingPage.SetActive(false);
                             obj_AchivementPage.SetActive(true);
                             googlePlayScript.checkAndSyncOfflineData();
-                            StartCoroutine(GetStatisticsFromServer());
+                            StartCoroutine(SynchUserStatistics());
 
                             Analytics.gua.sendEventHit("Click", "Statistics", null, -1);
                             if (instance.checkTheInternet())

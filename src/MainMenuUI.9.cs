@@ -5,7 +5,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Firebase.Analytics;
 using Firebase.Messaging;
 using Facebook.Unity;
-using P31RestKit;
 using System.Linq;
 
 public partial class MainMenuUI : MonoBehaviour {

@@ -1,13 +1,9 @@
 using UnityEngine;
-using P31RestKit;
 using UnityEngine.Networking;
 using System;
-using ExitGames;
-using ExitGames.Client.Photon;
 using ExitGames.Client.Photon.LoadBalancing;
 using System.Collections.Generic;
 using Firebase.Analytics;
-using Polyglot;
 using DG.Tweening;
 using UnityEngine.SocialPlatforms;
 

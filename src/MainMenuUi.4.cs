@@ -1,9 +1,6 @@
 using UnityEngine;
 using Facebook.Unity;
-using RestClient.Core.POST;
-using ExitGames.Client.Photon;
 using ExitGames.Client.Photon.LoadBalancing;
-using MobileNativeDialogs;
 using Firebase.Analytics;
 using Firebase;
 using DG.Tweening;

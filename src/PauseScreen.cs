@@ -2,12 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
-using CodeStage.AntiCheat.Demo;
-using Beebyte.Obfuscator;
-using P31RestKit;
-using obtaNor;
-using obtaNor.PackData;
+using valbeliaCrypto.PackData;
 
 public class PauseScreen : MonoBehaviour
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine.UI;
 using System;
 using System.Security.Cryptography;
-using Bolt;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 
@@ -1322,7 +1321,7 @@ public class ResultScreen : MonoBehaviour
             {
             }
             else
-                StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(XP));
+                StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(XP));
 
             PlayerPrefs.SetString("coinsValue", (string)CONTROLLER.coinsValue);
             PlayerPrefs.SetString("xpValue", (string)CONTROLLER.xpValue);
@@ -1572,7 +1571,7 @@ public class ResultScreen : MonoBehaviour
         }
         PlayerPrefs.DeleteKey("WinStreak");
         CONTROLLER.MATCHRESULT = "0";
-        StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(0));
+        StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(0));
 
     }
 

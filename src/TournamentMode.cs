@@ -387,7 +387,7 @@ public class TournamentMode : MonoBehaviour {
                         // The reward is also recorded for offline tracking and then submitted to
                         // the server. Both happen only when gameMode is "Tournament".
                         MainMenuUI.instance.offlineEarnedCoins(gamecoins);
-                        StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                        StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                         Debug.Log("tournamentResultPoints====7");
                     }
 
@@ -814,7 +814,7 @@ public class TournamentMode : MonoBehaviour {
                             ObscuredPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
                             ObscuredPrefs.SetString("xpValue", CONTROLLER.xpValue);
                             MainMenuUI.instance.offlineEarnedCoins(gamecoins);
-                            StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                            StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                         }
                         resultscript.okbtn.SetActive(true);
                         resultscript.Homebtn.SetActive(true);
@@ -858,7 +858,7 @@ public class TournamentMode : MonoBehaviour {
                             ObscuredPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
                             ObscuredPrefs.SetString("xpValue", CONTROLLER.xpValue);
                             MainMenuUI.instance.offlineEarnedCoins(gamecoins);
-                            StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                            StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                             Debug.Log("tournamentResultPoints====8");
                         }
                         resultscript.okbtn.SetActive(true);
@@ -945,7 +945,7 @@ public class TournamentMode : MonoBehaviour {
                         ObscuredPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
                         ObscuredPrefs.SetString("xpValue", CONTROLLER.xpValue);
                         MainMenuUI.instance.offlineEarnedCoins(gamecoins);
-                        StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                        StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                         Debug.Log("tournamentResultPoints====9");
                     }
                     resultscript.okbtn.SetActive(true);
@@ -1614,7 +1614,7 @@ public class TournamentMode : MonoBehaviour {
             else
                 resultscript.wonResultstatisticsTournamentMultiPlayer();
             Debug.Log("tournamentResultPoints====1");
-            StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+            StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
         }
         Debug.Log("updatepointsmultigameon..4" + CONTROLLER.isFromGameOn);
 
@@ -1842,7 +1842,7 @@ public class TournamentMode : MonoBehaviour {
                         else
                             resultscript.wonResultstatisticsTournamentMultiPlayer();
                         Debug.Log("tournamentResultPoints====1");
-                        StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                        StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                     }
                     resultscript.okbtn.SetActive(true);
                     resultscript.Homebtn.SetActive(true);
@@ -2052,7 +2052,7 @@ public class TournamentMode : MonoBehaviour {
                             ObscuredPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
                             ObscuredPrefs.SetString("xpValue", CONTROLLER.xpValue);
                             MainMenuUI.instance.offlineEarnedCoins(gamecoins);
-                            StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                            StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                         }
                         resultscript.okbtn.SetActive(true);
                         resultscript.Homebtn.SetActive(true);
@@ -2119,7 +2119,7 @@ public class TournamentMode : MonoBehaviour {
                                 StartCoroutine(MainMenuUI.instance.submitScoreGameOn(gameOnGamexps));
                                 AnalyticsController.Instance.logEvent("Contest", new string[] { "Contest_Action", "Contest_Sync_Win" });
                             }
-                            StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                            StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                         }
                         resultscript.okbtn.SetActive(true);
                         resultscript.Homebtn.SetActive(true);
@@ -2224,7 +2224,7 @@ public class TournamentMode : MonoBehaviour {
                         }
                         else
                             resultscript.wonResultstatisticsTournamentMultiPlayer();
-                        StartCoroutine(MainMenuUI.instance.submitTheMatchResultInServer(gamexps));
+                        StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(gamexps));
                     }
                     resultscript.okbtn.SetActive(true);
                     resultscript.Homebtn.SetActive(true);

@@ -1,0 +1,129 @@
+// The start: does the engine's part (data folder, game-server stand-in, device answers, scenes, frames)
+// and carries out the typed commands that README lists. Tests drive the same calls.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class GameStart
+{
+	public static GameWebServer Server;
+
+	/// <summary>Sets the data folder, starts the game-server stand-in, fills the device answers and loads scene 0.</summary>
+	public static void Boot(string dataPath)
+	{
+		Directory.CreateDirectory(dataPath);
+		Application.persistentDataPath = dataPath;
+		if (Server == null)
+		{
+			Server = new GameWebServer();
+			Server.StartFromSettings();
+			GameWebServer.DecryptPoints = Encryption.decryptPointsSystem;
+			GameWebServer.EncryptPoints = Encryption.encryptPointsSystem;
+		}
+		Server.PointGameServerVariable();
+		FillDeviceAnswers(Environment.GetEnvironmentVariable("GAME_DEVICE"));
+		GameScenes.Register();
+		SceneManager.LoadScene(0);
+	}
+
+	/// <summary>Device answers: built-in defaults, then "name=value;name=value" from the setting.</summary>
+	public static void FillDeviceAnswers(string setting)
+	{
+		var answers = AndroidJavaObject.DeviceAnswers;
+		lock (answers)
+		{
+			answers["isInternetOn"] = true;
+			answers["SDK_INT"] = 22;
+			answers["getTheCountryName"] = "India";
+			foreach (string pair in (setting ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] kv = pair.Split('=', 2);
+				string v = kv.Length > 1 ? kv[1].Trim() : "";
+				answers[kv[0].Trim()] = int.TryParse(v, out int i) ? i : bool.TryParse(v, out bool b) ? b : v;
+			}
+		}
+	}
+
+	/// <summary>Carries out one command line; false after quit.</summary>
+	public static bool Execute(string line, TextWriter output)
+	{
+		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return true;
+		switch (w[0])
+		{
+			case "click":
+				Click(w[1], w.Length > 2 ? w[2] : "Untagged", w.Length > 3 ? w[3] : "Button", output);
+				EngineLoop.Frame();
+				break;
+			case "wait":
+				EngineLoop.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+				break;
+			case "key":
+				Input.PressKey(Enum.Parse<KeyCode>(w[1]));
+				EngineLoop.Frame();
+				break;
+			case "show":
+				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+					if (!string.IsNullOrEmpty(label.text)) output.WriteLine(label.name + ": " + label.text);
+				break;
+			case "prefs":
+				output.WriteLine(w[1] + " = " + (PlayerPrefs.HasKey(w[1]) ? PlayerPrefs.GetString(w[1], null) ?? PlayerPrefs.GetInt(w[1], int.MinValue) switch
+				{
+					int.MinValue => PlayerPrefs.GetFloat(w[1]).ToString(System.Globalization.CultureInfo.InvariantCulture),
+					int i => i.ToString()
+				} : "(none)"));
+				break;
+			case "quit":
+				return false;
+			default:
+				output.WriteLine("unknown command: " + w[0]);
+				break;
+		}
+		return true;
+	}
+
+	/// <summary>What an NGUI button does: the selected object is a button with that tag and name, then the live component's public method runs.</summary>
+	public static void Click(string target, string tag, string name, TextWriter output)
+	{
+		int dot = target.LastIndexOf('.');
+		Type type = typeof(GameScenes).Assembly.GetType(target.Substring(0, dot));
+		MethodInfo method = type?.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, Type.EmptyTypes, null);
+		UnityEngine.Object component = type == null ? null : UnityEngine.Object.FindObjectOfType(type);
+		if (method == null || (component == null && !method.IsStatic))
+		{
+			output.WriteLine("no live " + target);
+			return;
+		}
+		GameObject button = new GameObject(name) { tag = tag };
+		UICamera.selectedObject = button;
+		UICamera.hoveredObject = button;
+		UICamera.currentTouch = new UICamera.MouseOrTouch { current = button, pressed = button };
+		try { method.Invoke(method.IsStatic ? null : component, null); }
+		finally { UnityEngine.Object.Destroy(button); }
+	}
+
+	public static int Main(string[] args)
+	{
+		string data = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Path.GetTempPath(), "carrom-data");
+		Boot(data);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			try
+			{
+				if (!Execute(line, Console.Out)) break;
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("error: " + (e.InnerException ?? e).Message);
+			}
+		}
+		PlayerPrefs.Save();
+		Server.Stop();
+		return 0;
+	}
+}

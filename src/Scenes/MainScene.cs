@@ -1,0 +1,269 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Scene 1, "MainMenu": the menu pages and every menu script once, the board (BoardObjects) and
+/// the list-row templates that the scripts copy. Pages and widgets not built here are filled in
+/// by the engine when the scene loads (blank, inactive).
+/// </summary>
+public static class MainMenuScene
+{
+	public static void Build()
+	{
+		// The two controllers come first so that their Awake runs before the other scripts'; the
+		// board controller first, as the menu's Awake resets the board.
+		GameController game = GameScenes.Add<GameController>("GameController");
+		MainMenuUI menu = GameScenes.Add<MainMenuUI>("MainMenuUI");
+		game.ObjMainMenu = menu;
+
+		Transform ui = GameScenes.Add<UIRoot>("UI Root").transform;
+		ui.gameObject.AddComponent<UIPanel>();
+		GameScenes.Add<Camera>("Camera", ui).gameObject.AddComponent<UICamera>();
+		Transform prefabs = GameScenes.Obj("Prefabs", null, false).transform;
+
+		GameScenes.Add<SplashScript>("01_SplashPanel", ui);
+		BuildLandingPage(menu, ui, prefabs);
+
+		// Menu scripts, each on its own object.
+		foreach (Type t in new[] {
+			typeof(GoogleRealTime), typeof(MultiPlayerScript), typeof(StoreScript), typeof(StoreInit), typeof(BuyStriker),
+			typeof(PauseScreen), typeof(SettingsScript), typeof(BoardselectionScript), typeof(StrikerSelectionScript),
+			typeof(GameScreen), typeof(PopUPScript), typeof(AchievementsScript), typeof(FBManager), typeof(ShareApp),
+			typeof(ShareTheScreenShot), typeof(SignOutScript), typeof(NamepickerGui), typeof(ResultScreen),
+			typeof(TournamentMode), typeof(AnimationScript), typeof(TossScript), typeof(PhotonBoltScript),
+			typeof(PhotonMatchGui), typeof(InviteSearch), typeof(UserProfile), typeof(ChallengeAlerts),
+			typeof(ReJoinPopup), typeof(SurpassedYourFriend), typeof(DeeplinkPopup), typeof(GameOn), typeof(PHPManager),
+			typeof(OnlineSyncingPopup), typeof(TimerBarScript), typeof(MultiplayerTimerBar),
+			typeof(CinematicAnim), typeof(TrickShotsMode), typeof(Levels), typeof(FullAdBanner),
+			typeof(GGCustomRenderer), typeof(GreedyNativeAdsScript), typeof(SoundController),
+			typeof(CameraController), typeof(SliderValuePrinter), typeof(RewardVideoLoadingScreen),
+			typeof(DotIndicatorForPages), typeof(controlGuideLine), typeof(CheckThisWithPlatform), typeof(test) })
+		{
+			GameScenes.Obj(t.Name, ui).AddComponent(t);
+		}
+		GameScenes.Add<UIPanel>("SafeArea", ui).gameObject.AddComponent<SafeAreaNGUIPanel>();
+		SizeLists();
+		GameScenes.Add<OnNewIntentScript>("OnNewIntent");
+		GameScenes.Add<UIInput>("ChatInput", ui).gameObject.AddComponent<UiInputCustomize>();
+		GameScenes.Add<Camera>("ViewportCamera", ui).gameObject.AddComponent<UIViewport>();
+
+		// Pages whose script reads the page's own parts, or which must wait until opened.
+		menu.obj_HelpPage = BuildHelpPage(ui, prefabs).gameObject;
+		// Its OnEnable parses CONTROLLER.coinsValue, which MainMenuUI.Awake sets first.
+		menu.Obj_EntryFee = GameScenes.Add<EntryFeePage>("EntryFeePage", ui, false).gameObject;
+		menu.obj_InvitePage = GameScenes.Add<PlayerInviteCardScript>("InvitePage", ui, false).gameObject;
+		menu.obj_LeaderBoardPage = BuildLeaderBoard(ui, prefabs).gameObject;
+		menu.obj_ShareCoins = BuildShareCoins(ui, prefabs).gameObject;
+		menu.obj_TrickShotPage = BuildTrickShotPage(ui).gameObject;
+		BuildFriendsList(ui, prefabs);
+		BuildChat(ui, prefabs);
+		BuildRows(menu, ui, prefabs);
+
+		BoardObjects.Build(game);
+	}
+
+	/// <summary>The inspector's list sizes: 21 strikers, 9 store offers, 2 players, up to 8 tournament boards.</summary>
+	static void SizeLists()
+	{
+		BuyStriker buy = UnityEngine.Object.FindObjectOfType<BuyStriker>();
+		GameScenes.Sized(buy, 21, "StrikerTextValue", "StrikerTextValueForOffer", "renderer", "Lock", "UnlockObj", "BuyBtn", "descrption", "watchVideoStriker");
+		// Texture offsets and sheets are read by the 1-based striker id.
+		GameScenes.Sized(buy, 22, "OffsetVal");
+		GameScenes.Sized(buy, 3, "picture");
+		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<StrikerSelectionScript>(), 21, "offerExpiryTime", "coinvalueHolder", "strikers", "offerBg");
+		StoreScript store = UnityEngine.Object.FindObjectOfType<StoreScript>();
+		GameScenes.Sized(store, 9, "offerHolder", "offertext");
+		GameScenes.Sized(store, 7, "titleText");
+		GameScenes.Sized(store, 1, "labels");
+		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<GoogleRealTime>(), 2, "GameScreenAIName", "GameScreenAITexture", "GameScreenUserTexture");
+		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<TournamentMode>(), 9, "UserTournamentPoints", "UserCurrentBG", "AITournamentPoints", "AICurrentBG",
+			"UserTournamentPointsPause", "UserCurrentBGPause", "AITournamentPointsPause", "AICurrentBGPause", "UserTournamentGameScreen", "AITournamentGameScreen");
+	}
+
+	static void BuildLandingPage(MainMenuUI menu, Transform ui, Transform prefabs)
+	{
+		// Opened by MainMenuUI.goFromSplash when the splash ends.
+		Goodies goodies = GameScenes.Add<Goodies>("02_LandingPagePanel", ui, false);
+		Transform page = goodies.transform;
+		menu.obj_LandingPage = page.gameObject;
+		Transform bar = GameScenes.Obj("TopBar", page).transform;
+		menu.CoinVal = GameScenes.Add<UILabel>("CoinsLabel", bar);
+		menu.XPVal = GameScenes.Add<UILabel>("XPLabel", bar);
+		menu.Version = GameScenes.Add<UILabel>("VersionLabel", bar);
+		UIScrollView main = GameScenes.Add<UIScrollView>("00_MainScrollView", page);
+		main.gameObject.AddComponent<UIPanel>();
+		main.movement = UIScrollView.Movement.Vertical;
+		goodies.MainScrollView = main;
+		goodies.ScrollList = GameScenes.Add<UIScrollView>("GoodiesScrollView", main.transform);
+		goodies.ScrollList.gameObject.AddComponent<UIPanel>();
+		goodies.goodiesGrid = GameScenes.Add<UIGrid>("GoodiesGrid", goodies.ScrollList.transform);
+
+		// One goodie: banner, labels and a background that drags both scroll views.
+		GoodieList item = GameScenes.Add<GoodieList>("GoodieItem", page);
+		item.bannerImg = GameScenes.Add<UITexture>("Banner", item.transform).gameObject;
+		item.bgGO = GameScenes.Obj("Background", item.transform);
+		GameScenes.Add<UIDragScrollView>("DragGoodies", item.bgGO.transform);
+		GameScenes.Add<UIDragScrollView>("DragPage", item.bgGO.transform);
+		GameScenes.Parts(item);
+		goodies.goodiePrefab = item.gameObject;
+	}
+
+	static HelpContentLoader BuildHelpPage(Transform ui, Transform prefabs)
+	{
+		HelpContentLoader help = GameScenes.Add<HelpContentLoader>("HelpPage", ui, false);
+		help.textAsset = new TextAsset(HelpText.Xml) { name = "HelpContent" };
+		UILabel bullet = GameScenes.Add<UILabel>("BulletedLabel", prefabs);
+		bullet.overflowMethod = UILabel.Overflow.ResizeHeight;
+		bullet.width = 600;
+		help.bulletedLabelPrefab = bullet.gameObject;
+		foreach (string scroll in new[] { "SinglePlayerScroll", "MultiPlayerScroll", "GeneralRuleScroll" })
+		{
+			UIScrollView view = GameScenes.Add<UIScrollView>(scroll, help.transform);
+			view.gameObject.AddComponent<UIPanel>();
+			view.movement = UIScrollView.Movement.Vertical;
+			GameScenes.Set(help, scroll, view);
+			string[] topics = scroll == "GeneralRuleScroll" ? new[] { "GeneralRuleObjective", "GeneralRuleFoul", "GeneralRuleAchievements" }
+				: Array.ConvertAll(new[] { "QuickPlay", "FreeStyle", "TrickShot", "Tournament", "Timer" }, m => scroll.Replace("Scroll", "") + m);
+			UITable sections = GameScenes.Add<UITable>("Sections", view.transform);
+			sections.columns = 1;
+			foreach (string topic in topics)
+			{
+				// A section: its background widget (sized by the loader) holding the table of statements.
+				UISprite back = GameScenes.Add<UISprite>(topic, sections.transform);
+				back.width = 640;
+				UITable table = GameScenes.Add<UITable>("Statements", back.transform);
+				table.columns = 1;
+				GameScenes.Set(help, topic, table.gameObject);
+				GameScenes.Set(help, topic + "Widget", back);
+				GameScenes.Set(help, topic + "TweenScaleComponent", back.gameObject.AddComponent<TweenScale>());
+			}
+		}
+		return help;
+	}
+
+	static TrickShotLevelUI BuildTrickShotPage(Transform ui)
+	{
+		// Opened from the menu; its stages of ten levels are centred in a horizontal scroll view.
+		TrickShotLevelUI levels = GameScenes.Add<TrickShotLevelUI>("TrickShotPage", ui, false);
+		levels.scroll = GameScenes.Add<UIScrollView>("StageScroll", levels.transform);
+		levels.scroll.gameObject.AddComponent<UIPanel>();
+		GameObject stages = GameScenes.Obj("Stages", levels.scroll.transform);
+		stages.AddComponent<UIGrid>();
+		stages.AddComponent<UICenterOnChild>();
+		for (int i = 1; i <= CONTROLLER.TrickShotLevels / 10; i++)
+		{
+			TrickShotChildArray stage = GameScenes.Add<TrickShotChildArray>("Stage" + i, stages.transform);
+			stage.transform.localPosition = new Vector3((i - 1) * 720f, 0f, 0f);
+			stage.levl = new UILabel[10];
+			stage.LevelButton = new UIButton[10];
+			stage.EmptyStar = new GameObject[10];
+			stage.Lock = new GameObject[10];
+			stage.Star = new GameObject[30];
+			stage.UIStar = new GameObject[30];
+			for (int j = 0; j < 10; j++)
+			{
+				stage.LevelButton[j] = GameScenes.Add<UIButton>("Level" + j, stage.transform);
+				stage.LevelButton[j].gameObject.AddComponent<BoxCollider>();
+				stage.levl[j] = GameScenes.Add<UILabel>("Number", stage.LevelButton[j].transform);
+				stage.EmptyStar[j] = GameScenes.Obj("EmptyStar", stage.LevelButton[j].transform, false);
+				stage.Lock[j] = GameScenes.Obj("Lock", stage.LevelButton[j].transform);
+				for (int k = 0; k < 3; k++)
+				{
+					stage.Star[3 * j + k] = GameScenes.Add<UISprite>("Star" + k, stage.LevelButton[j].transform, false).gameObject;
+					stage.UIStar[3 * j + k] = GameScenes.Add<UISprite>("UIStar" + k, stage.LevelButton[j].transform, false).gameObject;
+				}
+			}
+		}
+		return levels;
+	}
+
+	static LeaderBoard BuildLeaderBoard(Transform ui, Transform prefabs)
+	{
+		LeaderBoard board = GameScenes.Add<LeaderBoard>("LeaderBoardPage", ui);
+		board.leaderBoardScroll = GameScenes.Add<UIScrollView>("LeaderBoardScroll", board.transform);
+		board.leaderBoardScroll.gameObject.AddComponent<UIPanel>();
+		board.Holder = GameScenes.Add<UITable>("Holder", board.leaderBoardScroll.transform);
+		board.MyRankList = GameScenes.Row<RankList>("MyRank", board.transform);
+		board.PopulateContentList = GameScenes.Row<RankList>("RankRow", prefabs).gameObject;
+		board.PopulateContentListGameonHeader = GameScenes.Row<RanklistGameOn>("GameOnHeaderRow", prefabs).gameObject;
+		board.PopulateContentListGameonHeaderList = GameScenes.Row<RankListgameOnList>("GameOnRankRow", prefabs).gameObject;
+		return board;
+	}
+
+	static ShareCoins BuildShareCoins(Transform ui, Transform prefabs)
+	{
+		ShareCoins share = GameScenes.Add<ShareCoins>("ShareCoins", ui);
+		share.holder = GameScenes.Obj("holder", share.transform, false);
+		share.gridComponent = GameScenes.Add<UIGrid>("Grid", share.holder.transform);
+		share.contentPrefab = GameScenes.Row<ShareCoinListItem>("ShareCoinRow", prefabs).gameObject;
+		return share;
+	}
+
+	static void BuildFriendsList(Transform ui, Transform prefabs)
+	{
+		FriendsListScript friends = GameScenes.Add<FriendsListScript>("FriendsListScript", ui);
+		foreach (string grid in new[] { "myGrid", "searchFriendGrid", "inviteGrid1", "inviteGrid2", "searchInviteGrid1", "searchInviteGrid2", "randomMyGrid", "recentlyPlayedGrid" })
+		{
+			GameScenes.Set(friends, grid, GameScenes.Add<UIGrid>(grid, friends.transform));
+		}
+		foreach (string row in new[] { "contentPrefab", "contentPrefab2", "contentPrefab3", "searchFriendlistPrefab", "randomContentPrefab", "recentlyPlayedContentPrefab" })
+		{
+			GameScenes.Set(friends, row, GameScenes.Row<FriendsListItem>(row, prefabs).gameObject);
+		}
+		// Invite rows: the name, then the check box as the second child.
+		foreach (string row in new[] { "inviteContentPrefabColumn1", "inviteContentPrefabColumn2", "searchInviteContentPrefabColumn1", "searchInviteContentPrefabColumn2" })
+		{
+			FriendsListItem item = GameScenes.Add<FriendsListItem>(row, prefabs);
+			item.ListContentLabel = GameScenes.Add<UILabel>("Name", item.transform);
+			item.inviteFriendsCheckBoxButton = GameScenes.Add<UIToggle>("CheckBox", item.transform);
+			GameScenes.Parts(item);
+			GameScenes.Set(friends, row, item.gameObject);
+		}
+		PhotonBoltScript bolt = UnityEngine.Object.FindObjectOfType<PhotonBoltScript>();
+		bolt.myGrid = GameScenes.Add<UIGrid>("myGrid", bolt.transform);
+		bolt.contentPrefab = GameScenes.Row<FriendsListItem>("LanRoomRow", prefabs).gameObject;
+	}
+
+	static void BuildChat(Transform ui, Transform prefabs)
+	{
+		InGameChat chat = GameScenes.Add<InGameChat>("InGameChat", ui);
+		chat.chatGrid = GameScenes.Add<UIGrid>("ChatGrid", chat.transform);
+		chat.scrollviewComponent = chat.chatGrid.gameObject.AddComponent<UIScrollView>();
+		// A chat line: its text is the first child.
+		foreach (string row in new[] { "chattingPrefab", "chattingPrefab1" })
+		{
+			GameObject line = GameScenes.Obj(row, prefabs);
+			GameScenes.Add<UILabel>("Text", line.transform);
+			GameScenes.Set(chat, row, line);
+		}
+	}
+
+	static void BuildRows(MainMenuUI menu, Transform ui, Transform prefabs)
+	{
+		menu.alertGrid = GameScenes.Add<UIGrid>("AlertGrid", ui);
+		menu.alertPrefab = GameScenes.Row<ChallengeAlertItems>("AlertRow", prefabs).gameObject;
+
+		GameOn gameOn = UnityEngine.Object.FindObjectOfType<GameOn>();
+		gameOn.myGrid = GameScenes.Add<UIGrid>("PrizeGrid", gameOn.transform);
+		gameOn.contentPrefab3 = GameScenes.Row<GameonClaimPrize>("PrizeRow", prefabs).gameObject;
+
+		// The spin wheel popup (opened by nothing in the menus): six prizes, shown three times round,
+		// under a marker button that names the prize.
+		SlotMachineScript slot = GameScenes.Add<SlotMachineScript>("SlotMachine", ui, false);
+		slot.noofitems = 6;
+		slot.coinsValue = new[] { "25", "50", "75", "100", "150", "250" };
+		slot.multipleOfnoofitemsToDisplay = 3;
+		slot.speed = 50f;
+		slot.scrollViewSlot = GameScenes.Add<UIScrollView>("SlotScroll", slot.transform);
+		slot.scrollViewSlot.gameObject.AddComponent<UIPanel>();
+		slot.uiGridSlot = GameScenes.Add<UIGrid>("SlotGrid", slot.scrollViewSlot.transform);
+		slot.inputButton = GameScenes.Obj("PrizeButton", slot.transform);
+		GameScenes.Add<UILabel>("Prize", slot.inputButton.transform);
+		slot.spinButton = GameScenes.Add<UIButton>("SpinButton", slot.transform);
+		slot.spinButton.gameObject.AddComponent<BoxCollider>();
+		GameObject slotItem = GameScenes.Obj("SlotItem", prefabs);
+		GameScenes.Add<UISprite>("Icon", slotItem.transform);
+		GameScenes.Add<UILabel>("Amount", slotItem.transform);
+		slot.prefabSlotItem = slotItem;
+	}
+}

@@ -1,0 +1,379 @@
+// Stand-in for the Unity engine (UnityEngine): attributes, Debug, Application, PlayerPrefs, Input, Screen, SystemInfo, Handheld, Network, Resources, JsonUtility.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0, m_Type1, m_Type2;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
+	}
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+	public abstract class PropertyAttribute : Attribute { }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
+	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
+	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
+
+	public class UnityException : Exception
+	{
+		public UnityException() { }
+		public UnityException(string message) : base(message) { }
+		public UnityException(string message, Exception inner) : base(message, inner) { }
+	}
+
+	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public interface ILogger
+	{
+		bool logEnabled { get; set; }
+		LogType filterLogType { get; set; }
+		void Log(object message);
+		void Log(LogType logType, object message);
+	}
+	public sealed class Logger : ILogger
+	{
+		public bool logEnabled { get; set; } = true;
+		public LogType filterLogType { get; set; } = LogType.Log;
+		public void Log(object message) { Log(LogType.Log, message); }
+		public void Log(LogType logType, object message)
+		{
+			if (!logEnabled || logType > filterLogType && logType != LogType.Exception) return;
+			string p = logType == LogType.Log ? "" : logType == LogType.Warning ? "[warning] " : "[" + logType.ToString().ToLowerInvariant() + "] ";
+			Console.Error.WriteLine(p + (message ?? "Null"));
+		}
+	}
+
+	/// <summary>Writes to standard error unless Debug.unityLogger.logEnabled is false.</summary>
+	public static class Debug
+	{
+		static readonly Logger s_logger = new Logger();
+		public static ILogger unityLogger => s_logger;
+		[Obsolete] public static ILogger logger => s_logger;
+		public static bool isDebugBuild => false;
+		public static void Log(object message) { s_logger.Log(LogType.Log, message); }
+		public static void Log(object message, Object context) { s_logger.Log(LogType.Log, message); }
+		public static void LogFormat(string format, params object[] args) { s_logger.Log(LogType.Log, string.Format(format, args)); }
+		public static void LogWarning(object message) { s_logger.Log(LogType.Warning, message); }
+		public static void LogWarning(object message, Object context) { s_logger.Log(LogType.Warning, message); }
+		public static void LogWarningFormat(string format, params object[] args) { s_logger.Log(LogType.Warning, string.Format(format, args)); }
+		public static void LogError(object message) { s_logger.Log(LogType.Error, message); }
+		public static void LogError(object message, Object context) { s_logger.Log(LogType.Error, message); }
+		public static void LogErrorFormat(string format, params object[] args) { s_logger.Log(LogType.Error, string.Format(format, args)); }
+		public static void LogException(Exception exception) { s_logger.Log(LogType.Exception, exception); }
+		public static void LogException(Exception exception, Object context) { s_logger.Log(LogType.Exception, exception); }
+		public static void Assert(bool condition) { if (!condition) s_logger.Log(LogType.Assert, "Assertion failed"); }
+		public static void Assert(bool condition, object message) { if (!condition) s_logger.Log(LogType.Assert, message); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
+		public static void DrawRay(Vector3 start, Vector3 dir) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
+		public static void Break() { }
+	}
+
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum SystemLanguage { English = 10, Unknown = 43 }
+
+	public static class Application
+	{
+		static string s_path = Path.Combine(Path.GetTempPath(), "unity-standin");
+		/// <summary>Settable: the start and tests choose the folder; PlayerPrefs are loaded from it when it is set.</summary>
+		public static string persistentDataPath { get { return s_path; } set { s_path = value; PlayerPrefs.LoadFrom(value); } }
+		public static string dataPath => s_path;
+		public static string temporaryCachePath => Path.Combine(Path.GetTempPath(), "unity-standin-cache");
+		public static string streamingAssetsPath => Path.Combine(s_path, "StreamingAssets");
+		public static RuntimePlatform platform => RuntimePlatform.Android;
+		public static bool isEditor => false;
+		public static bool isPlaying => true;
+		public static bool isMobilePlatform => true;
+		public static bool isFocused { get; private set; } = true;
+		public static bool runInBackground { get; set; }
+		public static int targetFrameRate { get; set; } = -1;
+		public static string version { get; set; } = "1.0";
+		public static string identifier { get; set; } = "com.example.carrom";
+		public static string productName { get; set; } = "Carrom";
+		public static string companyName { get; set; } = "Company";
+		public static string unityVersion => "2018.4.0f1";
+		public static SystemLanguage systemLanguage => SystemLanguage.English;
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static bool isQuitting { get; private set; }
+		public static event Action quitting;
+		public static event Action<bool> focusChanged;
+		public static void OpenURL(string url) { Console.Error.WriteLine("[Application.OpenURL] " + url); }
+		public static void Quit()
+		{
+			if (isQuitting) return;
+			isQuitting = true;
+			EngineLoop.SendToAll("OnApplicationQuit", null);
+			PlayerPrefs.Save();
+			quitting?.Invoke();
+		}
+		/// <summary>Stand-in hook: the app goes to the background (true) or comes back (false): OnApplicationPause/OnApplicationFocus messages.</summary>
+		public static void SetPaused(bool paused)
+		{
+			isFocused = !paused;
+			EngineLoop.SendToAll("OnApplicationPause", paused);
+			EngineLoop.SendToAll("OnApplicationFocus", !paused);
+			focusChanged?.Invoke(!paused);
+		}
+		internal static void ResetQuit() { isQuitting = false; }
+		public static void CaptureScreenshot(string filename) { }
+	}
+
+	/// <summary>Stores int/float/string values; Save() writes them to playerprefs.json under Application.persistentDataPath.</summary>
+	public static class PlayerPrefs
+	{
+		static readonly Dictionary<string, object> s_values = new Dictionary<string, object>();
+		const string FileName = "playerprefs.json";
+		internal static void LoadFrom(string dir)
+		{
+			s_values.Clear();
+			try
+			{
+				string f = Path.Combine(dir ?? "", FileName);
+				if (!File.Exists(f)) return;
+				using JsonDocument d = JsonDocument.Parse(File.ReadAllText(f));
+				foreach (JsonProperty p in d.RootElement.EnumerateObject())
+				{
+					JsonElement e = p.Value;
+					string type = e.GetProperty("t").GetString();
+					JsonElement v = e.GetProperty("v");
+					s_values[p.Name] = type == "i" ? v.GetInt32() : type == "f" ? (object)v.GetSingle() : v.GetString();
+				}
+			}
+			catch (Exception e) { Console.Error.WriteLine("[PlayerPrefs] could not load: " + e.Message); }
+		}
+		public static void Save()
+		{
+			try
+			{
+				Directory.CreateDirectory(Application.persistentDataPath);
+				var o = new Dictionary<string, Dictionary<string, object>>();
+				foreach (var kv in s_values) o[kv.Key] = new Dictionary<string, object> { { "t", kv.Value is int ? "i" : kv.Value is float ? "f" : "s" }, { "v", kv.Value } };
+				File.WriteAllText(Path.Combine(Application.persistentDataPath, FileName), JsonSerializer.Serialize(o));
+			}
+			catch (Exception e) { Console.Error.WriteLine("[PlayerPrefs] could not save: " + e.Message); }
+		}
+		public static void SetInt(string key, int value) { s_values[key] = value; }
+		public static void SetFloat(string key, float value) { s_values[key] = value; }
+		public static void SetString(string key, string value) { s_values[key] = value ?? ""; }
+		public static int GetInt(string key) => GetInt(key, 0);
+		public static int GetInt(string key, int defaultValue) => s_values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+		public static float GetFloat(string key) => GetFloat(key, 0f);
+		public static float GetFloat(string key, float defaultValue) => s_values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+		public static string GetString(string key) => GetString(key, "");
+		public static string GetString(string key, string defaultValue) => s_values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+		public static bool HasKey(string key) => key != null && s_values.ContainsKey(key);
+		public static void DeleteKey(string key) { if (key != null) s_values.Remove(key); }
+		public static void DeleteAll() { s_values.Clear(); }
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319,
+		Mouse0 = 323, Mouse1, Mouse2
+	}
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	/// <summary>Input is driven by the stand-in hooks PressKey, SetMouse and SetTouches.</summary>
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> s_pending = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
+		static Vector3 s_mouse, s_prevMouse, s_frameMouse;
+		static bool s_held, s_wasHeld, s_heldNow, s_downNow, s_upNow;
+		static Touch[] s_touches = new Touch[0];
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static bool simulateMouseWithTouches { get; set; } = true;
+		public static Vector3 acceleration => new Vector3(0, 0, -1);
+		/// <summary>Stand-in hook: GetKeyDown/GetKey of that key are true during the next frame only.</summary>
+		public static void PressKey(KeyCode key) { s_pending.Add(key); }
+		/// <summary>Stand-in hook: moves the mouse / first finger and holds or releases the button from the next frame on.</summary>
+		public static void SetMouse(Vector3 position, bool pressed) { s_mouse = position; s_held = pressed; }
+		/// <summary>Stand-in hook: the touches reported from now on.</summary>
+		public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }
+		internal static void BeginFrame()
+		{
+			s_up.Clear(); s_up.UnionWith(s_down); s_down.Clear(); s_down.UnionWith(s_pending); s_pending.Clear();
+			s_up.ExceptWith(s_down);
+			s_prevMouse = s_frameMouse; s_frameMouse = s_mouse;
+			s_downNow = s_held && !s_wasHeld; s_upNow = !s_held && s_wasHeld; s_heldNow = s_held; s_wasHeld = s_held;
+		}
+		internal static void ResetState() { s_pending.Clear(); s_down.Clear(); s_up.Clear(); s_held = s_wasHeld = s_heldNow = s_downNow = s_upNow = false; s_touches = new Touch[0]; }
+		public static bool GetKeyDown(KeyCode key) => s_down.Contains(key) || (key == KeyCode.Mouse0 && s_downNow);
+		public static bool GetKey(KeyCode key) => s_down.Contains(key) || (key == KeyCode.Mouse0 && s_heldNow);
+		public static bool GetKeyUp(KeyCode key) => s_up.Contains(key) || (key == KeyCode.Mouse0 && s_upNow);
+		public static bool GetKeyDown(string name) => Enum.TryParse(name, true, out KeyCode k) && GetKeyDown(k);
+		public static bool GetKey(string name) => Enum.TryParse(name, true, out KeyCode k) && GetKey(k);
+		public static bool GetKeyUp(string name) => Enum.TryParse(name, true, out KeyCode k) && GetKeyUp(k);
+		public static bool GetButtonDown(string name) => false;
+		public static bool anyKey => s_down.Count > 0 || s_heldNow;
+		public static bool anyKeyDown => s_down.Count > 0 || s_downNow;
+		public static Vector3 mousePosition => s_frameMouse;
+		public static bool GetMouseButton(int button) => button == 0 && s_heldNow;
+		public static bool GetMouseButtonDown(int button) => button == 0 && s_downNow;
+		public static bool GetMouseButtonUp(int button) => button == 0 && s_upNow;
+		public static float GetAxis(string axisName) => axisName == "Mouse X" ? (s_frameMouse.x - s_prevMouse.x) * 0.1f : axisName == "Mouse Y" ? (s_frameMouse.y - s_prevMouse.y) * 0.1f : 0f;
+		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
+		public static int touchCount => s_touches.Length;
+		public static Touch[] touches => (Touch[])s_touches.Clone();
+		public static Touch GetTouch(int index) => s_touches[index];
+	}
+
+	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+
+	/// <summary>Screen size defaults to 1280x720 and is settable.</summary>
+	public static class Screen
+	{
+		public static int width { get; set; } = 1280;
+		public static int height { get; set; } = 720;
+		public static float dpi { get; set; } = 320f;
+		public static bool fullScreen { get; set; } = true;
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+		public static bool autorotateToPortrait { get; set; }
+		public static bool autorotateToPortraitUpsideDown { get; set; }
+		public static bool autorotateToLandscapeLeft { get; set; } = true;
+		public static bool autorotateToLandscapeRight { get; set; } = true;
+		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+		public static Rect safeArea => new Rect(0, 0, width, height);
+		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+	}
+
+	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier { get; set; } = "0123456789abcdef";
+		public static string deviceModel { get; set; } = "Android Phone";
+		public static string deviceName { get; set; } = "Android";
+		public static DeviceType deviceType => DeviceType.Handheld;
+		public static string operatingSystem { get; set; } = "Android OS 9 / API-28";
+		public static bool supportsVibration { get; set; } = true;
+		public static int systemMemorySize { get; set; } = 4096;
+		public static int graphicsMemorySize { get; set; } = 1024;
+		public static int processorCount => Environment.ProcessorCount;
+	}
+	public static class Handheld
+	{
+		public static int VibrationCount { get; private set; }
+		public static void Vibrate() { VibrationCount++; }
+	}
+	public struct NetworkPlayer
+	{
+		public string ipAddress => Network.LocalAddress();
+		public string externalIP => ipAddress;
+	}
+	/// <summary>Only the local player's address (first non-loopback IPv4, else 127.0.0.1).</summary>
+	public static class Network
+	{
+		public static NetworkPlayer player => new NetworkPlayer();
+		internal static string LocalAddress()
+		{
+			try
+			{
+				foreach (var ni in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+				{
+					if (ni.OperationalStatus != System.Net.NetworkInformation.OperationalStatus.Up || ni.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Loopback) continue;
+					foreach (var a in ni.GetIPProperties().UnicastAddresses)
+						if (a.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork) return a.Address.ToString();
+				}
+			}
+			catch (Exception) { }
+			return "127.0.0.1";
+		}
+	}
+
+	/// <summary>
+	/// No asset files exist. Stand-in API: Register(path, asset) makes an object loadable by that path; a registered GameObject becomes a
+	/// prefab asset (in no scene: never awoken, updated or found, kept across scene loads, copied by Instantiate with its own active flag).
+	/// Unregistered: Load(path) gives null, Load with a type a blank object of that type when it is not a component.
+	/// </summary>
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> s_assets = new Dictionary<string, Object>();
+		public static void Register(string path, Object asset)
+		{
+			s_assets[path] = asset;
+			GameObject g = asset as GameObject ?? (asset as Component)?.gameObject;
+			if (g == null) return;
+			g.m_tr.root.gameObject.m_scene = UnityEngine.SceneManagement.SceneManager.AssetHandle;
+			EngineLoop.RefreshTree(g.m_tr.root.gameObject);
+		}
+		internal static void ResetState() { s_assets.Clear(); }
+		public static Object Load(string path) => s_assets.TryGetValue(path, out Object o) && o != null ? o : null;
+		public static Object Load(string path, Type systemTypeInstance) { Object o = Load(path); return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : Blank(path, systemTypeInstance); }
+		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+		public static T[] LoadAll<T>(string path) where T : Object => s_assets.Where(kv => kv.Key.StartsWith(path) && kv.Value is T && kv.Value != null).Select(kv => (T)kv.Value).ToArray();
+		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
+		public static void UnloadAsset(Object o) { }
+		static Object Blank(string path, Type t)
+		{
+			if (t == null || typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject) || t.IsAbstract) return null;
+			try { Object o = (Object)Activator.CreateInstance(t, true); o.name = Path.GetFileName(path); return o; } catch (Exception) { return null; }
+		}
+	}
+
+	/// <summary>JSON of public and [SerializeField] fields (no properties), via System.Text.Json.</summary>
+	public static class JsonUtility
+	{
+		static readonly JsonSerializerOptions s_opts = MakeOptions(false), s_pretty = MakeOptions(true);
+		static JsonSerializerOptions MakeOptions(bool pretty)
+		{
+			var resolver = new DefaultJsonTypeInfoResolver();
+			resolver.Modifiers.Add(ti =>
+			{
+				if (ti.Kind != JsonTypeInfoKind.Object) return;
+				for (int i = ti.Properties.Count - 1; i >= 0; i--)
+				{
+					if (!(ti.Properties[i].AttributeProvider is FieldInfo f) || f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false)) ti.Properties.RemoveAt(i);
+				}
+				foreach (FieldInfo f in ti.Type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+				{
+					if (!f.IsDefined(typeof(SerializeField), true)) continue;
+					JsonPropertyInfo p = ti.CreateJsonPropertyInfo(f.FieldType, f.Name);
+					FieldInfo ff = f;
+					p.Get = o => ff.GetValue(o);
+					p.Set = (o, v) => ff.SetValue(o, v);
+					ti.Properties.Add(p);
+				}
+			});
+			return new JsonSerializerOptions { IncludeFields = true, WriteIndented = pretty, TypeInfoResolver = resolver, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowReadingFromString };
+		}
+		public static string ToJson(object obj) => ToJson(obj, false);
+		public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_pretty : s_opts);
+		public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+		public static object FromJson(string json, Type type)
+		{
+			if (string.IsNullOrEmpty(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
+			try { return JsonSerializer.Deserialize(json, type, s_opts); }
+			catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
+		}
+	}
+}
