@@ -672,8 +672,8 @@ public partial class GameController : MonoBehaviour
           rightBottomHole = GameObject.Find("Hole_RightBottom");
           rightTopHole = GameObject.Find("Hole_RightTop");
 
-          userCoinMenuPositionGO = GameObject.Find("UserCoin_MenuPosition");
-          aiCoinMenuPositionGO = GameObject.Find("AICoin_MenuPosition");
+          userCoinMenuPositionGO = whiteCoinsMenuPositionGO = GameObject.Find("UserCoin_MenuPosition");
+          aiCoinMenuPositionGO = blackCoinsMenuPositionGO = GameObject.Find("AICoin_MenuPosition");
 
           directionArrow = GameObject.Find("DirectionArrow");
           cueBallReflectionProjection = GameObject.Find("CueBallReflectionProjection");

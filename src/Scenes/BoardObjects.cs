@@ -38,6 +38,8 @@ public static class BoardObjects
 
 		Transform carrom = GameScenes.Obj("CarromGameHolder", holder).transform;
 		GameScenes.Obj("CoinsHolder", holder);
+		// The bar of the players' pocketed-coin details beyond the far edge.
+		GameScenes.At("PlayerCoinDetail", carrom, 0f, -2f, 292.4f).AddComponent<MeshRenderer>();
 		GameObject striker = GameScenes.At("Striker", carrom, 0f, 0.01f, -Baseline);
 		striker.AddComponent<MeshRenderer>();
 		for (int i = 0; i < Layout.Length; i++)
@@ -68,9 +70,9 @@ public static class BoardObjects
 		game.redCircleRef2 = GameScenes.At("RedCircle2", refs, BaselineEnd, 0f, -Baseline);
 		game.redCircleRef3 = GameScenes.At("RedCircle3", refs, -BaselineEnd, 0f, Baseline);
 		game.redCircleRef4 = GameScenes.At("RedCircle4", refs, BaselineEnd, 0f, Baseline);
-		// Trays beside the board where pocketed coins are lined up, 34 apart.
-		GameScenes.At("UserCoin_MenuPosition", refs, -153f, CoinHeight, -Board - 40f);
-		GameScenes.At("AICoin_MenuPosition", refs, -153f, CoinHeight, Board + 40f);
+		// Rows beyond each player's edge (the coin indicators' line, z 273) where pocketed coins are lined up, 34 apart.
+		GameScenes.At("UserCoin_MenuPosition", refs, -153f, CoinHeight, -273f);
+		GameScenes.At("AICoin_MenuPosition", refs, -153f, CoinHeight, 273f);
 
 		GameScenes.At("SelectedCoinGhost", holder, 5000f, 0f, 5000f).AddComponent<MeshRenderer>();
 		GameScenes.At("GhostBall", holder, 5000f, 0f, 5000f).AddComponent<MeshRenderer>();

@@ -10,23 +10,20 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class GameScenes
 {
-	public const string PreloaderScene = "Preloader";
-	public const string MainScene = "MainMenu";
-
 	public static void Register()
 	{
-		SceneManager.RegisterScene(0, PreloaderScene, BuildPreloader);
-		SceneManager.RegisterScene(1, MainScene, BuildMain);
+		SceneManager.RegisterScene(0, "Preloader", BuildPreloader);
+		SceneManager.RegisterScene(1, "MainMenu", BuildMain);
 	}
 
 	static void BuildPreloader()
 	{
-		PreloaderScene0.Build();
+		PreloaderScene.Build();
 	}
 
 	static void BuildMain()
 	{
-		MainMenuScene.Build();
+		MainScene.Build();
 	}
 
 	/// <summary>A new object under parent (or at the root), active or not.</summary>
@@ -88,6 +85,23 @@ public static class GameScenes
 		T row = Add<T>(name, holder);
 		Parts(row);
 		return row;
+	}
+
+	/// <summary>
+	/// An object named after target's field, carrying the given components, put in that field (the
+	/// object itself, or its component of the field's type): for fields whose object the scripts
+	/// expect to carry a particular component (an anchor, a collider, a toggle).
+	/// </summary>
+	public static GameObject Wire(object target, string field, Transform parent, bool active, params Type[] components)
+	{
+		GameObject go = Obj(field, parent, active);
+		foreach (Type t in components)
+		{
+			go.AddComponent(t);
+		}
+		FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		f.SetValue(target, f.FieldType == typeof(GameObject) ? (object)go : f.FieldType == typeof(Transform) ? go.transform : go.GetComponent(f.FieldType));
+		return go;
 	}
 
 	/// <summary>Gives the named array fields of target n entries each (the inspector's list sizes); the engine fills the entries.</summary>

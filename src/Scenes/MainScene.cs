@@ -6,7 +6,7 @@ using UnityEngine;
 /// the list-row templates that the scripts copy. Pages and widgets not built here are filled in
 /// by the engine when the scene loads (blank, inactive).
 /// </summary>
-public static class MainMenuScene
+public static class MainScene
 {
 	public static void Build()
 	{
@@ -37,12 +37,16 @@ public static class MainMenuScene
 			typeof(CinematicAnim), typeof(TrickShotsMode), typeof(Levels), typeof(FullAdBanner),
 			typeof(GGCustomRenderer), typeof(GreedyNativeAdsScript), typeof(SoundController),
 			typeof(CameraController), typeof(SliderValuePrinter), typeof(RewardVideoLoadingScreen),
-			typeof(DotIndicatorForPages), typeof(controlGuideLine), typeof(CheckThisWithPlatform), typeof(test) })
+			typeof(DotIndicatorForPages), typeof(controlGuideLine), typeof(CheckThisWithPlatform) })
 		{
 			GameScenes.Obj(t.Name, ui).AddComponent(t);
 		}
 		GameScenes.Add<UIPanel>("SafeArea", ui).gameObject.AddComponent<SafeAreaNGUIPanel>();
-		SizeLists();
+		SizeLists(menu, game);
+		// The challenge banner of the game screen slides in and out.
+		TweenPosition invitation = GameScenes.Add<TweenPosition>("ChallengeInvitation", ui);
+		invitation.enabled = false;
+		UnityEngine.Object.FindObjectOfType<GoogleRealTime>().gameScreenChallengeInvitation = invitation;
 		GameScenes.Add<OnNewIntentScript>("OnNewIntent");
 		GameScenes.Add<UIInput>("ChatInput", ui).gameObject.AddComponent<UiInputCustomize>();
 		GameScenes.Add<Camera>("ViewportCamera", ui).gameObject.AddComponent<UIViewport>();
@@ -50,7 +54,7 @@ public static class MainMenuScene
 		// Pages whose script reads the page's own parts, or which must wait until opened.
 		menu.obj_HelpPage = BuildHelpPage(ui, prefabs).gameObject;
 		// Its OnEnable parses CONTROLLER.coinsValue, which MainMenuUI.Awake sets first.
-		menu.Obj_EntryFee = GameScenes.Add<EntryFeePage>("EntryFeePage", ui, false).gameObject;
+		menu.Obj_EntryFee = BuildEntryFeePage(ui).gameObject;
 		menu.obj_InvitePage = GameScenes.Add<PlayerInviteCardScript>("InvitePage", ui, false).gameObject;
 		menu.obj_LeaderBoardPage = BuildLeaderBoard(ui, prefabs).gameObject;
 		menu.obj_ShareCoins = BuildShareCoins(ui, prefabs).gameObject;
@@ -59,12 +63,57 @@ public static class MainMenuScene
 		BuildChat(ui, prefabs);
 		BuildRows(menu, ui, prefabs);
 
+		WireParts(menu, game, ui);
 		BoardObjects.Build(game);
 	}
 
-	/// <summary>The inspector's list sizes: 21 strikers, 9 store offers, 2 players, up to 8 tournament boards.</summary>
-	static void SizeLists()
+	/// <summary>Objects that the scripts expect to carry a particular component: anchored game-screen widgets, buttons with colliders, toggles, cameras.</summary>
+	static void WireParts(MainMenuUI menu, GameController game, Transform ui)
 	{
+		Transform screen = GameScenes.Obj("GameScreenWidgets", ui).transform;
+		foreach (string anchored in new[] { "Jitbar", "BlitzTimerLabel", "gamescreenPauseBtn", "ins" })
+		{
+			GameScenes.Wire(game, anchored, screen, false, typeof(UIAnchor));
+		}
+		foreach (string anchored in new[] { "passandUiPlayer1", "passandUiPlayer2" })
+		{
+			GameScenes.Wire(menu, anchored, screen, false, typeof(UIAnchor));
+		}
+		foreach (string field in new[] { "passAndPlayPlayer1EntryField", "passAndPlayPlayer1EntryFieldOpp" })
+		{
+			GameScenes.Wire(menu, field, screen, false, typeof(BoxCollider));
+		}
+		GameScenes.Wire(game, "EarnBtn1", screen, false, typeof(UIButton), typeof(BoxCollider));
+		GameScenes.Wire(game, "EarnBtn2", screen, false, typeof(UIButton), typeof(BoxCollider));
+		GameScenes.Wire(menu, "ok1", ui, false, typeof(UIButton), typeof(BoxCollider));
+		GameScenes.Wire(menu, "ok2", ui, false, typeof(UIButton), typeof(BoxCollider));
+		GameScenes.Wire(UnityEngine.Object.FindObjectOfType<MultiPlayerScript>(), "mpOk", ui, false, typeof(UIButton), typeof(BoxCollider));
+		GameScenes.Wire(menu, "payCoins", ui, false, typeof(UIToggle));
+		GameScenes.Wire(menu, "watchAD", ui, false, typeof(UIToggle));
+		GameScenes.Wire(menu, "particleAnim", ui, false, typeof(ParticleSystem));
+		GameScenes.Wire(UnityEngine.Object.FindObjectOfType<ResultScreen>(), "particleAnim", ui, false, typeof(ParticleSystem));
+		GameScenes.Wire(UnityEngine.Object.FindObjectOfType<InGameChat>(), "chatInputfield", ui, false, typeof(UIInput));
+		// The profile cards of the player and of a friend.
+		foreach (string card in new[] { "buddyPrefab", "userPrefab" })
+		{
+			GameScenes.Parts(GameScenes.Wire(menu, card, ui, false, typeof(FriendsListItem)).GetComponent<FriendsListItem>());
+		}
+		UnityEngine.Object.FindObjectOfType<GoogleRealTime>().deeplinkpopup = UnityEngine.Object.FindObjectOfType<DeeplinkPopup>().gameObject;
+		// The board camera sits in the holder that the game turns round the board.
+		GameObject cameraHolder = GameScenes.Wire(UnityEngine.Object.FindObjectOfType<CameraController>(), "ThreeDcameraHolder", null, true);
+		cameraHolder.transform.position = new Vector3(0f, 150f, -95f);
+		game.ThreeDCamera = GameScenes.Add<Camera>("BoardCamera", cameraHolder.transform);
+		game.CameraHolder = cameraHolder;
+	}
+
+	/// <summary>The inspector's list sizes: 21 strikers, 9 store offers, 2 players, up to 8 tournament boards.</summary>
+	static void SizeLists(MainMenuUI menu, GameController game)
+	{
+		GameScenes.Sized(menu, 8, "gameonTextureSource", "gameonprizeTextureSource");
+		GameScenes.Sized(menu, 3, "tutorialObj");
+		GameScenes.Sized(game, 5, "AimGamTxt");
+		GameScenes.Sized(game, 2, "greedyBoardAd");
+		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<PopUPScript>(), 4, "popupBtn");
 		BuyStriker buy = UnityEngine.Object.FindObjectOfType<BuyStriker>();
 		GameScenes.Sized(buy, 21, "StrikerTextValue", "StrikerTextValueForOffer", "renderer", "Lock", "UnlockObj", "BuyBtn", "descrption", "watchVideoStriker");
 		// Texture offsets and sheets are read by the 1-based striker id.
@@ -106,6 +155,40 @@ public static class MainMenuScene
 		GameScenes.Add<UIDragScrollView>("DragPage", item.bgGO.transform);
 		GameScenes.Parts(item);
 		goodies.goodiePrefab = item.gameObject;
+	}
+
+	static EntryFeePage BuildEntryFeePage(Transform ui)
+	{
+		// The entry fee flies as coins from each purse into the pot, one coin at a time, each along its path.
+		EntryFeePage entryFee = GameScenes.Add<EntryFeePage>("EntryFeePage", ui, false);
+		Transform page = entryFee.transform;
+		entryFee.waypointArray = Path(page, "UserPath", -300f);
+		entryFee.AIwaypointArray = Path(page, "AIPath", 300f);
+		entryFee.TrickPointArray = Path(page, "TrickPath", -300f);
+		entryFee.Red = Coins<CoinAnimScript>(entryFee, "UserCoin");
+		entryFee.AIRed = Coins<AiCoinAnimation>(entryFee, "AICoin");
+		entryFee.TrickRed = Coins<TrickShotCoinAnim>(entryFee, "TrickCoin");
+		return entryFee;
+	}
+
+	static Transform[] Path(Transform page, string name, float fromX)
+	{
+		Transform path = GameScenes.Obj(name, page).transform;
+		return new[] {
+			GameScenes.At("From", path, fromX, -150f, 0f).transform,
+			GameScenes.At("Over", path, fromX * 0.5f, 120f, 0f).transform,
+			GameScenes.At("Pot", path, 0f, 0f, 0f).transform };
+	}
+
+	static GameObject[] Coins<T>(EntryFeePage entryFee, string name) where T : MonoBehaviour
+	{
+		GameObject[] coins = new GameObject[5];
+		for (int i = 0; i < coins.Length; i++)
+		{
+			coins[i] = GameScenes.Add<UISprite>(name + i, entryFee.transform, false).gameObject;
+			GameScenes.Set(coins[i].AddComponent<T>(), "entryScript", entryFee);
+		}
+		return coins;
 	}
 
 	static HelpContentLoader BuildHelpPage(Transform ui, Transform prefabs)

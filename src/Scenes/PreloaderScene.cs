@@ -5,7 +5,7 @@ using UnityEngine;
 /// flow that loads the menu scene, plus the SDK objects that keep themselves for the session
 /// (each calls DontDestroyOnLoad in its Awake).
 /// </summary>
-public static class PreloaderScene0
+public static class PreloaderScene
 {
 	public static void Build()
 	{
