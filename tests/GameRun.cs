@@ -1,6 +1,7 @@
 // Starts the game as the start does, in a fresh data folder, for each test.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 static class GameRun
@@ -9,10 +10,24 @@ static class GameRun
 	public static void FirstStart(float seconds = 12f, string device = null)
 	{
 		EngineLoop.Reset();
+		ResetGameStatics();
 		string dir = Path.Combine(Path.GetTempPath(), "carrom-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DEVICE", device);
 		GameStart.Boot(dir);
 		EngineLoop.Run(seconds);
+	}
+
+	/// <summary>The game's static state as a new process has it: every static field back to its initializer.</summary>
+	static void ResetGameStatics()
+	{
+		foreach (Type type in typeof(MainMenuUI).Assembly.GetTypes())
+		{
+			if (type.ContainsGenericParameters) continue;
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!field.IsLiteral && !field.IsInitOnly)
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+			type.TypeInitializer?.Invoke(null, null);
+		}
 	}
 
 	/// <summary>Runs a typed command as the start does and returns what it printed.</summary>
