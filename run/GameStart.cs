@@ -36,9 +36,13 @@ public static class GameStart
 		var answers = AndroidJavaObject.DeviceAnswers;
 		lock (answers)
 		{
+			// A new start is a new device: nothing is left from an earlier one.
+			answers.Clear();
 			answers["isInternetOn"] = true;
 			answers["SDK_INT"] = 22;
 			answers["getTheCountryName"] = "India";
+			answers["getTheWifiName"] = "None";
+			answers["getNetworkClass"] = "4G";
 			foreach (string pair in (setting ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries))
 			{
 				string[] kv = pair.Split('=', 2);
@@ -102,7 +106,8 @@ public static class GameStart
 		UICamera.selectedObject = button;
 		UICamera.hoveredObject = button;
 		UICamera.currentTouch = new UICamera.MouseOrTouch { current = button, pressed = button };
-		try { method.Invoke(method.IsStatic ? null : component, null); }
+		// A button's method that returns a coroutine is started, as NGUI's EventDelegate does.
+		try { if (method.Invoke(method.IsStatic ? null : component, null) is System.Collections.IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine); }
 		finally { UnityEngine.Object.Destroy(button); }
 	}
 

@@ -501,6 +501,9 @@ public class GoogleRealTime : MonoBehaviour
 		isSigned = true;
 		updateAftrSignout();
 		checkAndSyncOfflineData();
+		// The contest tile for this player, then the contest clock, rounds and a qualifier win.
+		StartCoroutine(GameOn.instanse.gameonDetails());
+		StartCoroutine(MainMenuUI.instance.checkforTournamentWinner());
 	}
 
 	/// <summary>The custom login (PHPManager) is done: keep it and show it.</summary>
@@ -779,7 +782,12 @@ public class GoogleRealTime : MonoBehaviour
 			yield break;
 		}
 		popup.DeeplinkUpdateContent(id, node["mode"], node["modelink"], node["buttontext"]);
-		if (MainMenuUI.instance.obj_LandingPage.activeSelf && !obj_DailyBonus.activeSelf)
+		// Asked for while the splash shows: the banner waits for the landing page.
+		while (!MainMenuUI.instance.obj_LandingPage.activeSelf)
+		{
+			yield return null;
+		}
+		if (!obj_DailyBonus.activeSelf)
 		{
 			deeplinkpopup.SetActive(true);
 		}

@@ -340,7 +340,7 @@ public class OnlineSyncingPopup : MonoBehaviour
             HidePanel();
         }
 
-        else if (PHPManager.Instance.FetchUserType == 2)
+        else if (PHPManager.Instance.FetchUserType == 1) // Passcode incorrect
         {
             ReturningUserPasscodeErrorText.text = "seems like the passcode is invalid.";
             Show(ReturningUserPasscodeError);

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 static class GameRun
@@ -17,7 +18,11 @@ static class GameRun
 		EngineLoop.Run(seconds);
 	}
 
-	/// <summary>The game's static state as a new process has it: every static field back to its initializer.</summary>
+	/// <summary>
+	/// The game's static state as a new process has it: every static field back to its initializer. The
+	/// initializer is called through a dynamic method: ConstructorInfo.Invoke of a type initializer that
+	/// has run once does nothing.
+	/// </summary>
 	static void ResetGameStatics()
 	{
 		foreach (Type type in typeof(MainMenuUI).Assembly.GetTypes())
@@ -26,7 +31,12 @@ static class GameRun
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!field.IsLiteral && !field.IsInitOnly)
 					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-			type.TypeInitializer?.Invoke(null, null);
+			if (type.TypeInitializer == null) continue;
+			DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = init.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			((Action)init.CreateDelegate(typeof(Action)))();
 		}
 	}
 

@@ -40,8 +40,6 @@ public static class BoardObjects
 		GameScenes.Obj("CoinsHolder", holder);
 		// The bar of the players' pocketed-coin details beyond the far edge.
 		GameScenes.At("PlayerCoinDetail", carrom, 0f, -2f, 292.4f).AddComponent<MeshRenderer>();
-		GameObject striker = GameScenes.At("Striker", carrom, 0f, 0.01f, -Baseline);
-		striker.AddComponent<MeshRenderer>();
 		for (int i = 0; i < Layout.Length; i++)
 		{
 			GameObject coin = GameScenes.At(Colours[i], carrom, Layout[i].x, Layout[i].y, Layout[i].z);
@@ -49,6 +47,9 @@ public static class BoardObjects
 			coin.transform.eulerAngles = new Vector3(-90f, 0f, 0f);
 			GameScenes.Set(game, "c" + (i + 1), coin);
 		}
+		// The striker comes after the coins: trick-shot layouts (Levels) place coins 0 and 2 as bonus coins.
+		GameObject striker = GameScenes.At("Striker", carrom, 0f, 0.01f, -Baseline);
+		striker.AddComponent<MeshRenderer>();
 
 		// Reference points, hidden by GameController.Awake once it has read them.
 		Transform refs = GameScenes.Obj("ProgrammingReferences", holder).transform;

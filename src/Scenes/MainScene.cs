@@ -30,7 +30,7 @@ public static class MainScene
 			typeof(PauseScreen), typeof(SettingsScript), typeof(BoardselectionScript), typeof(StrikerSelectionScript),
 			typeof(GameScreen), typeof(PopUPScript), typeof(AchievementsScript), typeof(FBManager), typeof(ShareApp),
 			typeof(ShareTheScreenShot), typeof(SignOutScript), typeof(NamepickerGui), typeof(ResultScreen),
-			typeof(TournamentMode), typeof(AnimationScript), typeof(TossScript), typeof(PhotonBoltScript),
+			typeof(TournamentMode), typeof(AnimationScript), typeof(PhotonBoltScript),
 			typeof(PhotonMatchGui), typeof(InviteSearch), typeof(UserProfile), typeof(ChallengeAlerts),
 			typeof(ReJoinPopup), typeof(SurpassedYourFriend), typeof(DeeplinkPopup), typeof(GameOn), typeof(PHPManager),
 			typeof(OnlineSyncingPopup), typeof(TimerBarScript), typeof(MultiplayerTimerBar),
@@ -42,6 +42,9 @@ public static class MainScene
 			GameScenes.Obj(t.Name, ui).AddComponent(t);
 		}
 		GameScenes.Add<UIPanel>("SafeArea", ui).gameObject.AddComponent<SafeAreaNGUIPanel>();
+		// The online waiting room: its countdown and bot fallback (TossScript.Update) run only while it is open.
+		menu.obj_MultiPlayerSelection = GameScenes.Obj("MultiPlayerSelection", ui, false);
+		GameScenes.Add<TossScript>("TossScript", menu.obj_MultiPlayerSelection.transform);
 		SizeLists(menu, game);
 		// The challenge banner of the game screen slides in and out.
 		TweenPosition invitation = GameScenes.Add<TweenPosition>("ChallengeInvitation", ui);
@@ -53,6 +56,14 @@ public static class MainScene
 
 		// Pages whose script reads the page's own parts, or which must wait until opened.
 		menu.obj_HelpPage = BuildHelpPage(ui, prefabs).gameObject;
+		// The pause screen shows and hides the same pages as the menu.
+		PauseScreen pause = UnityEngine.Object.FindObjectOfType<PauseScreen>();
+		pause.Obj_LandingScreen = menu.obj_LandingPage;
+		pause.Obj_HelpScreen = menu.obj_HelpPage;
+		menu.obj_GameScreen = pause.Obj_GameScreen = GameScenes.Obj("GameScreen", ui, false);
+		menu.obj_BGpanel = pause.Obj_BGScreen = GameScenes.Obj("BGPanel", ui, false);
+		menu.obj_PauseScreen = pause.Obj_PauseScreen = GameScenes.Obj("PauseScreen", ui, false);
+		menu.Obj_SettingsScreen = pause.Obj_SettingsScreen = GameScenes.Obj("SettingsScreen", ui, false);
 		// Its OnEnable parses CONTROLLER.coinsValue, which MainMenuUI.Awake sets first.
 		menu.Obj_EntryFee = BuildEntryFeePage(ui).gameObject;
 		menu.obj_InvitePage = GameScenes.Add<PlayerInviteCardScript>("InvitePage", ui, false).gameObject;
@@ -86,10 +97,16 @@ public static class MainScene
 		GameScenes.Wire(game, "EarnBtn1", screen, false, typeof(UIButton), typeof(BoxCollider));
 		GameScenes.Wire(game, "EarnBtn2", screen, false, typeof(UIButton), typeof(BoxCollider));
 		GameScenes.Wire(menu, "ok1", ui, false, typeof(UIButton), typeof(BoxCollider));
+		// Hidden in the inspector but set in the scene: the waiting room's opponent name.
+		GameScenes.Wire(menu, "OpponentplayerName", ui, false, typeof(UILabel));
 		GameScenes.Wire(menu, "ok2", ui, false, typeof(UIButton), typeof(BoxCollider));
 		GameScenes.Wire(UnityEngine.Object.FindObjectOfType<MultiPlayerScript>(), "mpOk", ui, false, typeof(UIButton), typeof(BoxCollider));
-		GameScenes.Wire(menu, "payCoins", ui, false, typeof(UIToggle));
-		GameScenes.Wire(menu, "watchAD", ui, false, typeof(UIToggle));
+		// The entry-fee page's two choices, each with its check mark.
+		foreach (string choice in new[] { "payCoins", "watchAD" })
+		{
+			GameObject box = GameScenes.Wire(menu, choice, ui, false, typeof(UIToggle));
+			box.GetComponent<UIToggle>().activeSprite = GameScenes.Add<UISprite>("Check", box.transform);
+		}
 		GameScenes.Wire(menu, "particleAnim", ui, false, typeof(ParticleSystem));
 		GameScenes.Wire(UnityEngine.Object.FindObjectOfType<ResultScreen>(), "particleAnim", ui, false, typeof(ParticleSystem));
 		GameScenes.Wire(UnityEngine.Object.FindObjectOfType<InGameChat>(), "chatInputfield", ui, false, typeof(UIInput));
@@ -98,7 +115,10 @@ public static class MainScene
 		{
 			GameScenes.Parts(GameScenes.Wire(menu, card, ui, false, typeof(FriendsListItem)).GetComponent<FriendsListItem>());
 		}
-		UnityEngine.Object.FindObjectOfType<GoogleRealTime>().deeplinkpopup = UnityEngine.Object.FindObjectOfType<DeeplinkPopup>().gameObject;
+		// The deep-link banner stays hidden until a deep link asks for it.
+		GameObject deeplink = UnityEngine.Object.FindObjectOfType<DeeplinkPopup>().gameObject;
+		UnityEngine.Object.FindObjectOfType<GoogleRealTime>().deeplinkpopup = deeplink;
+		deeplink.SetActive(false);
 		// The board camera sits in the holder that the game turns round the board.
 		GameObject cameraHolder = GameScenes.Wire(UnityEngine.Object.FindObjectOfType<CameraController>(), "ThreeDcameraHolder", null, true);
 		cameraHolder.transform.position = new Vector3(0f, 150f, -95f);
@@ -124,7 +144,9 @@ public static class MainScene
 		GameScenes.Sized(store, 9, "offerHolder", "offertext");
 		GameScenes.Sized(store, 7, "titleText");
 		GameScenes.Sized(store, 1, "labels");
-		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<GoogleRealTime>(), 2, "GameScreenAIName", "GameScreenAITexture", "GameScreenUserTexture");
+		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<GoogleRealTime>(), 2, "GameScreenAIName", "GameScreenAITexture");
+		// The player's picture shows in three places; pass-and-play sets all three.
+		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<GoogleRealTime>(), 3, "GameScreenUserTexture");
 		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<TournamentMode>(), 9, "UserTournamentPoints", "UserCurrentBG", "AITournamentPoints", "AICurrentBG",
 			"UserTournamentPointsPause", "UserCurrentBGPause", "AITournamentPointsPause", "AICurrentBGPause", "UserTournamentGameScreen", "AITournamentGameScreen");
 	}
@@ -146,6 +168,8 @@ public static class MainScene
 		goodies.ScrollList = GameScenes.Add<UIScrollView>("GoodiesScrollView", main.transform);
 		goodies.ScrollList.gameObject.AddComponent<UIPanel>();
 		goodies.goodiesGrid = GameScenes.Add<UIGrid>("GoodiesGrid", goodies.ScrollList.transform);
+		// The page's buttons, laid out by the scroll view's second child; the contest tile is one of them.
+		menu.gameOnContest = GameScenes.Obj("GameOnContest", GameScenes.Add<UITable>("ButtonTable", main.transform).transform, false);
 
 		// One goodie: banner, labels and a background that drags both scroll views.
 		GoodieList item = GameScenes.Add<GoodieList>("GoodieItem", page);
@@ -247,6 +271,7 @@ public static class MainScene
 			{
 				stage.LevelButton[j] = GameScenes.Add<UIButton>("Level" + j, stage.transform);
 				stage.LevelButton[j].gameObject.AddComponent<BoxCollider>();
+				stage.LevelButton[j].gameObject.AddComponent<TrickShotButtonClick>();
 				stage.levl[j] = GameScenes.Add<UILabel>("Number", stage.LevelButton[j].transform);
 				stage.EmptyStar[j] = GameScenes.Obj("EmptyStar", stage.LevelButton[j].transform, false);
 				stage.Lock[j] = GameScenes.Obj("Lock", stage.LevelButton[j].transform);
@@ -262,7 +287,8 @@ public static class MainScene
 
 	static LeaderBoard BuildLeaderBoard(Transform ui, Transform prefabs)
 	{
-		LeaderBoard board = GameScenes.Add<LeaderBoard>("LeaderBoardPage", ui);
+		// Opened from the landing page; hidden until then, as the back key reads it as open.
+		LeaderBoard board = GameScenes.Add<LeaderBoard>("LeaderBoardPage", ui, false);
 		board.leaderBoardScroll = GameScenes.Add<UIScrollView>("LeaderBoardScroll", board.transform);
 		board.leaderBoardScroll.gameObject.AddComponent<UIPanel>();
 		board.Holder = GameScenes.Add<UITable>("Holder", board.leaderBoardScroll.transform);
@@ -275,7 +301,7 @@ public static class MainScene
 
 	static ShareCoins BuildShareCoins(Transform ui, Transform prefabs)
 	{
-		ShareCoins share = GameScenes.Add<ShareCoins>("ShareCoins", ui);
+		ShareCoins share = GameScenes.Add<ShareCoins>("ShareCoinsPanel", ui);
 		share.holder = GameScenes.Obj("holder", share.transform, false);
 		share.gridComponent = GameScenes.Add<UIGrid>("Grid", share.holder.transform);
 		share.contentPrefab = GameScenes.Row<ShareCoinListItem>("ShareCoinRow", prefabs).gameObject;
@@ -284,7 +310,10 @@ public static class MainScene
 
 	static void BuildFriendsList(Transform ui, Transform prefabs)
 	{
-		FriendsListScript friends = GameScenes.Add<FriendsListScript>("FriendsListScript", ui);
+		FriendsListScript friends = GameScenes.Add<FriendsListScript>("FriendsList", ui);
+		// The add-friend panel's field reads "Search" until the player types in it.
+		friends.ADDfriendNameSearch = GameScenes.Add<UILabel>("ADDfriendNameSearch", friends.transform, false);
+		friends.ADDfriendNameSearch.text = "Search";
 		foreach (string grid in new[] { "myGrid", "searchFriendGrid", "inviteGrid1", "inviteGrid2", "searchInviteGrid1", "searchInviteGrid2", "randomMyGrid", "recentlyPlayedGrid" })
 		{
 			GameScenes.Set(friends, grid, GameScenes.Add<UIGrid>(grid, friends.transform));
@@ -330,13 +359,14 @@ public static class MainScene
 		gameOn.myGrid = GameScenes.Add<UIGrid>("PrizeGrid", gameOn.transform);
 		gameOn.contentPrefab3 = GameScenes.Row<GameonClaimPrize>("PrizeRow", prefabs).gameObject;
 
-		// The spin wheel popup (opened by nothing in the menus): six prizes, shown three times round,
+		// The spin wheel popup (opened by nothing in the menus): six prizes, shown four times round,
 		// under a marker button that names the prize.
 		SlotMachineScript slot = GameScenes.Add<SlotMachineScript>("SlotMachine", ui, false);
 		slot.noofitems = 6;
 		slot.coinsValue = new[] { "25", "50", "75", "100", "150", "250" };
-		slot.multipleOfnoofitemsToDisplay = 3;
-		slot.speed = 50f;
+		slot.multipleOfnoofitemsToDisplay = 4;
+		// The slow-down step its comment gives (10 loses a tenth a frame); a spin then stays within the strip.
+		slot.speed = 10f;
 		slot.scrollViewSlot = GameScenes.Add<UIScrollView>("SlotScroll", slot.transform);
 		slot.scrollViewSlot.gameObject.AddComponent<UIPanel>();
 		slot.uiGridSlot = GameScenes.Add<UIGrid>("SlotGrid", slot.scrollViewSlot.transform);

@@ -114,15 +114,18 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request, string adUnitId) { AdUnitId = adUnitId; if (!loaded) StartLoad(); }
 		public bool IsLoaded() { return loaded; }
 
-		/// <summary>Opens and starts on the next frames, plays for two seconds, rewards, then closes.</summary>
+		/// <summary>
+		/// Opens, starts, rewards and closes on the next frames: on the phone the game is paused behind the
+		/// full-screen video, so no game time passes while it plays.
+		/// </summary>
 		public void Show()
 		{
 			if (!loaded) return;
 			loaded = false;
 			ServiceCallbacks.After(1, RaiseOpening);
 			ServiceCallbacks.After(2, () => OnAdStarted?.Invoke(this, EventArgs.Empty));
-			ServiceCallbacks.After(120, () => OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 }));
-			ServiceCallbacks.After(121, RaiseClosed);
+			ServiceCallbacks.After(3, () => OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 }));
+			ServiceCallbacks.After(4, RaiseClosed);
 		}
 	}
 }

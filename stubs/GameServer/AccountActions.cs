@@ -21,6 +21,12 @@ namespace GameServer
 			actions["GetLeaderboard"] = GetLeaderboard;
 			actions["GetAdControl"] = GetAdControl;
 			actions["AIList"] = AIList;
+			actions["DeeplinkBanner"] = r => State.Promo == null ? Status("DeeplinkBanner", "0") : Wrap("DeeplinkBanner", new JsonObject
+			{
+				["status"] = "1", ["id"] = State.Promo[0], ["mode"] = State.Promo[1], ["modelink"] = State.Promo[2], ["buttontext"] = State.Promo[3], ["image"] = State.Url("img/promo" + State.Promo[0] + ".png")
+			});
+			actions["CarromOffer"] = r => State.StrikerOffer.Length + State.BoardOffer.Length == 0 ? Status("CarromOffer", "0")
+				: Wrap("CarromOffer", new JsonObject { ["status"] = "1", ["strikers"] = State.StrikerOffer, ["boards"] = State.BoardOffer });
 			actions["GetStatistics"] = GetStatistics;
 			actions["MatchSyncNew"] = MatchSyncNew;
 			actions["TrickStat"] = TrickStat;

@@ -76,7 +76,8 @@ namespace GameServer
 			return Wrap("referfriend", new JsonObject { ["status"] = "1", ["coins"] = S(me.Coins) });
 		}
 
-		/// <summary>Recently seen players of the region (optionally filtered by name), newest first.</summary>
+		/// <summary>Recently seen players of the region (optionally filtered by name), newest first. Their name comes as
+		/// "id-name-xp", the form the active-players row splits (it shows the middle part).</summary>
 		JsonNode ActivePlayers(GameRequest r)
 		{
 			User me = State.Find(r["userid"]);
@@ -84,7 +85,11 @@ namespace GameServer
 			var list = new JsonArray();
 			foreach (User u in State.Users.Where(u => u != me && (region.Length == 0 || u.Region.Length == 0 || string.Equals(u.Region, region, StringComparison.OrdinalIgnoreCase))
 				&& (name.Length == 0 || u.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)).OrderByDescending(u => u.LastSeen).Take(30))
-				list.Add(PlayerRow(u, me));
+			{
+				JsonObject row = PlayerRow(u, me);
+				row["name"] = S(u.Id) + "-" + u.Name + "-" + S(u.Xp);
+				list.Add(row);
+			}
 			if (list.Count == 0) return Status("RFRP", "2");
 			return Wrap("RFRP", new JsonObject { ["status"] = "1", ["friends"] = list });
 		}

@@ -229,14 +229,14 @@ public class UIScrollView : MonoBehaviour
 		MoveRelative(mStartPos - transform.localPosition);
 	}
 
-	/// <summary>A mouse-wheel step: a negative delta moves vertical content up (horizontal content left).</summary>
+	/// <summary>A mouse-wheel step: a negative delta moves vertical content up (horizontal content right), as NGUI's momentum does.</summary>
 	public void Scroll(float delta)
 	{
 		if (!enabled || !gameObject.activeInHierarchy || delta == 0f) return;
 		float d = delta * scrollWheelFactor * 200f;
 		SpringPanel sp = GetComponent<SpringPanel>();
 		if (sp != null) sp.enabled = false;
-		MoveRelative(movement == Movement.Horizontal ? new Vector3(d, 0f, 0f) : new Vector3(0f, -d, 0f));
+		MoveRelative(movement == Movement.Horizontal ? new Vector3(-d, 0f, 0f) : new Vector3(0f, -d, 0f));
 	}
 }
 

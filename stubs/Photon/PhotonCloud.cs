@@ -29,6 +29,8 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		static readonly Random random = new Random();
 		static int serial;
 
+		/// <summary>A new game in the same process (EngineLoop.Reset): no rooms and no clients are left from the last one.</summary>
+		internal static void Clear() { Rooms.Clear(); Clients.Clear(); PhotonServiceRunner.Clear(); }
 		public static void AddClient(LoadBalancingClient c) { if (!Clients.Contains(c)) Clients.Add(c); }
 		public static void RemoveClient(LoadBalancingClient c) { Clients.Remove(c); }
 		public static LoadBalancingClient FindUser(string userId) { return Clients.Find(c => c.UserId == userId); }
@@ -271,6 +273,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		static readonly List<LoadBalancingClient> waiting = new List<LoadBalancingClient>();
 
 		internal static int Frame { get { return UnityEngine.Time.frameCount; } }
+		internal static void Clear() { waiting.Clear(); instance = null; }
 
 		internal static void Ensure(LoadBalancingClient c)
 		{

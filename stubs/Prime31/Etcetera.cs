@@ -23,14 +23,18 @@ namespace Prime31
 		public static event Action<PermissionsResult> onRequestPermissionsResultEvent;
 		public static event Action<string> alertButtonClickedEvent;
 
-		internal static void PermissionsAnswered(PermissionsResult result) { onRequestPermissionsResultEvent?.Invoke(result); }
+		/// <summary>Handlers of objects destroyed since (an earlier start's) are dropped, as that process is gone.</summary>
+		internal static void PermissionsAnswered(PermissionsResult result)
+		{
+			foreach (Action<PermissionsResult> h in onRequestPermissionsResultEvent?.GetInvocationList() ?? new Delegate[0])
+				if (h.Target is UnityEngine.Object o && o == null) onRequestPermissionsResultEvent -= h;
+			onRequestPermissionsResultEvent?.Invoke(result);
+		}
 		internal static void AlertButtonClicked(string button) { alertButtonClickedEvent?.Invoke(button); }
 	}
 
 	public static class EtceteraAndroid
 	{
-		static readonly HashSet<string> granted = new HashSet<string>();
-
 		/// <summary>A yes/no answer of the device-answer table: the first of the keys present, read as bool ("granted"/"denied", "true"/"false", numbers), else null.</summary>
 		static bool? Answer(params string[] keys)
 		{
@@ -48,10 +52,9 @@ namespace Prime31
 			return null;
 		}
 
-		/// <summary>Granted once a request was granted; otherwise the table's answer for the permission or "checkSelfPermission"; not granted by default.</summary>
+		/// <summary>The table's answer for the permission (a granted request sets it) or "checkSelfPermission"; not granted by default.</summary>
 		public static bool checkSelfPermission(string permission)
 		{
-			if (granted.Contains(permission)) return true;
 			return Answer(permission, "checkSelfPermission") ?? false;
 		}
 
@@ -67,7 +70,7 @@ namespace Prime31
 			ServiceCallbacks.After(2, () =>
 			{
 				bool[] results = asked.Select(p => Answer("requestPermissions:" + p, p, "requestPermissions") ?? true).ToArray();
-				for (int i = 0; i < asked.Length; i++) { if (results[i]) granted.Add(asked[i]); else granted.Remove(asked[i]); }
+				for (int i = 0; i < asked.Length; i++) lock (AndroidJavaObject.DeviceAnswers) { if (results[i]) AndroidJavaObject.DeviceAnswers[asked[i]] = true; else AndroidJavaObject.DeviceAnswers.Remove(asked[i]); }
 				EtceteraAndroidManager.PermissionsAnswered(new EtceteraAndroidManager.PermissionsResult { requestCode = requestCode, permissions = asked, grantResults = results });
 			});
 		}

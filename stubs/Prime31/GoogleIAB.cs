@@ -52,15 +52,21 @@ namespace Prime31
 		public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 		public static event Action<string> consumePurchaseFailedEvent;
 
-		internal static void BillingSupported() { billingSupportedEvent?.Invoke(); }
-		internal static void BillingNotSupported(string error) { billingNotSupportedEvent?.Invoke(error); }
-		internal static void InventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(purchases, skus); }
-		internal static void InventoryFailed(string error) { queryInventoryFailedEvent?.Invoke(error); }
-		internal static void PurchaseAwaitingVerification(string purchaseData, string signature) { purchaseCompleteAwaitingVerificationEvent?.Invoke(purchaseData, signature); }
-		internal static void PurchaseSucceeded(GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
-		internal static void PurchaseFailed(string error, int response) { purchaseFailedEvent?.Invoke(error, response); }
-		internal static void ConsumeSucceeded(GooglePurchase purchase) { consumePurchaseSucceededEvent?.Invoke(purchase); }
-		internal static void ConsumeFailed(string error) { consumePurchaseFailedEvent?.Invoke(error); }
+		internal static void BillingSupported() { foreach (var h in Live(billingSupportedEvent)) h(); }
+		internal static void BillingNotSupported(string error) { foreach (var h in Live(billingNotSupportedEvent)) h(error); }
+		internal static void InventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { foreach (var h in Live(queryInventorySucceededEvent)) h(purchases, skus); }
+		internal static void InventoryFailed(string error) { foreach (var h in Live(queryInventoryFailedEvent)) h(error); }
+		internal static void PurchaseAwaitingVerification(string purchaseData, string signature) { foreach (var h in Live(purchaseCompleteAwaitingVerificationEvent)) h(purchaseData, signature); }
+		internal static void PurchaseSucceeded(GooglePurchase purchase) { foreach (var h in Live(purchaseSucceededEvent)) h(purchase); }
+		internal static void PurchaseFailed(string error, int response) { foreach (var h in Live(purchaseFailedEvent)) h(error, response); }
+		internal static void ConsumeSucceeded(GooglePurchase purchase) { foreach (var h in Live(consumePurchaseSucceededEvent)) h(purchase); }
+		internal static void ConsumeFailed(string error) { foreach (var h in Live(consumePurchaseFailedEvent)) h(error); }
+
+		/// <summary>The handlers of live objects only: a destroyed component (of an earlier run) hears nothing.</summary>
+		static IEnumerable<T> Live<T>(T handlers) where T : Delegate
+		{
+			return handlers == null ? Enumerable.Empty<T>() : handlers.GetInvocationList().Where(h => !(h.Target is UnityEngine.Object o) || o != null).Cast<T>();
+		}
 	}
 
 	public static class GoogleIAB
@@ -84,6 +90,7 @@ namespace Prime31
 		static bool initialized;
 		static bool completeNextPurchase;
 		static int orderCount;
+		static string ownerFolder;
 		static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
 
 		/// <summary>TEST ONLY: the next purchaseProduct succeeds (true) or is cancelled as usual (false). Game code never calls this.</summary>
@@ -91,6 +98,8 @@ namespace Prime31
 
 		public static void init(string publicKey)
 		{
+			// The purchases belong to the device: a fresh data folder is a fresh device.
+			if (ownerFolder != Application.persistentDataPath) { ownerFolder = Application.persistentDataPath; owned.Clear(); }
 			ServiceCallbacks.After(2, () =>
 			{
 				if (string.IsNullOrEmpty(publicKey)) { GoogleIABManager.BillingNotSupported("no public key"); return; }

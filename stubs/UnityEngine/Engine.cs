@@ -160,6 +160,7 @@ namespace UnityEngine
 			Input.ResetState();
 			Application.ResetQuit();
 			Resources.ResetState();
+			ExitGames.Client.Photon.LoadBalancing.PhotonCloud.Clear();
 		}
 
 		static void WaitWeb()

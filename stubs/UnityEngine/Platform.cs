@@ -115,7 +115,9 @@ namespace UnityEngine
 		public static bool isQuitting { get; private set; }
 		public static event Action quitting;
 		public static event Action<bool> focusChanged;
-		public static void OpenURL(string url) { Console.Error.WriteLine("[Application.OpenURL] " + url); }
+		/// <summary>The last URL the game opened (nothing is opened; tests read it).</summary>
+		public static string lastOpenedURL;
+		public static void OpenURL(string url) { lastOpenedURL = url; Console.Error.WriteLine("[Application.OpenURL] " + url); }
 		public static void Quit()
 		{
 			if (isQuitting) return;
@@ -364,7 +366,15 @@ namespace UnityEngine
 					ti.Properties.Add(p);
 				}
 			});
-			return new JsonSerializerOptions { IncludeFields = true, WriteIndented = pretty, TypeInfoResolver = resolver, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowReadingFromString };
+			var opts = new JsonSerializerOptions { IncludeFields = true, WriteIndented = pretty, TypeInfoResolver = resolver, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowReadingFromString };
+			opts.Converters.Add(new TextOfAnyValue());
+			return opts;
+		}
+		/// <summary>Like the engine, a string field also takes a number or true/false as its text.</summary>
+		sealed class TextOfAnyValue : System.Text.Json.Serialization.JsonConverter<string>
+		{
+			public override string Read(ref Utf8JsonReader r, Type t, JsonSerializerOptions o) => r.TokenType == JsonTokenType.String ? r.GetString() : System.Text.Encoding.UTF8.GetString(r.ValueSpan);
+			public override void Write(Utf8JsonWriter w, string v, JsonSerializerOptions o) => w.WriteStringValue(v);
 		}
 		public static string ToJson(object obj) => ToJson(obj, false);
 		public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_pretty : s_opts);

@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Bolt;
+using BoltInternal;
+using UdpKit;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>The other phone on the LAN: records what the host sends and answers its liveness pings.</summary>
+public class LanOpponent : Bolt.GlobalEventListener
+{
+	public readonly List<string> Received = new List<string>();
+	public readonly List<UdpSession> Sessions = new List<UdpSession>();
+	public override void SessionListUpdated(Map<Guid, UdpSession> sessionList) { Sessions.Clear(); Sessions.AddRange(sessionList.Select(s => s.Value)); }
+	public override void OnEvent(ServerToClientsProfilePicture evnt) { Received.Add(evnt.pictureData); }
+	public override void OnEvent(CarromServerToClients evnt)
+	{
+		Received.Add(evnt.carromdata);
+		if (evnt.carromdata.StartsWith(PhotonBoltScript.AreYouLive + "|")) Send(PhotonBoltScript.YesILive + "|1");
+	}
+	public void Send(string msg) { CarromClientsToServer e = CarromClientsToServer.Create(); e.carromdata = msg; e.Send(); }
+	public void SendProfile(string data) { ClientsToServerProfilePicture e = ClientsToServerProfilePicture.Create(); e.pictureData = data; e.Send(); }
+}
+
+public class LanAndAccountTests
+{
+	static string Run(params string[] commands) { return string.Concat(commands.Select(GameRun.Command)); }
+
+	static void Device(string name, object value) { lock (AndroidJavaObject.DeviceAnswers) AndroidJavaObject.DeviceAnswers[name] = value; }
+
+	/// <summary>Landing page → Quick Play → local play → PLAY.</summary>
+	static void ChooseLanPlay()
+	{
+		Run("click MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1", "click MainMenuUI.chooseSingleOrMultiplayerMode 5",
+			"click MainMenuUI.actionToSIngleOrMultiPlayer", "click MainMenuUI.chooseLocalMultiModes 2",
+			"click MainMenuUI.actionToSIngleOrMultiPlayer");
+	}
+
+	static void CreateLanRoom()
+	{
+		ChooseLanPlay();
+		Run("click MainMenuUI.chooseCreateOrjoinRoom 1", "click MainMenuUI.actionToCreateOrJoinRoom");
+	}
+
+	static void PickModeAndPlay()
+	{
+		Run("click MainMenuUI.actionsToQuickPlayButtons 2", "click MainMenuUI.actionsToQuickPlayButtons 0",
+			"click BoardselectionScript.goToStrikerSelection", "click MainMenuUI.actionsToLandingPageButtons 18", "wait 0.5");
+	}
+
+	/// <summary>The same phone started again on its data folder (a new process: the permission flow runs again).</summary>
+	static void Relaunch(string device, float seconds)
+	{
+		PlayerPrefs.Save();
+		EngineLoop.Reset();
+		Environment.SetEnvironmentVariable("GAME_DEVICE", device);
+		GameStart.Boot(Application.persistentDataPath);
+		EngineLoop.Run(seconds);
+	}
+
+	[Fact]
+	public void LanRoomCreatedHereTradesPlayerDetailsWithTheJoiningPhone()
+	{
+		GameRun.FirstStart();
+		LanOpponent other = new GameObject("OtherPhone").AddComponent<LanOpponent>();
+		BoltPeer phone = new BoltPeer(new List<GlobalEventListenerBase> { other });
+		try
+		{
+			CreateLanRoom();
+			PickModeAndPlay();
+			PhotonBoltScript bolt = PhotonBoltScript.instance;
+			Assert.True(BoltNetwork.isServer && bolt.screenCreatedRoom.activeSelf);
+			string room = bolt.sharableIpAddress.text;
+			Assert.Equal(PhotonBoltScript.longToHexDecimal(PhotonBoltScript.ipAddressToLong(Network.player.ipAddress)), room);
+
+			// The other phone finds the room on the LAN and joins it.
+			phone.Run(() => { BoltLauncher.StartClient(); });
+			Run("wait 0.2");
+			phone.Run(BoltNetwork.EnableLanBroadcast);
+			Run("wait 1.5");
+			UdpSession session = Assert.Single(other.Sessions);
+			Assert.Equal("ServerIp=" + Network.player.ipAddress + ":27000=" + room + "=Quickplay -B/W", session.HostName);
+			phone.Run(() => BoltNetwork.Connect(UdpEndPoint.Parse(session.HostName.Split('=')[1])));
+			Run("wait 0.5");
+			Assert.Contains("GAME_TYPE:BlackWhite", other.Received);
+			Assert.Contains("0||" + CONTROLLER.UserImageUrl + "|0|1|", other.Received);
+
+			// Its player details, name and picture reach the host's waiting room.
+			byte[] png = new Texture2D(3, 2).EncodeToPNG();
+			phone.Run(() =>
+			{
+				other.Send("0|Ravi|img/ravi.png|120|3|77");
+				other.SendProfile("NAME:Ravi");
+				other.SendProfile("SIZE:" + png.Length);
+				other.SendProfile("DATA" + PhotonBoltScript.separator + string.Join("|", png));
+			});
+			Run("wait 2");
+			Assert.Equal("Ravi", MainMenuUI.instance.OpponentplayerName.text);
+			Assert.Equal("120 XP", MainMenuUI.instance.mpScript.OppoXP.text);
+			Assert.Equal(3, CONTROLLER.currentStrikerMaterialOpponent);
+			Assert.Equal(3, CONTROLLER.OpponentTexture.width);
+			Assert.False(bolt.rejoinPopupLocalMulti.activeSelf);
+		}
+		finally
+		{
+			phone.Run(BoltLauncher.Shutdown);
+			BoltLauncher.Shutdown();
+		}
+	}
+
+	[Fact]
+	public void LanPlayNeedsCoinsAndWaitsForTheHotspot()
+	{
+		GameRun.FirstStart();
+		try
+		{
+			// Fewer than 200 coins: the store instead of the create-or-join panel.
+			CONTROLLER.coinsValue = "150";
+			ChooseLanPlay();
+			Assert.True(MainMenuUI.instance.StorePopup.activeSelf);
+			Assert.False(MainMenuUI.instance.createOrJoinPanel.activeSelf);
+			MainMenuUI.instance.StorePopup.SetActive(false);
+
+			// Back from a room once: from then on the room waits for this phone's hotspot.
+			CONTROLLER.coinsValue = "500";
+			CreateLanRoom();
+			Run("click PhotonBoltScript.backFromPhotonBolt");
+			Device("checkSystemWritePermission", true);
+			Device("isHotSpotOn", 11);
+			CreateLanRoom();
+			Assert.False(PhotonBoltScript.isServer);
+			// The player taps OK on the auto-create dialog; the hotspot comes up two seconds later.
+			MainMenuUI.instance.showTheSettingScreen2("Ok");
+			Run("wait 1.5");
+			Assert.True(MainMenuUI.instance.MainGameController.hotspotIntializing);
+			Device("isHotSpotOn", 13);
+			Run("wait 1");
+			Assert.True(PhotonBoltScript.isServer && MainMenuUI.instance.obj_QuickPlayPanel.activeSelf);
+			Assert.False(MainMenuUI.instance.MainGameController.hotspotIntializing);
+		}
+		finally { BoltLauncher.Shutdown(); }
+	}
+
+	[Fact]
+	public void GoogleSignInShowsTheProfileAndSignOutClearsIt()
+	{
+		GameRun.FirstStart();
+		Run("click MainMenuUI.signInToGooglePlayService");
+		Assert.True(MainMenuUI.instance.FBGoogleSignInPopUp.activeSelf);
+		Run("click MainMenuUI.signInToGoogle", "wait 1");
+		Assert.True(GoogleRealTime.isSigned);
+		GameServer.User user = GameStart.Server.State.Users.Single(u => u.Nwid == CONTROLLER.profileUserID && u.Platform == "gp");
+		Assert.Equal(user.Id.ToString(), PlayerPrefs.GetString(CONTROLLER.kSolviraUserIDKey));
+		Assert.Equal(user.Name, MainMenuUI.instance.googlePlayScript.playerName.text);
+
+		// The profile: tapping the signed-in name opens the sign-out popup with the account.
+		Run("click MainMenuUI.signInToGooglePlayService");
+		SignOutScript profile = SignOutScript.instance;
+		Assert.True(profile.Popup.activeSelf);
+		Assert.Equal(user.Name, profile.UserName.text);
+		Assert.Equal("500", profile.Coins.text);
+
+		Run("click SignOutScript.SignOutFn");
+		Assert.False(GoogleRealTime.isSigned || profile.Popup.activeSelf || PlayerPrefs.HasKey("SinginVar"));
+		Assert.Equal("SIGN IN", MainMenuUI.instance.googlePlayScript.playerName.text);
+		Assert.True(MainMenuUI.instance.signInWarningLabel.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CustomLoginRejectsATakenEmailAndAWrongPasscode()
+	{
+		GameRun.FirstStart();
+		string email = "asha" + Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example";
+		lock (GameStart.Server.State.Sync) GameStart.Server.State.AddUser("cl", null, "Asha", email, null);
+		OnlineSyncingPopup popup = UnityEngine.Object.FindObjectOfType<OnlineSyncingPopup>();
+		// New user with an e-mail already registered.
+		Run("click OnlineSyncingPopup.ButtonOnClick 0 Yes_1", "click OnlineSyncingPopup.ButtonOnClick 0 New_5");
+		popup.NewUserUsernameInput.value = "Asha";
+		popup.NewUserEmailIdInput.value = email;
+		Run("click OnlineSyncingPopup.ButtonOnClick 0 Ok_6", "wait 0.5");
+		Assert.Equal("seems like this email id is already in use.", popup.NewUserEmailIdErrorText.text);
+		Run("click OnlineSyncingPopup.ButtonOnClick 0 Cancel_7");
+
+		// Returning user: the passcode mailed by the server; a wrong one first.
+		GameRun.FirstStart();
+		popup = UnityEngine.Object.FindObjectOfType<OnlineSyncingPopup>();
+		Run("click OnlineSyncingPopup.ButtonOnClick 0 Yes_1", "click OnlineSyncingPopup.ButtonOnClick 0 Returning_4");
+		popup.ReturningUserEmailIdInput.value = email;
+		Run("click OnlineSyncingPopup.ButtonOnClick 0 Ok_8", "wait 0.5");
+		Assert.True(popup.ReturningUserPasscode.activeSelf);
+		string passcode = GameStart.Server.State.PasscodeFor(email);
+		popup.ReturningUserPasscodeInput.value = passcode == "111111" ? "222222" : "111111";
+		Run("click OnlineSyncingPopup.ButtonOnClick 0 Ok_10", "wait 0.5");
+		Assert.Equal("seems like the passcode is invalid.", popup.ReturningUserPasscodeErrorText.text);
+		Assert.False(GoogleRealTime.isSigned);
+		popup.ReturningUserPasscodeInput.value = passcode;
+		Run("click OnlineSyncingPopup.ButtonOnClick 0 Ok_10", "wait 0.5");
+		Assert.True(GoogleRealTime.isSigned);
+		Assert.Equal("Asha", CONTROLLER.profileUserName);
+		Assert.Equal(2, PlayerPrefs.GetInt("signedBy"));
+	}
+
+	[Fact]
+	public void PermissionsAskedOnAndroid6ThenTheMenuLoads()
+	{
+		GameRun.FirstStart(12f, "SDK_INT=23");
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+		Assert.True(MainMenuUI.instance.obj_LandingPage.activeSelf);
+		Assert.True(Prime31.EtceteraAndroid.checkSelfPermission("android.permission.RECORD_AUDIO"));
+		Assert.False(PlayerPrefs.HasKey("android.permission.RECORD_AUDIO"));
+	}
+
+	[Fact]
+	public void PermissionDeniedAfterItsReasonIsRememberedAndTheNextStartSendsToSettings()
+	{
+		string[] asked = { "READ_PHONE_STATE", "WRITE_EXTERNAL_STORAGE", "ACCESS_COARSE_LOCATION", "RECORD_AUDIO" };
+		GameRun.FirstStart(1f, "SDK_INT=23;requestPermissions=false;shouldShowRequestPermissionRationale=true");
+		// Each reason is shown in turn; the player reads it, taps OK and denies again.
+		foreach (string p in asked)
+		{
+			Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+			Assert.Equal("neveraskagain", PlayerPrefs.GetString("android.permission." + p));
+			EtcetraMarshMallowPermission.instance.initialRequestExplanationAlertClicked("Ok");
+			EngineLoop.Run(0.2f);
+		}
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+
+		// "Never ask again" was ticked: the next start shows the settings dialog and waits.
+		Relaunch("SDK_INT=23;requestPermissions=false", 2f);
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		EtcetraMarshMallowPermission.instance.SendMessage("showTheInitialSettingScreen", "Settings");
+		foreach (string p in asked) Device("android.permission." + p, true);
+		EtcetraMarshMallowPermission.instance.SendMessage("OnApplicationPause", false);
+		EngineLoop.Run(1f);
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+	}
+}
