@@ -1,35 +1,10 @@
 using System;
-using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 public class ContestAndSettingsTests
 {
-	/// <summary>GameRun.FirstStart, but the static initializers really run again (a type initializer invoked through reflection a second time does nothing).</summary>
-	static void FirstStart(string device = null)
-	{
-		EngineLoop.Reset();
-		foreach (Type type in typeof(MainMenuUI).Assembly.GetTypes())
-		{
-			if (type.ContainsGenericParameters) continue;
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!field.IsLiteral && !field.IsInitOnly)
-					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-			if (type.TypeInitializer == null) continue;
-			DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
-			ILGenerator il = init.GetILGenerator();
-			il.Emit(OpCodes.Call, type.TypeInitializer);
-			il.Emit(OpCodes.Ret);
-			((Action)init.CreateDelegate(typeof(Action)))();
-		}
-		Environment.SetEnvironmentVariable("GAME_DEVICE", device);
-		GameStart.Boot(Path.Combine(Path.GetTempPath(), "carrom-test-" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Run(12f);
-	}
-
 	static MainMenuUI Menu { get { return MainMenuUI.instance; } }
 	static GameServerState Server { get { return GameStart.Server.State; } }
 	static string Popup() { return Menu.obj_PopUp.popUpTxt.text; }
@@ -64,7 +39,7 @@ public class ContestAndSettingsTests
 	[Fact]
 	public void ContestRegistrationEntersTheContestTournament()
 	{
-		FirstStart();
+		GameRun.FirstStart();
 		SignInAndOpenTheContest();
 		GameRun.Command("click MainMenuUI.gameOnLeadeBoard 0");
 		GameRun.Command("wait 1");
@@ -81,7 +56,7 @@ public class ContestAndSettingsTests
 	[Fact]
 	public void ContestRefusesOtherCountriesBadDetailsAndTooFewCoins()
 	{
-		FirstStart("getTheCountryName=Germany");
+		GameRun.FirstStart(device: "getTheCountryName=Germany");
 		SignInAndOpenTheContest();
 		RegisterForTheContest("player@mail.example", "12345");
 		Assert.Equal("Please enter a valid 10 digit Phone number.", Popup());
@@ -104,7 +79,7 @@ public class ContestAndSettingsTests
 	[Fact]
 	public void SettingsTogglesAreSavedAndApplied()
 	{
-		FirstStart();
+		GameRun.FirstStart();
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 12");
 		Assert.True(Menu.Obj_SettingsScreen.activeSelf);
 		foreach (string tag in new[] { "1", "5", "11", "13" })
@@ -125,7 +100,7 @@ public class ContestAndSettingsTests
 	[Fact]
 	public void HelpShowsTheRulesOfEachTabAndTheTutorialCanBeTurnedOff()
 	{
-		FirstStart();
+		GameRun.FirstStart();
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 13");
 		Assert.True(Menu.obj_HelpPage.activeSelf);
 		Assert.Contains("Flick the striker from your baseline", GameRun.Command("show"));
@@ -147,7 +122,7 @@ public class ContestAndSettingsTests
 		Server.Promo = new[] { "7", "5", "", "OPEN STORE" };
 		try
 		{
-			FirstStart();
+			GameRun.FirstStart();
 		}
 		finally
 		{
@@ -177,7 +152,7 @@ public class ContestAndSettingsTests
 	[Fact]
 	public void SocialLinksOpenTheirPagesOnlyWhenOnline()
 	{
-		FirstStart();
+		GameRun.FirstStart();
 		Application.lastOpenedURL = null;
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 11");
 		Assert.Contains("facebook.com", Application.lastOpenedURL);
@@ -202,7 +177,7 @@ public class ContestAndSettingsTests
 		Server.AdControls[12] = 0;
 		try
 		{
-			FirstStart();
+			GameRun.FirstStart();
 		}
 		finally
 		{

@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -59,7 +55,7 @@ public class SinglePlayerTests
 	[Fact]
 	public void QuickPlayBlackOrWhiteChargesFiftyAndTheComputerAnswersTheUsersShot()
 	{
-		FirstStart();
+		GameRun.FirstStart();
 		ChooseSinglePlayer(1, 2);
 		Click("MainMenuUI.actionsToQuickPlayButtons 2");
 		Click("MainMenuUI.actionsToQuickPlayButtons 0");
@@ -85,7 +81,7 @@ public class SinglePlayerTests
 	[Fact]
 	public void BlitzChargesItsFeeAndEndsInALossWhenTheUsersClockRunsOut()
 	{
-		FirstStart();
+		GameRun.FirstStart();
 		ChooseSinglePlayer(4, 5);
 		ToEntryFee();
 		Click("MainMenuUI.entryForSinglePlayerMatch 1");
@@ -95,12 +91,14 @@ public class SinglePlayerTests
 		Shoot(0.9f);
 		GameRun.Command("wait 20");
 		Assert.True(Menu.obj_Result.activeSelf);
+		Assert.True(Game.ResultScreenScript.LoserPlayAgain.activeSelf);
+		Assert.Equal("375", Coins);
 	}
 
 	[Fact]
 	public void WatchingTheRewardedVideoStartsAFreeStyleMatchWithoutTheFee()
 	{
-		FirstStart();
+		GameRun.FirstStart();
 		ChooseSinglePlayer(1, 2);
 		Click("MainMenuUI.actionsToQuickPlayButtons 3");
 		Click("MainMenuUI.actionsToQuickPlayButtons 0");
@@ -114,49 +112,57 @@ public class SinglePlayerTests
 	}
 
 	[Fact]
-	public void TrickShotLevelOneChargesTwentyFiveAndPlaysItsShots()
+	public void TrickShotLevelOneChargesTwentyFiveAndEndsAfterThreeStrikers()
 	{
-		FirstStart();
-		var ew = new StreamWriter("/tmp/j1/err.txt"); ew.AutoFlush = true; Console.SetError(ew);
+		GameRun.FirstStart();
 		ChooseSinglePlayer(3, 4);
 		ToEntryFee();
 		Click("MainMenuUI.entryForSinglePlayerMatch 1");
 		GameRun.Command("wait 3");
 		Assert.True(Menu.obj_TrickShotPage.activeSelf);
 		Click("TrickShotButtonClick.OnClick");
-		File.WriteAllText("/tmp/j1/dbg.txt", "coins " + Coins + " level " + PlayerPrefs.GetInt("Level") + " game " + Menu.obj_GameScreen.activeSelf);
 		CloseTips();
-		File.AppendAllText("/tmp/j1/dbg.txt", " striker " + Game.striker.transform.position + " rt " + GameObject.Find("BoardRightTop")?.transform.position + " lb " + GameObject.Find("BoardLeftBottom")?.transform.position + " arrow " + (Resources.Load("Prefabs/DirectionArrow") != null));
-		for (int i = 0; i < 6; i++)
+		Assert.Equal("475", Coins);
+		Assert.Equal(1, PlayerPrefs.GetInt("Level"));
+		for (int i = 0; i < 3; i++)
 		{
-			File.AppendAllText("/tmp/j1/dbg.txt", "\naction " + Game.action + " by " + Game.strikeBy + " res " + Menu.obj_Result.activeSelf + " trickres " + Game.TrickhotUI.Result.activeSelf + " coins " + Coins + "");
-			if (Game.action == 1) { Shoot(0.4f); File.AppendAllText("/tmp/j1/dbg.txt", " after sa " + Game.strikerAction + " dbl " + CONTROLLER.isStrikerDoubleClicked + " dt " + CONTROLLER.isDoubleTouched + " isIn " + CONTROLLER.isInGame + " hs " + Game.hSliderValue + " no " + Game.TrickShotNO); }
+			Shoot(0.4f);
 			GameRun.Command("wait 4");
 		}
+		Assert.True(Game.TrickhotUI.Result.activeSelf);
 	}
 
-	/// <summary>
-	/// GameRun.FirstStart, with static initializers that really run again: ConstructorInfo.Invoke of a
-	/// type initializer that has run once does nothing, which left every static field empty.
-	/// </summary>
-	internal static void FirstStart(float seconds = 12f)
+	[Fact]
+	public void TournamentChargesOneFiftyAndRecordsItsFirstBoard()
 	{
-		EngineLoop.Reset();
-		foreach (Type type in typeof(MainMenuUI).Assembly.GetTypes())
-		{
-			if (type.ContainsGenericParameters) continue;
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!field.IsLiteral && !field.IsInitOnly)
-					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-			if (type.TypeInitializer == null) continue;
-			DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
-			ILGenerator il = init.GetILGenerator();
-			il.Emit(OpCodes.Call, type.TypeInitializer);
-			il.Emit(OpCodes.Ret);
-			((Action)init.CreateDelegate(typeof(Action)))();
-		}
-		Environment.SetEnvironmentVariable("GAME_DEVICE", null);
-		GameStart.Boot(Path.Combine(Path.GetTempPath(), "carrom-test-" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Run(seconds);
+		GameRun.FirstStart();
+		ChooseSinglePlayer(2, 3);
+		Click("MainMenuUI.actionsToCoinSelection 2");
+		Click("MainMenuUI.actionsToCoinSelection 0");
+		ToEntryFee();
+		Click("MainMenuUI.entryForSinglePlayerMatch 1");
+		CloseTips();
+		Assert.Equal("350", Coins);
+		Assert.Equal("Black", PlayerPrefs.GetString("TournamentCoin"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TournamentBoardNo", -1));
+		Assert.Equal("Tournament", CONTROLLER.gameMode);
+		// Black: the computer breaks, and its turn runs by itself.
+		Assert.Equal("computer", Game.tossWonBy);
+		for (int i = 0; i < 20 && Game.strikeBy == "computer"; i++)
+			GameRun.Command("wait 1");
+		Assert.Equal("user", Game.strikeBy);
+	}
+
+	[Fact]
+	public void TooFewCoinsOpenTheStoreAndChargeNothing()
+	{
+		GameRun.FirstStart();
+		CONTROLLER.coinsValue = "40";
+		Click("MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1");
+		Click("MainMenuUI.chooseSingleOrMultiplayerMode 1");
+		Click("MainMenuUI.actionToSIngleOrMultiPlayer");
+		Assert.True(Menu.StorePopup.activeSelf);
+		Assert.False(Menu.gameModeSelectionpage.activeSelf);
+		Assert.Equal("40", (string)CONTROLLER.coinsValue);
 	}
 }

@@ -180,6 +180,7 @@ public class SocialTests : IDisposable
 		Wait();
 		Assert.Equal("Asha " + tag, UserProfile.instance.profilContentLabel.text);
 		Assert.Equal("Wins - 1 of 1", UserProfile.instance.gamesWon.text);
+		// The profile's unfriend button passes the friend's id.
 		list.removeAsFriend(ashaRow.friendNwid);
 		Wait();
 		Assert.True(ashaRow == null);

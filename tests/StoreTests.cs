@@ -91,22 +91,28 @@ public class StoreTests
 	{
 		GameRun.FirstStart();
 		SignIn();
-		CONTROLLER.coinsValue = "3000";
+		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 0");
+		BuyPaid("buyTheCoins_7");
+		GameRun.Command("click MainMenuUI.goToHome");
 		OpenTheBoardPage();
 		Assert.True(MainMenuUI.instance.obj_BoardSelection.activeSelf);
 		GameRun.Command("click BoardselectionScript.selectTheBoard 1");
-		Assert.Equal("2500", (string)CONTROLLER.coinsValue);
+		Assert.Equal("40000", (string)CONTROLLER.coinsValue);
 		Assert.Equal(1, PlayerPrefs.GetInt("BoardIndex"));
 		Assert.StartsWith("0|0|1*1|0|0*", PlayerPrefs.GetString("BoardMaterial"));
 		GameRun.Command("click BoardselectionScript.goToStrikerSelection");
 		Assert.True(MainMenuUI.instance.obj_StrikerSelection.activeSelf);
 		GameRun.Command("click BuyStriker.SelectTheStriker 2");
-		Assert.Equal("1500", (string)CONTROLLER.coinsValue);
+		Assert.Equal("39000", (string)CONTROLLER.coinsValue);
 		Assert.StartsWith("1|0|1*2|0|0*3|1|1*", PlayerPrefs.GetString("StrikerMaterial"));
 		Assert.Equal(2, PlayerPrefs.GetInt("StrikerIndex"));
+		GameRun.Command("wait 1");
+		GameServer.User player = GameStart.Server.State.Find(CONTROLLER.solviraUserID);
+		Assert.StartsWith("0|0|1*1|0|0*", player.Purchases["b"]);
+		Assert.StartsWith("1|0|1*2|0|0*", player.Purchases["s"]);
 		// an owned striker is equipped again for nothing
 		GameRun.Command("click BuyStriker.SelectTheStriker 1");
-		Assert.Equal("1500", (string)CONTROLLER.coinsValue);
+		Assert.Equal("39000", (string)CONTROLLER.coinsValue);
 		Assert.Equal(1, PlayerPrefs.GetInt("StrikerIndex"));
 	}
 

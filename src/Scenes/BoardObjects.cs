@@ -37,7 +37,6 @@ public static class BoardObjects
 		GameScenes.Add<MeshRenderer>("Board", holder);
 
 		Transform carrom = GameScenes.Obj("CarromGameHolder", holder).transform;
-		GameScenes.Obj("CoinsHolder", holder);
 		// The bar of the players' pocketed-coin details beyond the far edge.
 		GameScenes.At("PlayerCoinDetail", carrom, 0f, -2f, 292.4f).AddComponent<MeshRenderer>();
 		for (int i = 0; i < Layout.Length; i++)
@@ -47,7 +46,10 @@ public static class BoardObjects
 			coin.transform.eulerAngles = new Vector3(-90f, 0f, 0f);
 			GameScenes.Set(game, "c" + (i + 1), coin);
 		}
-		// The striker comes after the coins: trick-shot layouts (Levels) place coins 0 and 2 as bonus coins.
+		// The coins move into CoinsHolder when GameController first reads them; the striker comes after
+		// both, so every read numbers the coins 0-18 and the striker 19 (trick-shot layouts place coins 0
+		// and 2 as bonus coins).
+		GameScenes.Obj("CoinsHolder", carrom);
 		GameObject striker = GameScenes.At("Striker", carrom, 0f, 0.01f, -Baseline);
 		striker.AddComponent<MeshRenderer>();
 

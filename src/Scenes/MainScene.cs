@@ -311,6 +311,8 @@ public static class MainScene
 	static void BuildFriendsList(Transform ui, Transform prefabs)
 	{
 		FriendsListScript friends = GameScenes.Add<FriendsListScript>("FriendsList", ui);
+		// The friends page sits under its script, which the challenge rows find as its parent.
+		UnityEngine.Object.FindObjectOfType<MainMenuUI>().friendsListUi = GameScenes.Obj("friendsListUi", friends.transform, false);
 		// The add-friend panel's field reads "Search" until the player types in it.
 		friends.ADDfriendNameSearch = GameScenes.Add<UILabel>("ADDfriendNameSearch", friends.transform, false);
 		friends.ADDfriendNameSearch.text = "Search";
