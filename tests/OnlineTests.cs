@@ -28,11 +28,12 @@ public class OnlineTests
 	}
 
 	/// <summary>A first start, signed in with Google (the sign-in button) as a player new to the game server.</summary>
-	static void StartSignedIn(string playerId = null)
+	static void StartSignedIn()
 	{
-		GameRun.FirstStart();
+		// A phone of its own: the Android id (Settings.Secure.getString) names its push registration.
+		GameRun.FirstStart(12f, "getString=phone-" + System.Guid.NewGuid().ToString("N"));
 		string before = System.Environment.GetEnvironmentVariable("GPG_PLAYER_ID");
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", playerId ?? "g" + System.Guid.NewGuid().ToString("N"));
+		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + System.Guid.NewGuid().ToString("N"));
 		GameRun.Command("click MainMenuUI.signInToGoogle");
 		GameRun.Command("wait 2");
 		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", before);
@@ -51,8 +52,8 @@ public class OnlineTests
 
 	static MainMenuUI Menu { get { return MainMenuUI.instance; } }
 
-	[Fact]
-	public void OnlineMatchWithASecondPlayerGoesFromSearchToTheBoard()
+	/// <summary>A second phone takes the room of the search: details, both stakes, the toss, the coin choice and the start.</summary>
+	static Opponent StartAMatchWithASecondPlayer()
 	{
 		StartSignedIn();
 		SearchOnlineBlackOrWhite();
@@ -71,7 +72,7 @@ public class OnlineTests
 		Assert.True(Menu.mpScript.BettingAssets.activeSelf);
 		Assert.Equal("300", CONTROLLER.coinsValue);
 
-		// Both confirm the stake; the game asks whether the rival is there before sending its bet.
+		// Both confirm the stake; the game asks whether the rival is there ("35|1") before sending its bet.
 		GameRun.Command("click TossScript.RaisingStakes 2");
 		GameRun.Command("wait 0.5");
 		Assert.Contains("8|200", opp.Got);
@@ -88,6 +89,13 @@ public class OnlineTests
 		GameRun.Command("wait 0.5");
 		Assert.Contains("2|Start", opp.Got);
 		Assert.True(Menu.obj_GameScreen.activeSelf);
+		return opp;
+	}
+
+	[Fact]
+	public void OnlineMatchWithASecondPlayerGoesFromSearchToTheBoard()
+	{
+		Opponent opp = StartAMatchWithASecondPlayer();
 		Assert.Equal("RIVAL", CONTROLLER.OpponentName);
 		Assert.Equal(CONTROLLER.WHITE, CONTROLLER.USERCOIN);
 		// The boards shake hands ("21|1" → "21|2") before the first shot.
@@ -96,27 +104,12 @@ public class OnlineTests
 		Assert.True(GameController.canTouchAndStartGame);
 	}
 
-	/// <summary>With no opponent the search hands the match to a bot from the server's AIList, then the bet, toss and coin choice lead to the board.</summary>
-	static void PlayTheBot()
-	{
-		StartSignedIn();
-		SearchOnlineBlackOrWhite();
-		// The bot takes over 10 to 25 s before the 60 s search ends.
-		GameRun.Command("wait 50");
-		Assert.True(CONTROLLER.FakePlayer);
-		GameRun.Command("click TossScript.RaisingStakes 2");
-		GameRun.Command("wait 10");
-		GameRun.Command("click MultiPlayerScript.actionsToCoinSelectionMP 3");
-		GameRun.Command("click MultiPlayerScript.okButton");
-		GameRun.Command("click MultiPlayerScript.okButton");
-		Assert.True(Menu.obj_GameScreen.activeSelf);
-	}
-
 	[Fact]
 	public void WithNoOpponentTheBotFromTheServerPlays()
 	{
 		StartSignedIn();
 		SearchOnlineBlackOrWhite();
+		// The bot takes over 10 to 25 s before the 60 s search would end.
 		GameRun.Command("wait 50");
 		Assert.True(CONTROLLER.FakePlayer);
 		Assert.Equal("AARAV", CONTROLLER.OpponentName);
@@ -130,6 +123,217 @@ public class OnlineTests
 		GameRun.Command("click MultiPlayerScript.okButton");
 		GameRun.Command("click MultiPlayerScript.okButton");
 		Assert.True(Menu.obj_GameScreen.activeSelf);
-		Assert.True(CONTROLLER.FakePlayer);
+		// The bot "chats" by itself a few seconds in: a preset line or an emoticon.
+		GameRun.Command("wait 9");
+		GameController game = Menu.MainGameController;
+		Assert.True(!string.IsNullOrEmpty(game.labelIncomMsg.text) || (game.chatEmoticonsSprite.spriteName ?? "").StartsWith("emotion_"));
+	}
+
+	/// <summary>What another phone posts to the game server (its player signing in, or challenging).</summary>
+	static void PostFromAnotherPhone(params string[] fields)
+	{
+		var form = new Dictionary<string, string>();
+		for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+		using (var http = new System.Net.Http.HttpClient())
+		{
+			Assert.True(http.PostAsync(GameStart.Server.BaseUrl + "/unity/unity.php", new System.Net.Http.FormUrlEncodedContent(form)).Result.IsSuccessStatusCode);
+		}
+	}
+
+	static void RegisterOnTheServer(string nwid, string name, string device)
+	{
+		PostFromAnotherPhone("action", "GetUID", "logintype", "gp", "uid", nwid, "username", name, "deviceid", device);
+	}
+
+	[Fact]
+	public void ChallengeAFriendPushesTheChallengeAndPlaysInTheFriendRoom()
+	{
+		string friend = "gfriend" + System.Guid.NewGuid().ToString("N");
+		StartSignedIn();
+		RegisterOnTheServer(friend, "Buddy", "buddy-phone");
+		System.Environment.SetEnvironmentVariable("GPG_FRIENDS", friend + "=Buddy");
+		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 233");
+		GameRun.Command("wait 1");
+		GameRun.Command("click FriendsListScript.findAndShowTheFriendsList");
+		GameRun.Command("wait 3");
+		System.Environment.SetEnvironmentVariable("GPG_FRIENDS", null);
+		FriendsListItem row = FriendsListScript.instance.uiGridItems[0].GetComponent<FriendsListItem>();
+		row.ChallengeOrInviteBtn();
+		GameRun.Command("wait 1");
+
+		// The server holds the challenge for the friend (mode 1, Black or White), and the game waits in a hidden room named after the player.
+		GameServer.User buddy = GameStart.Server.State.Find(friend);
+		Assert.Contains(GameStart.Server.State.Alerts, a => a.To == buddy.Id && a.NType == "2" && a.CType == "1$0");
+		Assert.True(Menu.obj_MultiPlayerSelection.activeSelf);
+		Room room = Object.FindObjectOfType<PhotonMatchGui>().gameClientInstance.CurrentRoom;
+		Assert.Equal(CONTROLLER.profileUserID + "-" + CONTROLLER.profileUserName + "-0", room.Name);
+		Assert.False(room.IsVisible);
+
+		// The friend accepts on their phone and joins that room.
+		Opponent opp = new Opponent { NickName = "Buddy" };
+		opp.ConnectToRegionMaster("in");
+		GameRun.Command("wait 0.5");
+		opp.OpJoinRoom(room.Name);
+		GameRun.Command("wait 0.5");
+		Assert.StartsWith("0|", opp.Got[0]);
+		opp.Send("0|Buddy||40|2|" + friend + "|0|" + buddy.Id);
+		GameRun.Command("wait 0.5");
+		Assert.True(Menu.mpScript.BettingAssets.activeSelf);
+		Assert.Equal("BUDDY", CONTROLLER.OpponentName);
+		Assert.True(CONTROLLER.isCAF);
+	}
+
+	[Fact]
+	public void AChallengePushOpensTheInvitationCardAndAcceptingJoinsTheChallengerRoom()
+	{
+		string friend = "gfriend" + System.Guid.NewGuid().ToString("N");
+		StartSignedIn();
+		RegisterOnTheServer(friend, "Buddy", "buddy-phone");
+		PostFromAnotherPhone("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "2$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
+		// The server's push for this phone arrives through Firebase Messaging.
+		GameServer.Push push = GameStart.Server.State.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID);
+		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", push.Data } });
+		GameRun.Command("wait 1");
+		Assert.True(Menu.obj_InvitePage.activeSelf);
+		Assert.Equal("Buddy", Menu.obj_InvitePage.GetComponent<PlayerInviteCardScript>().nameLabel.text);
+
+		// The challenger waits in its hidden room; accepting joins it for a Free Style match.
+		Opponent opp = new Opponent { NickName = "Buddy" };
+		opp.ConnectToRegionMaster("in");
+		GameRun.Command("wait 0.5");
+		opp.OpCreateRoom(friend + "-Buddy-0", new RoomOptions { MaxPlayers = 2, IsVisible = false }, TypedLobby.Default);
+		GameRun.Command("wait 0.5");
+		GameRun.Command("click PlayerInviteCardScript.acceptTheChallenge");
+		GameRun.Command("wait 1");
+		Assert.Equal(2, opp.CurrentRoom.Players.Count);
+		Assert.StartsWith("0|", opp.Got[0]);
+		Assert.Equal("FreeStyle", CONTROLLER.gameMode);
+		Assert.True(Menu.obj_MultiPlayerSelection.activeSelf);
+	}
+
+	[Fact]
+	public void ADeclinedChallengeStaysInTheAlertsInboxUntilRemoved()
+	{
+		string friend = "gfriend" + System.Guid.NewGuid().ToString("N");
+		StartSignedIn();
+		RegisterOnTheServer(friend, "Buddy", "buddy-phone");
+		GameServer.User buddy = GameStart.Server.State.Find(friend), me = GameStart.Server.State.Find(CONTROLLER.solviraUserID);
+		// The friend adds this player as a friend, then challenges them.
+		PostFromAnotherPhone("action", "buddylist", "userid", buddy.Id.ToString(), "friendid", me.Id.ToString());
+		PostFromAnotherPhone("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "1$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
+		// The challenge's push opens the card; declining goes back to the landing page.
+		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", GameStart.Server.State.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID).Data } });
+		GameRun.Command("wait 1");
+		Assert.True(Menu.obj_InvitePage.activeSelf);
+		GameRun.Command("click GoogleRealTime.declineInvitation");
+		Assert.False(Menu.obj_InvitePage.activeSelf);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
+		Assert.False(CONTROLLER.isCAF);
+
+		GameRun.Command("click MainMenuUI.alertMsgFromServer");
+		GameRun.Command("wait 1");
+		Assert.Equal(2, Menu.alertGridItems.Count);
+		Assert.Equal("2", Menu.alertCount.text);
+		ChallengeAlertItems added = Menu.alertGridItems.Find(r => r.GetComponent<ChallengeAlertItems>().alertType == 0).GetComponent<ChallengeAlertItems>();
+		Assert.Equal("Buddy has added you as friend", added.ListContentLabel.text);
+
+		added.removeGrid();
+		GameRun.Command("wait 1");
+		Assert.Single(GameStart.Server.State.Alerts, a => a.To == me.Id);
+		GameRun.Command("click ChallengeAlerts.removeAllalert");
+		GameRun.Command("wait 1");
+		Assert.DoesNotContain(GameStart.Server.State.Alerts, a => a.To == me.Id);
+		Assert.Empty(Menu.alertGridItems);
+		Assert.Equal("No Alerts To Show", Menu.noAlerts.text);
+	}
+
+	[Fact]
+	public void InGameChatSendsFilteredTextAndEmoticonsAndShowsTheRivalLines()
+	{
+		Opponent opp = StartAMatchWithASecondPlayer();
+		GameController game = Menu.MainGameController;
+		GameRun.Command("click InGameChat.chatActive");
+		// A preset line and an emoticon from the lists (their rows call these with their index).
+		Menu.chatListItemClicked(1);
+		Menu.chatListItemClickedEmoticons(4);
+		// Typed text goes through the word filter.
+		InGameChat.instance.userInputText.text = "you shit";
+		InGameChat.instance.sendChat(string.Empty);
+		GameRun.Command("wait 0.5");
+		Assert.Contains("CHAT|0|" + CONTROLLER.msgString[1], opp.Got);
+		Assert.Contains("99|5", opp.Got);
+		Assert.Contains("CHAT|2|you ****", opp.Got);
+
+		opp.Send("CHAT|0|Nice shot");
+		GameRun.Command("wait 0.5");
+		Assert.True(game.objChatIncomeMsgPanel.activeSelf);
+		Assert.Equal("Nice shot", game.labelIncomMsg.text);
+		opp.Send("99|7");
+		GameRun.Command("wait 0.5");
+		Assert.Equal("emotion_7", game.chatEmoticonsSprite.spriteName);
+		opp.Send("CHAT|2|good game");
+		GameRun.Command("wait 0.5");
+		Assert.Equal("good game", InGameChat.instance.uiGridItems[InGameChat.instance.numberOfChats].transform.GetChild(0).GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void OnlinePlayNeedsSignInInternetAndTwoHundredCoins()
+	{
+		GameRun.FirstStart(12f, "getString=phone-" + System.Guid.NewGuid().ToString("N"));
+		GameRun.Command("click MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1");
+		GameRun.Command("click MainMenuUI.chooseSingleOrMultiplayerMode 2");
+		GameRun.Command("click MainMenuUI.actionToSIngleOrMultiPlayer");
+		Assert.Equal("Sign in to access these features!", Menu.obj_PopUp.popUpTxt.text);
+		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 233");
+		Assert.Equal("Sign in to access these features!", Menu.obj_PopUp.popUpTxt.text);
+		Assert.False(Menu.friendsListUi.activeSelf);
+
+		// The same player spent coins on another phone: the server holds 150 of them.
+		string me = "gpoor" + System.Guid.NewGuid().ToString("N");
+		RegisterOnTheServer(me, "Poor", "other-phone");
+		PostFromAnotherPhone("action", "PointsUpdateNew", "uid", me, "coins", "150");
+		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", me);
+		GameRun.Command("click MainMenuUI.signInToGoogle");
+		GameRun.Command("wait 2");
+		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null);
+		Assert.Equal("150", CONTROLLER.coinsValue);
+		GameRun.Command("click MainMenuUI.actionToSIngleOrMultiPlayer");
+		Assert.True(Menu.StorePopup.activeSelf);
+		Assert.False(Menu.obj_QuickPlayPanel.activeSelf);
+		Menu.StorePopup.SetActive(false);
+		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 233");
+		Assert.True(Menu.StorePopup.activeSelf);
+		Assert.False(Menu.friendsListUi.activeSelf);
+
+		AndroidJavaObject.DeviceAnswers["isInternetOn"] = false;
+		GameRun.Command("click MainMenuUI.actionToSIngleOrMultiPlayer");
+		Assert.Equal("Please check your Internet connection.", Menu.obj_PopUp.popUpTxt.text);
+		Assert.Equal("150", CONTROLLER.coinsValue);
+	}
+
+	[Fact]
+	public void WhenTheRivalLeavesDuringTheBetTheGameSaysSoAndLeavingGivesTheStakeBack()
+	{
+		StartSignedIn();
+		SearchOnlineBlackOrWhite();
+		GameRun.Command("wait 1");
+		Opponent opp = new Opponent();
+		opp.ConnectToRegionMaster("in");
+		GameRun.Command("wait 0.5");
+		opp.OpJoinRandomRoom(new Hashtable { { "gm", 1 }, { "go", 0 } }, 2);
+		GameRun.Command("wait 0.5");
+		opp.Send("0|Rival||150|3|rival-id|1|7");
+		GameRun.Command("wait 0.5");
+		Assert.Equal("300", CONTROLLER.coinsValue);
+
+		// The rival's game quits: it raises "left" (event 3) and leaves the room.
+		opp.OpRaiseEvent(PhotonClient.EventLeft, new Hashtable { { "ID", "rival-id" } }, true, RaiseEventOptions.Default);
+		opp.OpLeaveRoom();
+		GameRun.Command("wait 0.5");
+		Assert.True(Menu.obj_PopUp.popupPanel.activeSelf);
+		Assert.Equal("Your Opponent has left the game", Menu.obj_PopUp.popUpTxt.text);
+		GameRun.Command("click MultiPlayerScript.exitNow");
+		Assert.Equal("500", CONTROLLER.coinsValue);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
 	}
 }

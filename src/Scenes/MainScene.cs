@@ -46,6 +46,10 @@ public static class MainScene
 		menu.obj_MultiPlayerSelection = GameScenes.Obj("MultiPlayerSelection", ui, false);
 		GameScenes.Add<TossScript>("TossScript", menu.obj_MultiPlayerSelection.transform);
 		SizeLists(menu, game);
+		// The message popup is its own panel (ShowThePopup opens the script's object, CloseThePopup closes popupPanel): closed at first.
+		PopUPScript popup = UnityEngine.Object.FindObjectOfType<PopUPScript>();
+		popup.popupPanel = popup.gameObject;
+		popup.gameObject.SetActive(false);
 		// The challenge banner of the game screen slides in and out.
 		TweenPosition invitation = GameScenes.Add<TweenPosition>("ChallengeInvitation", ui);
 		invitation.enabled = false;
@@ -343,11 +347,12 @@ public static class MainScene
 		InGameChat chat = GameScenes.Add<InGameChat>("InGameChat", ui);
 		chat.chatGrid = GameScenes.Add<UIGrid>("ChatGrid", chat.transform);
 		chat.scrollviewComponent = chat.chatGrid.gameObject.AddComponent<UIScrollView>();
-		// A chat line: its text is the first child.
+		// A chat line: its text is the first child, the sender's picture sits under the second.
 		foreach (string row in new[] { "chattingPrefab", "chattingPrefab1" })
 		{
 			GameObject line = GameScenes.Obj(row, prefabs);
 			GameScenes.Add<UILabel>("Text", line.transform);
+			GameScenes.Add<UITexture>("Avatar", GameScenes.Obj("AvatarFrame", line.transform).transform);
 			GameScenes.Set(chat, row, line);
 		}
 	}

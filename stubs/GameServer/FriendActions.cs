@@ -151,7 +151,8 @@ namespace GameServer
 		}
 
 		/// <summary>A challenge to a friend: stored as the friend's "challenge received" alert and queued in State.Pushes for their device
-		/// ("challengedata|mode|senderId|name|imageUrl|alertId|signedBy|nwid", the intent form OnNewIntentScript reads).
+		/// ("challengedata|mode|senderLoginId|name|imageUrl|alertId|signedBy|senderUserId", the intent form OnNewIntentScript reads;
+		/// the sender's login id is the one its challenge room is named after).
 		/// Status "3" with a message when the friend is unknown or a challenge from the same sender is still live (2 minutes).</summary>
 		JsonNode PushNotificationSend(GameRequest r)
 		{
@@ -166,7 +167,7 @@ namespace GameServer
 			var sent = new JsonArray();
 			foreach (var dev in State.Devices.Where(d => d.Key == to.DeviceId))
 			{
-				State.Pushes.Add(new Push { DeviceId = dev.Key, Kind = "challengedata", Data = string.Join("|", "challengedata", r["challengetype"].Split('$')[0], S(from.Id), from.Name, from.Image, S(al.Aid), from.SignedBy, from.Nwid) });
+				State.Pushes.Add(new Push { DeviceId = dev.Key, Kind = "challengedata", Data = string.Join("|", "challengedata", r["challengetype"].Split('$')[0], from.Nwid, from.Name, from.Image, S(al.Aid), from.SignedBy, S(from.Id)) });
 				sent.Add(new JsonObject { ["device"] = dev.Key, ["aid"] = S(al.Aid) });
 			}
 			return Wrap("PushNotificationSend", new JsonObject { ["status"] = "1", ["aid"] = S(al.Aid), ["message"] = sent });
