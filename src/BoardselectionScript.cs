@@ -215,23 +215,6 @@ public class BoardselectionScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Watch-video button of a locked board (tag = board index). The board is unlocked for the
-	/// next match in unlockASelectedBoard once AdIntegrate pays the reward.
-	/// </summary>
-	public void purchaseTheBoardTemp()
-	{
-		if (!MainMenuUI.instance.checkTheInternet())
-		{
-			MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", 0);
-			return;
-		}
-		videoBoardIndex = int.Parse(UICamera.selectedObject.tag);
-		CONTROLLER.isFromBoardUnlockREwardedVideo = true;
-		MainMenuUI.instance.earnTheCoinsByRewardedVideo();
-		AnalyticsController.Instance.logEvent("RewardedVideoAds", new string[] { "Ad_Network_Rewarded_Actions", "SPOT_GENERATED_BOARDTEMPUNLOCK" });
-	}
-
-	/// <summary>
 	/// Reward of the board video: that board is played until the match ends (ResultScreen puts
 	/// the player back on board 0).
 	/// </summary>

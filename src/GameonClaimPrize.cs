@@ -30,12 +30,4 @@ public class GameonClaimPrize : MonoBehaviour
 		prizePic.mainTexture = picture;
 		loadingSprite.SetActive(false);
 	}
-
-	public void ClaimThePrize()
-	{
-		if (claimStatus != "1")
-		{
-			MainMenuUI.instance.gameonClaimprizePopup.SetActive(true);
-		}
-	}
 }

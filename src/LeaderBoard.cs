@@ -187,17 +187,6 @@ public class LeaderBoard : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the Google Play Games leaderboards (gps_leaderBoard button).
-	/// </summary>
-	public void ShowGPSLeaderBoard()
-	{
-		if (GoogleRealTime.isSigned)
-		{
-			Social.ShowLeaderboardUI();
-		}
-	}
-
-	/// <summary>
 	/// Back button and Android back. From a contest board the player returns to where it was
 	/// opened (MainMenuUI.gameOnleaerBoardIndex: 1 contest home page, 2 result screen); otherwise
 	/// to the landing page.

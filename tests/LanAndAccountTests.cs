@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Bolt;
 using BoltInternal;
 using UdpKit;
 using UnityEngine;
@@ -149,7 +148,10 @@ public class LanAndAccountTests
 		GameRun.FirstStart();
 		Run("click MainMenuUI.signInToGooglePlayService");
 		Assert.True(MainMenuUI.instance.FBGoogleSignInPopUp.activeSelf);
-		Run("click MainMenuUI.signInToGoogle", "wait 1");
+		// A new Google player: the game server is shared by every test.
+		Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + Guid.NewGuid().ToString("N"));
+		try { Run("click MainMenuUI.signInToGoogle", "wait 1"); }
+		finally { Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null); }
 		Assert.True(GoogleRealTime.isSigned);
 		GameServer.User user = GameStart.Server.State.Users.Single(u => u.Nwid == CONTROLLER.profileUserID && u.Platform == "gp");
 		Assert.Equal(user.Id.ToString(), PlayerPrefs.GetString(CONTROLLER.kSolviraUserIDKey));

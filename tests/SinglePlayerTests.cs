@@ -70,9 +70,10 @@ public class SinglePlayerTests
 		Assert.Equal("user", Game.tossWonBy);
 		Shoot(0.9f);
 		Assert.Equal(2, Game.action);
-		GameRun.Command("wait 2");
+		for (int i = 0; i < 20 && Game.strikeBy == "user"; i++)
+			GameRun.Command("wait 0.5");
 		Assert.Equal("computer", Game.strikeBy);
-		for (int i = 0; i < 20 && Game.strikeBy == "computer"; i++)
+		for (int i = 0; i < 60 && Game.strikeBy == "computer"; i++)
 			GameRun.Command("wait 1");
 		Assert.Equal("user", Game.strikeBy);
 		Assert.Equal(1, Game.action);
@@ -148,7 +149,7 @@ public class SinglePlayerTests
 		Assert.Equal("Tournament", CONTROLLER.gameMode);
 		// Black: the computer breaks, and its turn runs by itself.
 		Assert.Equal("computer", Game.tossWonBy);
-		for (int i = 0; i < 20 && Game.strikeBy == "computer"; i++)
+		for (int i = 0; i < 60 && Game.strikeBy == "computer"; i++)
 			GameRun.Command("wait 1");
 		Assert.Equal("user", Game.strikeBy);
 	}

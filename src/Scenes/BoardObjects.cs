@@ -80,6 +80,9 @@ public static class BoardObjects
 		GameScenes.At("SelectedCoinGhost", holder, 5000f, 0f, 5000f).AddComponent<MeshRenderer>();
 		GameScenes.At("GhostBall", holder, 5000f, 0f, 5000f).AddComponent<MeshRenderer>();
 		GameScenes.Obj("Reference", holder);
+		// The pull: the holder sits on the striker turned to the aim, PullRef behind it by the power.
+		game.PullRefHolder = GameScenes.Obj("PullRefHolder", holder);
+		game.PullRef = GameScenes.Obj("PullRef", game.PullRefHolder.transform);
 		// The aiming arrow and its three projections, each drawn by a ProjectionSkin.
 		Transform arrow = GameScenes.Obj("DirectionArrow", holder).transform;
 		foreach (string projection in new[] { "Projection", "CueBallReflectionProjection", "TargetBallReflectionProjection" })
@@ -92,7 +95,7 @@ public static class BoardObjects
 		}
 		GameScenes.Add<MeshRenderer>("Instructions", holder);
 
-		// Loaded by GameController for trick shots: an arrow with its "Line" and a ghost striker with
+		// Loaded by GameController for trick shots: an arrow with its "Line" and tip, and a ghost striker with
 		// its "PlaceForBall". Assets outlive the scene, so they are made once.
 		if (Resources.Load("Prefabs/DirectionArrow") != null)
 		{
@@ -100,6 +103,8 @@ public static class BoardObjects
 		}
 		GameObject arrowPrefab = GameScenes.Obj("DirectionArrow");
 		GameScenes.Add<MeshRenderer>("Line", arrowPrefab.transform);
+		// The arrow's tip, where a coin hit by the striker gets its ghost (GameController.UpdateCoins).
+		GameScenes.Obj("PlaceForBall", arrowPrefab.transform);
 		Resources.Register("Prefabs/DirectionArrow", arrowPrefab);
 		GameObject ghostPrefab = GameScenes.Obj("GhostBallForTrick");
 		ghostPrefab.AddComponent<MeshRenderer>();

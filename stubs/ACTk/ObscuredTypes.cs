@@ -22,27 +22,19 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
 		public static implicit operator int(ObscuredInt value) { return value.Plain; }
 
-		public static ObscuredInt operator ++(ObscuredInt a) { return a.Plain + 1; }
-		public static ObscuredInt operator --(ObscuredInt a) { return a.Plain - 1; }
 		public static ObscuredInt operator -(ObscuredInt a) { return -a.Plain; }
 		public static ObscuredInt operator +(ObscuredInt a, ObscuredInt b) { return a.Plain + b.Plain; }
 		public static ObscuredInt operator -(ObscuredInt a, ObscuredInt b) { return a.Plain - b.Plain; }
 		public static ObscuredInt operator *(ObscuredInt a, ObscuredInt b) { return a.Plain * b.Plain; }
 		public static ObscuredInt operator /(ObscuredInt a, ObscuredInt b) { return a.Plain / b.Plain; }
-		public static ObscuredInt operator %(ObscuredInt a, ObscuredInt b) { return a.Plain % b.Plain; }
-		public static bool operator ==(ObscuredInt a, ObscuredInt b) { return a.Plain == b.Plain; }
-		public static bool operator !=(ObscuredInt a, ObscuredInt b) { return a.Plain != b.Plain; }
 		public static bool operator <(ObscuredInt a, ObscuredInt b) { return a.Plain < b.Plain; }
 		public static bool operator >(ObscuredInt a, ObscuredInt b) { return a.Plain > b.Plain; }
-		public static bool operator <=(ObscuredInt a, ObscuredInt b) { return a.Plain <= b.Plain; }
-		public static bool operator >=(ObscuredInt a, ObscuredInt b) { return a.Plain >= b.Plain; }
 
 		public bool Equals(ObscuredInt other) { return Plain == other.Plain; }
 		public int CompareTo(ObscuredInt other) { return Plain.CompareTo(other.Plain); }
 		public override bool Equals(object obj) { return obj is ObscuredInt o ? Plain == o.Plain : obj is int i && Plain == i; }
 		public override int GetHashCode() { return Plain.GetHashCode(); }
 		public override string ToString() { return Plain.ToString(CultureInfo.InvariantCulture); }
-		public string ToString(string format) { return Plain.ToString(format, CultureInfo.InvariantCulture); }
 	}
 
 	/// <summary>A string kept masked with a per-value key; converts to and from string implicitly (null stays null).</summary>
@@ -69,8 +61,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 				return new string(c);
 			}
 		}
-
-		public int Length { get { return hidden.Length; } }
 
 		public static implicit operator ObscuredString(string value) { return value == null ? null : new ObscuredString(value); }
 		public static implicit operator string(ObscuredString value) { return value?.Plain; }

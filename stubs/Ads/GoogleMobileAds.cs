@@ -27,7 +27,7 @@ namespace GoogleMobileAds.Api
 		public static readonly AdSize Banner = new AdSize(320, 50);
 	}
 
-	public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+	public enum AdPosition { Top }
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
@@ -65,7 +65,6 @@ namespace GoogleMobileAds.Api
 		}
 		internal void RaiseOpening() { OnAdOpening?.Invoke(this, EventArgs.Empty); }
 		internal void RaiseClosed() { OnAdClosed?.Invoke(this, EventArgs.Empty); }
-		internal void RaiseFailed(string message) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = message }); }
 	}
 
 	public class BannerView : StandInAd

@@ -12,21 +12,20 @@ namespace Facebook.Unity
 	public delegate void HideUnityDelegate(bool isUnityShown);
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST, DELETE }
-	public enum OGActionType { SEND, ASKFOR, TURN }
+	public enum HttpMethod { GET }
+	public enum OGActionType { SEND }
 
 	public interface IResult
 	{
 		string Error { get; }
-		IDictionary<string, object> ResultDictionary { get; }
 		string RawResult { get; }
 		bool Cancelled { get; }
 	}
-	public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
-	public interface IGraphResult : IResult { IList<object> ResultList { get; } Texture2D Texture { get; } }
-	public interface IAppRequestResult : IResult { string RequestID { get; } IEnumerable<string> To { get; } }
+	public interface ILoginResult : IResult { }
+	public interface IGraphResult : IResult { }
+	public interface IAppRequestResult : IResult { }
 	public interface IAppLinkResult : IResult { string Url { get; } string TargetUrl { get; } string Ref { get; } IDictionary<string, object> Extras { get; } }
-	public interface IShareResult : IResult { string PostId { get; } }
+	public interface IShareResult : IResult { }
 
 	public class AccessToken
 	{
@@ -49,14 +48,12 @@ namespace Facebook.Unity
 		public IDictionary<string, object> ResultDictionary { get; set; }
 		public AccessToken AccessToken { get; set; }
 		public IList<object> ResultList { get; set; }
-		public Texture2D Texture { get { return null; } }
 		public string RequestID { get; set; }
 		public IEnumerable<string> To { get; set; }
 		public string Url { get; set; }
 		public string TargetUrl { get; set; }
 		public string Ref { get; set; }
 		public IDictionary<string, object> Extras { get; set; }
-		public string PostId { get; set; }
 
 		internal static FBResult Of(JSONNode json)
 		{
@@ -134,7 +131,6 @@ namespace Facebook.Unity
 		public static void ActivateApp() { }
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null) { LogIn(permissions, callback); }
-		public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null) { LogIn(permissions, callback); }
 
 		static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
@@ -150,8 +146,6 @@ namespace Facebook.Unity
 			result.AccessToken = token;
 			Later(callback, result);
 		}
-
-		public static void LogOut() { AccessToken.CurrentAccessToken = null; grantedPermissions.Clear(); }
 
 		/// <summary>Answers /me (the local player), /me/friends and /me/invitable_friends (the settings' friends); other queries fail.</summary>
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
@@ -217,16 +211,6 @@ namespace Facebook.Unity
 			FBResult result = FBResult.Of(json);
 			result.RequestID = requestId;
 			result.To = recipients;
-			Later(callback, result);
-		}
-
-		public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
-		{
-			string postId = UserId + "_" + (++requestCount);
-			var json = new JSONClass();
-			json.Add("postId", postId);
-			FBResult result = FBResult.Of(json);
-			result.PostId = postId;
 			Later(callback, result);
 		}
 

@@ -11,13 +11,8 @@ namespace Firebase
 
 	public sealed class FirebaseApp
 	{
-		static FirebaseApp defaultInstance;
-		public static FirebaseApp DefaultInstance { get { return defaultInstance ?? (defaultInstance = new FirebaseApp()); } }
-		public string Name { get { return "[DEFAULT]"; } }
-
 		public static DependencyStatus CheckDependencies() { return DependencyStatus.Available; }
 		public static Task FixDependenciesAsync() { return Task.CompletedTask; }
-		public static Task<DependencyStatus> CheckAndFixDependenciesAsync() { return Task.FromResult(DependencyStatus.Available); }
 	}
 }
 
@@ -28,8 +23,6 @@ namespace Firebase.Analytics
 		public string Name { get; private set; }
 		public object Value { get; private set; }
 		public Parameter(string parameterName, string parameterValue) { Name = parameterName; Value = parameterValue; }
-		public Parameter(string parameterName, long parameterValue) { Name = parameterName; Value = parameterValue; }
-		public Parameter(string parameterName, double parameterValue) { Name = parameterName; Value = parameterValue; }
 		public override string ToString() { return Name + "=" + Value; }
 	}
 
@@ -38,14 +31,8 @@ namespace Firebase.Analytics
 		static bool collectionEnabled = true;
 
 		public static void SetAnalyticsCollectionEnabled(bool enabled) { collectionEnabled = enabled; }
-		public static void SetUserId(string userId) { }
-		public static void SetUserProperty(string name, string property) { }
 		public static void LogEvent(string name) { Log(name); }
 		public static void LogEvent(string name, string parameterName, string parameterValue) { Log(name, new Parameter(parameterName, parameterValue)); }
-		public static void LogEvent(string name, string parameterName, int parameterValue) { Log(name, new Parameter(parameterName, parameterValue)); }
-		public static void LogEvent(string name, string parameterName, long parameterValue) { Log(name, new Parameter(parameterName, parameterValue)); }
-		public static void LogEvent(string name, string parameterName, double parameterValue) { Log(name, new Parameter(parameterName, parameterValue)); }
-		public static void LogEvent(string name, params Parameter[] parameters) { Log(name, parameters); }
 
 		static void Log(string name, params Parameter[] parameters)
 		{
@@ -59,7 +46,6 @@ namespace Firebase.Messaging
 	public class FirebaseMessage
 	{
 		public string From { get; set; }
-		public string To { get; set; }
 		public string MessageId { get; set; }
 		public string MessageType { get; set; }
 		public IDictionary<string, string> Data { get; set; } = new Dictionary<string, string>();

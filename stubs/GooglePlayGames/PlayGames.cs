@@ -274,8 +274,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
 	public class TurnBasedMatch
 	{
-		public enum MatchStatus { Active, AutoMatching, Cancelled, Complete, Expired, Unknown, Deleted }
-		public enum MatchTurnStatus { Complete, Invited, MyTurn, TheirTurn, Unknown }
+		public enum MatchStatus { Active, AutoMatching, Cancelled, Complete, Expired }
+		public enum MatchTurnStatus { Complete, Invited, MyTurn }
 
 		public string MatchId { get; private set; }
 		public byte[] Data { get; private set; }
@@ -291,9 +291,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
 	public class Invitation
 	{
-		public enum InvType { RealTime, TurnBased, Unknown }
+		public enum InvType { RealTime, TurnBased }
 		public InvType InvitationType { get; private set; }
 		public string InvitationId { get; private set; }
-		internal Invitation(InvType type, string invitationId) { InvitationType = type; InvitationId = invitationId; }
 	}
 }

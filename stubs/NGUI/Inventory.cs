@@ -9,7 +9,6 @@ public class InvBaseItem
 	public enum Slot { None, Weapon, Shield, Body, Head, Hands, Feet, Trinket, _LastDoNotUse }
 
 	public int id16;
-	public string name;
 	public Slot slot = Slot.None;
 	public int minItemLevel = 1;
 	public int maxItemLevel = 50;
@@ -28,7 +27,6 @@ public class InvGameItem
 
 	public InvGameItem(int id, InvBaseItem bi) { mBaseItemID = id; mBaseItem = bi; }
 
-	public int baseItemID { get { return mBaseItemID; } }
 	public InvBaseItem baseItem { get { if (mBaseItem == null) mBaseItem = InvDatabase.FindByID(mBaseItemID); return mBaseItem; } }
 }
 
@@ -61,8 +59,6 @@ public class InvDatabase : MonoBehaviour
 public class InvEquipment : MonoBehaviour
 {
 	[SerializeField] InvGameItem[] mItems;
-
-	public InvGameItem[] equippedItems { get { return mItems; } }
 
 	/// <summary>Puts the item in its template's slot and returns the item it replaced (the item itself if it has no slot).</summary>
 	public InvGameItem Equip(InvGameItem item)

@@ -17,14 +17,6 @@ public static class NGUITools
 		Object.Destroy(obj);
 	}
 
-	/// <summary>A new empty child object.</summary>
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject();
-		Attach(parent, go);
-		return go;
-	}
-
 	/// <summary>A copy of the prefab under the parent, at the parent's origin, unrotated and at scale 1.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{

@@ -42,14 +42,6 @@ public class EventDelegate
 		list.Add(del);
 		return del;
 	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev) { if (ev != null && !list.Contains(ev)) list.Add(ev); }
-
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		list.Clear();
-		return Add(list, callback);
-	}
 }
 
 /// <summary>The NGUI event system: which object is selected, hovered or touched. The start and tests set these before calling a button's method.</summary>
@@ -57,8 +49,6 @@ public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
-		public Vector2 pos;
-		public Vector2 delta;
 		public GameObject current;
 		public GameObject pressed;
 	}
@@ -68,16 +58,6 @@ public class UICamera : MonoBehaviour
 	public static GameObject selectedObject { get { return mSelected; } set { mSelected = value; } }
 	public static GameObject hoveredObject;
 	public static MouseOrTouch currentTouch;
-	public static UICamera current;
-	public static Camera currentCamera;
-
-	/// <summary>Sends an NGUI event (OnClick, OnPress, ...) to the object's components, as the event system does.</summary>
-	public static void Notify(GameObject go, string funcName, object obj)
-	{
-		if (go == null || !go.activeInHierarchy) return;
-		if (obj == null) go.SendMessage(funcName, SendMessageOptions.DontRequireReceiver);
-		else go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-	}
 }
 
 public class UIButtonColor : MonoBehaviour
@@ -245,7 +225,6 @@ public class UIInput : MonoBehaviour
 	public static UIInput selection;
 
 	public UILabel label;
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] string mValue = "";
 
@@ -276,15 +255,6 @@ public class UIInput : MonoBehaviour
 	}
 
 	void UpdateLabel() { if (label != null) label.text = mValue; }
-
-	/// <summary>What pressing Enter does: runs onSubmit with current set.</summary>
-	public void Submit()
-	{
-		UIInput prev = current;
-		current = this;
-		try { EventDelegate.Execute(onSubmit); }
-		finally { current = prev; }
-	}
 
 	void OnDisable() { if (selection == this) selection = null; }
 }

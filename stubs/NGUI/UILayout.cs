@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>Lays its children out in cells of cellWidth x cellHeight, maxPerLine to a line (0 = one line).</summary>
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
+	public enum Arrangement { Horizontal }
 	public enum Sorting { None, Alphabetic, Horizontal, Vertical }
 
 	public Arrangement arrangement = Arrangement.Horizontal;
@@ -31,15 +31,22 @@ public class UIGrid : MonoBehaviour
 	/// <summary>The children that take part in the layout (active ones when hideInactive), in layout order.</summary>
 	public List<Transform> GetChildList()
 	{
+		List<Transform> list = Children(transform, hideInactive, sorting == Sorting.Alphabetic);
+		if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
+		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+		return list;
+	}
+
+	/// <summary>The children of parent in order, only the active ones when hideInactive, sorted by name when alphabetic (UIGrid and UITable).</summary>
+	internal static List<Transform> Children(Transform parent, bool hideInactive, bool alphabetic)
+	{
 		List<Transform> list = new List<Transform>();
-		for (int i = 0; i < transform.childCount; ++i)
+		for (int i = 0; i < parent.childCount; ++i)
 		{
-			Transform t = transform.GetChild(i);
+			Transform t = parent.GetChild(i);
 			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
 		}
-		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+		if (alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		return list;
 	}
 
@@ -68,7 +75,7 @@ public class UIGrid : MonoBehaviour
 /// <summary>Lays its children out in rows of `columns` (0 = one column), each cell as large as the widgets of the child.</summary>
 public class UITable : MonoBehaviour
 {
-	public enum Direction { Down, Up }
+	public enum Direction { Down }
 	public enum Sorting { None, Alphabetic }
 
 	public int columns;
@@ -89,17 +96,7 @@ public class UITable : MonoBehaviour
 		enabled = false;
 	}
 
-	public List<Transform> GetChildList()
-	{
-		List<Transform> list = new List<Transform>();
-		for (int i = 0; i < transform.childCount; ++i)
-		{
-			Transform t = transform.GetChild(i);
-			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-		}
-		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		return list;
-	}
+	public List<Transform> GetChildList() { return UIGrid.Children(transform, hideInactive, sorting == Sorting.Alphabetic); }
 
 	public void Reposition()
 	{
@@ -181,7 +178,7 @@ public class UIAnchor : MonoBehaviour
 /// <summary>A clipped panel whose content moves: moving the transform by d moves the clip offset by -d.</summary>
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted }
+	public enum Movement { Horizontal, Vertical }
 
 	public Movement movement = Movement.Horizontal;
 	/// <summary>Wheel units to content pixels: Scroll(1) moves the content by 200 * scrollWheelFactor pixels.</summary>

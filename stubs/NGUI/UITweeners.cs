@@ -22,10 +22,7 @@ public abstract class UITweener : MonoBehaviour
 	[System.NonSerialized] float mFactor;
 	[System.NonSerialized] float mDirection = 1f;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 	float amountPerDelta { get { return duration > 0f ? mDirection / duration : mDirection * 1000f; } }
-	/// <summary>+1 playing forward, -1 playing in reverse.</summary>
-	public float direction { get { return mDirection; } }
 
 	protected void Start() { Advance(0f); }
 
@@ -79,8 +76,8 @@ public abstract class UITweener : MonoBehaviour
 		OnUpdate(val, isFinished);
 	}
 
-	/// <summary>Falls into place with three decreasing bounces (0 -> 1).</summary>
-	static float Bounce(float v)
+	/// <summary>Falls into place with three decreasing bounces (0 -> 1); iTween's easeOutBounce too.</summary>
+	internal static float Bounce(float v)
 	{
 		const float k = 7.5625f, d = 2.75f;
 		if (v < 1f / d) return k * v * v;
@@ -112,8 +109,6 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-
-	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
 
 
 }

@@ -6,11 +6,9 @@ public class UIWidget : MonoBehaviour
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected int mWidth = 100;
 	[SerializeField] protected int mHeight = 100;
-	[SerializeField] protected int mDepth;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = Mathf.Clamp01(value); mColor = c; } }
-	public int depth { get { return mDepth; } set { mDepth = value; } }
 	public int width { get { return mWidth; } set { mWidth = Mathf.Max(value, 2); } }
 	public int height { get { return mHeight; } set { mHeight = Mathf.Max(value, 2); } }
 
@@ -29,7 +27,6 @@ public class UILabel : UIWidget
 
 	/// <summary>The shown text; a label that resizes takes the size of its text (glyphs taken as half the font size wide, wrapped at the width).</summary>
 	public string text { get { return mText; } set { mText = value ?? ""; Resize(); } }
-	public int fontSize { get { return mFontSize; } set { mFontSize = Mathf.Max(value, 1); Resize(); } }
 
 	void Resize()
 	{
@@ -69,7 +66,6 @@ public class UIPanel : MonoBehaviour
 	[SerializeField] float mAlpha = 1f;
 	[SerializeField] Vector2 mClipOffset = Vector2.zero;
 	[SerializeField] Vector4 mClipRange = Vector4.zero;
-	public int depth;
 
 	public float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 	/// <summary>Offset of the clipped area; a scroll view moves the panel's transform and this by opposite amounts.</summary>

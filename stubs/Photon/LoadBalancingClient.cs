@@ -181,6 +181,22 @@ namespace ExitGames.Client.Photon.LoadBalancing
 			});
 		}
 
+		/// <summary>Test hook: the phone's network drops. The cloud sees the client leave its room; the client times out (State Disconnected, OnStatusChanged(TimeoutDisconnect)).</summary>
+		public void DropConnection()
+		{
+			if (!connected) return;
+			PhotonCloud.Leave(this);
+			PhotonCloud.RemoveClient(this);
+			incoming.Clear();
+			DisconnectedCause = DisconnectCause.TimeoutDisconnect;
+			Enqueue(null, delegate
+			{
+				ClearAfterDisconnect();
+				State = ClientState.Disconnected;
+				OnStatusChanged(StatusCode.TimeoutDisconnect);
+			});
+		}
+
 		void ClearAfterDisconnect()
 		{
 			connected = false;

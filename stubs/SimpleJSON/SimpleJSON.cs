@@ -49,7 +49,6 @@ namespace SimpleJSON
 		{
 			get { return double.TryParse(Value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : 0.0; }
 		}
-		public float AsFloat { get { return (float)AsDouble; } }
 		public bool AsBool
 		{
 			get
@@ -59,8 +58,6 @@ namespace SimpleJSON
 				return AsDouble != 0.0;
 			}
 		}
-		public JSONArray AsArray { get { return this as JSONArray; } }
-		public JSONClass AsObject { get { return this as JSONClass; } }
 
 		public static JSONNode Parse(string text) { return JSON.Parse(text); }
 

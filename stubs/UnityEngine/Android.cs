@@ -15,14 +15,8 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName);
-		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(methodName);
-		public T Get<T>(string fieldName) => Answer<T>(fieldName);
 		public T GetStatic<T>(string fieldName) => Answer<T>(fieldName);
-		public void Set<T>(string fieldName, T val) { }
-		public void SetStatic<T>(string fieldName, T val) { }
-		public IntPtr GetRawObject() => IntPtr.Zero;
-		public IntPtr GetRawClass() => IntPtr.Zero;
 		public void Dispose() { }
 		static T Answer<T>(string name)
 		{
@@ -54,17 +48,15 @@ namespace UnityEngine
 		static SocialPlatforms.ISocialPlatform s_active;
 		/// <summary>The active social platform (the Google Play Games stand-in sets itself here when activated).</summary>
 		public static SocialPlatforms.ISocialPlatform Active { get { return s_active; } set { s_active = value; } }
-		public static void ShowLeaderboardUI() { s_active?.ShowLeaderboardUI(); }
 		public static void ShowAchievementsUI() { s_active?.ShowAchievementsUI(); }
 	}
 }
 
 namespace UnityEngine.SocialPlatforms
 {
-	/// <summary>A social platform that Social.Active can hold; both members have empty defaults.</summary>
+	/// <summary>A social platform that Social.Active can hold; its member has an empty default.</summary>
 	public interface ISocialPlatform
 	{
-		void ShowLeaderboardUI() { }
 		void ShowAchievementsUI() { }
 	}
 }
@@ -78,8 +70,5 @@ namespace UnityEngine.UI
 {
 	public class RawImage : EventSystems.UIBehaviour
 	{
-		public Color color { get; set; } = Color.white;
-		public Texture texture { get; set; }
-		public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
 	}
 }

@@ -19,15 +19,8 @@ namespace UnityEngine
 		public static float deltaTime => s_inFixed ? fixedDeltaTime : s_dt;
 		public static float unscaledTime => (float)s_unscaled;
 		public static float unscaledDeltaTime => s_udt;
-		public static float realtimeSinceStartup => (float)s_unscaled;
-		public static float fixedTime => (float)s_fixedTime;
-		public static float fixedUnscaledDeltaTime => fixedDeltaTime;
 		public static float fixedDeltaTime { get; set; } = 1f / 60f;
-		public static float maximumDeltaTime { get; set; } = 1f / 3f;
-		public static float smoothDeltaTime => s_dt;
-		public static float timeSinceLevelLoad => (float)(s_time - s_levelLoad);
 		public static int frameCount => EngineLoop.FrameCount;
-		public static int captureFramerate { get; set; }
 		public static float timeScale { get { return s_scale; } set { s_scale = value < 0 ? 0 : value; } }
 		internal static void Advance()
 		{
@@ -47,8 +40,6 @@ namespace UnityEngine
 	{
 		internal Func<bool> m_done = () => true;
 		public bool isDone => m_done();
-		public float progress => isDone ? 1f : 0f;
-		public bool allowSceneActivation { get; set; } = true;
 	}
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -149,7 +140,7 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Frame();
 		}
 
-		/// <summary>Destroys every object (no messages), drops coroutines/invokes, resets time and scenes. PlayerPrefs are kept.</summary>
+		/// <summary>Destroys every object (no messages), drops coroutines/invokes, resets time, scenes and the random numbers. PlayerPrefs are kept.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject g in s_objects) { g.m_destroyed = true; foreach (Component c in g.m_comps) c.m_destroyed = true; }
@@ -160,6 +151,7 @@ namespace UnityEngine
 			Input.ResetState();
 			Application.ResetQuit();
 			Resources.ResetState();
+			Random.Reset();
 			ExitGames.Client.Photon.LoadBalancing.PhotonCloud.Clear();
 		}
 
@@ -397,7 +389,6 @@ namespace UnityEngine
 			s_invokes.Add(new InvokeEntry { b = b, m = m, t = Time.s_time + Math.Max(0f, time), rep = rep });
 		}
 		internal static void CancelInvoke(MonoBehaviour b, string m) { foreach (InvokeEntry i in s_invokes) if (i.b == (object)b && (m == null || i.m == m)) i.dead = true; }
-		internal static bool IsInvoking(MonoBehaviour b, string m) => s_invokes.Any(i => !i.dead && i.b == (object)b && (m == null || i.m == m));
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry i in s_invokes.ToArray())

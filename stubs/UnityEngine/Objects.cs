@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum HideFlags { None = 0, HideAndDontSave = 61 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Object
@@ -18,7 +18,6 @@ namespace UnityEngine
 		string m_name = "";
 		public virtual string name { get { return m_name; } set { m_name = value; } }
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() => m_id;
 		static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_destroyed;
 		public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); if (an || bn) return an == bn; return ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) => !(a == b);
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) EngineLoop.QueueDestroy(obj, t); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (!IsNull(obj)) EngineLoop.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
@@ -42,21 +40,12 @@ namespace UnityEngine
 			g.m_scene = SceneManager.DontDestroyHandle;
 		}
 
-		public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, null);
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false, null, null);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, null, false, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Instantiate(original, parent, true, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays, null, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Instantiate(original, null, false, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, true, position, rotation);
 
 		/// <summary>First object of the type on an active game object (components and game objects).</summary>
 		public static Object FindObjectOfType(Type type) => EngineLoop.FindObjects(type, false).FirstOrDefault();
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object[] FindObjectsOfType(Type type) => EngineLoop.FindObjects(type, false).ToArray();
 		public static T[] FindObjectsOfType<T>() where T : Object => EngineLoop.FindObjects(typeof(T), false).Cast<T>().ToArray();
 	}
 
@@ -83,11 +72,9 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get { return m_tag; } set { m_tag = value ?? "Untagged"; } }
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public bool activeSelf => m_active;
 		public bool activeInHierarchy { get { GameObject g = this; while (true) { if (!g.m_active) return false; Transform p = g.m_tr.m_parent; if (p == null) break; g = p.m_go; } return !m_destroyed && g.m_scene != SceneManager.AssetHandle; } }
 		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public Scene scene { get { return SceneManager.SceneOf(m_tr.root.gameObject.m_scene); } }
 		public void SetActive(bool value)
 		{
 			if (m_destroyed || m_active == value) return;
@@ -100,11 +87,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component => (T)EngineLoop.AddComponent(this, typeof(T));
 		public Component GetComponent(Type type) { foreach (Component c in m_comps) if (!c.m_destroyed && type.IsInstanceOfType(c)) return c; return null; }
 		public T GetComponent<T>() { foreach (Component c in m_comps) if (!c.m_destroyed && c is T t) return t; return default(T); }
-		public Component GetComponent(string type) { foreach (Component c in m_comps) if (!c.m_destroyed && c.GetType().Name == type) return c; return null; }
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-		public Component[] GetComponents(Type type) => m_comps.Where(c => !c.m_destroyed && type.IsInstanceOfType(c)).ToArray();
 		public T[] GetComponents<T>() => m_comps.Where(c => !c.m_destroyed).OfType<T>().ToArray();
-		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 		internal IEnumerable<GameObject> Subtree(bool includeInactive)
 		{
 			if (m_destroyed || (!includeInactive && !m_active)) yield break;
@@ -113,36 +96,16 @@ namespace UnityEngine
 		}
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive) { if (!includeInactive && !activeInHierarchy) return default(T); foreach (GameObject g in Subtree(includeInactive)) { T t = g.GetComponent<T>(); if (t != null) return t; } return default(T); }
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) { if (!includeInactive && !activeInHierarchy) return null; foreach (GameObject g in Subtree(includeInactive)) { Component t = g.GetComponent(type); if (t != null) return t; } return null; }
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { if (!includeInactive && !activeInHierarchy) return new T[0]; return Subtree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { if (!includeInactive && !activeInHierarchy) return new Component[0]; return Subtree(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray(); }
 		public T GetComponentInParent<T>() { for (Transform t = m_tr; t != null; t = t.m_parent) { T c = t.m_go.GetComponent<T>(); if (c != null) return c; } return default(T); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { List<T> r = new List<T>(); for (Transform t = m_tr; t != null; t = t.m_parent) if (includeInactive || t.m_go.activeInHierarchy) r.AddRange(t.m_go.GetComponents<T>()); return r.ToArray(); }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
 			if (!EngineLoop.SendToObject(this, methodName, value) && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (GameObject g in Subtree(false).ToList()) any |= EngineLoop.SendToObject(g, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (Transform t = m_tr; t != null; t = t.m_parent) if (t.m_go.activeInHierarchy) any |= EngineLoop.SendToObject(t.m_go, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		/// <summary>An active object by name, or by path "a/b" ("/a/b" from a root).</summary>
@@ -161,9 +124,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag) => EngineLoop.LiveObjects().FirstOrDefault(g => g.m_tag == tag && g.activeInHierarchy);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.LiveObjects().Where(g => g.m_tag == tag && g.activeInHierarchy).ToArray();
 	}
 
 	public class Component : Object
@@ -174,31 +134,13 @@ namespace UnityEngine
 		public override string name { get { return m_go != null ? m_go.name : base.name; } set { if (m_go != null) m_go.name = value; else base.name = value; } }
 		public string tag { get { return m_go?.tag; } set { m_go.tag = value; } }
 		public bool CompareTag(string t) => m_go != null && m_go.CompareTag(t);
-		public Component GetComponent(Type type) => m_go?.GetComponent(type);
 		public T GetComponent<T>() => m_go != null ? m_go.GetComponent<T>() : default(T);
-		public Component GetComponent(string type) => m_go?.GetComponent(type);
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-		public Component[] GetComponents(Type type) => m_go.GetComponents(type);
 		public T[] GetComponents<T>() => m_go.GetComponents<T>();
-		public void GetComponents<T>(List<T> results) => m_go.GetComponents(results);
 		public T GetComponentInChildren<T>() => m_go.GetComponentInChildren<T>(false);
-		public T GetComponentInChildren<T>(bool includeInactive) => m_go.GetComponentInChildren<T>(includeInactive);
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) => m_go.GetComponentInChildren(type, includeInactive);
 		public T[] GetComponentsInChildren<T>() => m_go.GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => m_go.GetComponentsInChildren<T>(includeInactive);
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => m_go.GetComponentsInChildren(includeInactive, result);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => m_go.GetComponentsInChildren(type, includeInactive);
 		public T GetComponentInParent<T>() => m_go.GetComponentInParent<T>();
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_go.GetComponentsInParent<T>(includeInactive);
-		public void SendMessage(string methodName) => m_go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => m_go.SendMessage(methodName, value);
-		public void SendMessage(string methodName, SendMessageOptions options) => m_go.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => m_go.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName) => m_go.BroadcastMessage(methodName);
-		public void BroadcastMessage(string methodName, object parameter) => m_go.BroadcastMessage(methodName, parameter);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => m_go.BroadcastMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => m_go.BroadcastMessage(methodName, parameter, options);
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_go.SendMessageUpwards(methodName, value, options);
 	}
 
 	public class Behaviour : Component
@@ -215,7 +157,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_awoken, m_started, m_onEnabled;
-		public bool useGUILayout { get; set; } = true;
 		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
@@ -226,18 +167,12 @@ namespace UnityEngine
 			if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return EngineLoop.StartCoroutine(this, e, methodName);
 		}
-		[Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, c => c.m_root == routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) EngineLoop.StopCoroutines(this, c => c == routine); }
 		public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, c => c.m_method == methodName); }
-		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-		public bool IsInvoking() => EngineLoop.IsInvoking(this, null);
-		public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
 	}
 
 	public enum Space { World, Self }
@@ -276,31 +211,19 @@ namespace UnityEngine
 			set { if (m_parent == null) localEulerAngles = value; else rotation = Quaternion.Euler(value); }
 		}
 		public Vector3 lossyScale => m_parent == null ? m_ls : Vector3.Scale(m_parent.lossyScale, m_ls);
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
 		public Vector3 TransformPoint(Vector3 p) { Vector3 w = m_lr * Vector3.Scale(m_ls, p) + m_lp; return m_parent == null ? w : m_parent.TransformPoint(w); }
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 l = m_parent == null ? p : m_parent.InverseTransformPoint(p);
 			l = Quaternion.Inverse(m_lr) * (l - m_lp);
 			return new Vector3(m_ls.x == 0 ? 0 : l.x / m_ls.x, m_ls.y == 0 ? 0 : l.y / m_ls.y, m_ls.z == 0 ? 0 : l.z / m_ls.z);
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-		public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
-		public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
 
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(t) : t; }
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			Quaternion q = Quaternion.Euler(eulers);
@@ -308,24 +231,8 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) localRotation = m_lr * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { if (target != null) LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { if (target != null) LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp); }
-		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -366,12 +273,6 @@ namespace UnityEngine
 			}
 			return cur;
 		}
-		[Obsolete] public Transform FindChild(string n) => Find(n);
-		public int GetSiblingIndex() => m_parent == null ? 0 : m_parent.m_children.IndexOf(this);
-		public void SetSiblingIndex(int i) { if (m_parent == null) return; List<Transform> l = m_parent.m_children; l.Remove(this); l.Insert(Mathf.Clamp(i, 0, l.Count), this); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { if (m_parent != null) SetSiblingIndex(m_parent.m_children.Count); }
-		public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.SetParent(null, true); }
 		public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 	}
 }

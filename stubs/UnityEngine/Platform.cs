@@ -16,41 +16,24 @@ namespace UnityEngine
 	{
 		public Type m_Type0, m_Type1, m_Type2;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
 	}
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	public abstract class PropertyAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 
 	public class UnityException : Exception
 	{
 		public UnityException() { }
-		public UnityException(string message) : base(message) { }
-		public UnityException(string message, Exception inner) : base(message, inner) { }
 	}
 
 	public enum LogType { Error, Assert, Warning, Log, Exception }
 	public interface ILogger
 	{
 		bool logEnabled { get; set; }
-		LogType filterLogType { get; set; }
-		void Log(object message);
-		void Log(LogType logType, object message);
 	}
 	public sealed class Logger : ILogger
 	{
 		public bool logEnabled { get; set; } = true;
 		public LogType filterLogType { get; set; } = LogType.Log;
-		public void Log(object message) { Log(LogType.Log, message); }
 		public void Log(LogType logType, object message)
 		{
 			if (!logEnabled || logType > filterLogType && logType != LogType.Exception) return;
@@ -64,57 +47,26 @@ namespace UnityEngine
 	{
 		static readonly Logger s_logger = new Logger();
 		public static ILogger unityLogger => s_logger;
-		[Obsolete] public static ILogger logger => s_logger;
-		public static bool isDebugBuild => false;
 		public static void Log(object message) { s_logger.Log(LogType.Log, message); }
-		public static void Log(object message, Object context) { s_logger.Log(LogType.Log, message); }
 		public static void LogFormat(string format, params object[] args) { s_logger.Log(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { s_logger.Log(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { s_logger.Log(LogType.Warning, message); }
-		public static void LogWarningFormat(string format, params object[] args) { s_logger.Log(LogType.Warning, string.Format(format, args)); }
 		public static void LogError(object message) { s_logger.Log(LogType.Error, message); }
-		public static void LogError(object message, Object context) { s_logger.Log(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { s_logger.Log(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception exception) { s_logger.Log(LogType.Exception, exception); }
-		public static void LogException(Exception exception, Object context) { s_logger.Log(LogType.Exception, exception); }
-		public static void Assert(bool condition) { if (!condition) s_logger.Log(LogType.Assert, "Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) s_logger.Log(LogType.Assert, message); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
-		public static void Break() { }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { English = 10, Unknown = 43 }
+	public enum RuntimePlatform { OSXEditor = 0, IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
 		static string s_path = Path.Combine(Path.GetTempPath(), "unity-standin");
 		/// <summary>Settable: the start and tests choose the folder; PlayerPrefs are loaded from it when it is set.</summary>
 		public static string persistentDataPath { get { return s_path; } set { s_path = value; PlayerPrefs.LoadFrom(value); } }
-		public static string dataPath => s_path;
-		public static string temporaryCachePath => Path.Combine(Path.GetTempPath(), "unity-standin-cache");
-		public static string streamingAssetsPath => Path.Combine(s_path, "StreamingAssets");
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static bool isEditor => false;
-		public static bool isPlaying => true;
-		public static bool isMobilePlatform => true;
-		public static bool isFocused { get; private set; } = true;
-		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string version { get; set; } = "1.0";
 		public static string identifier { get; set; } = "com.example.carrom";
-		public static string productName { get; set; } = "Carrom";
-		public static string companyName { get; set; } = "Company";
-		public static string unityVersion => "2018.4.0f1";
-		public static SystemLanguage systemLanguage => SystemLanguage.English;
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool isQuitting { get; private set; }
 		public static event Action quitting;
-		public static event Action<bool> focusChanged;
 		/// <summary>The last URL the game opened (nothing is opened; tests read it).</summary>
 		public static string lastOpenedURL;
 		public static void OpenURL(string url) { lastOpenedURL = url; Console.Error.WriteLine("[Application.OpenURL] " + url); }
@@ -125,14 +77,6 @@ namespace UnityEngine
 			EngineLoop.SendToAll("OnApplicationQuit", null);
 			PlayerPrefs.Save();
 			quitting?.Invoke();
-		}
-		/// <summary>Stand-in hook: the app goes to the background (true) or comes back (false): OnApplicationPause/OnApplicationFocus messages.</summary>
-		public static void SetPaused(bool paused)
-		{
-			isFocused = !paused;
-			EngineLoop.SendToAll("OnApplicationPause", paused);
-			EngineLoop.SendToAll("OnApplicationFocus", !paused);
-			focusChanged?.Invoke(!paused);
 		}
 		internal static void ResetQuit() { isQuitting = false; }
 		public static void CaptureScreenshot(string filename) { }
@@ -183,7 +127,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) => s_values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static bool HasKey(string key) => key != null && s_values.ContainsKey(key);
 		public static void DeleteKey(string key) { if (key != null) s_values.Remove(key); }
-		public static void DeleteAll() { s_values.Clear(); }
 	}
 
 	public enum KeyCode
@@ -194,15 +137,10 @@ namespace UnityEngine
 		Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319,
 		Mouse0 = 323, Mouse1, Mouse2
 	}
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
-		public TouchPhase phase { get; set; }
 	}
 
 	/// <summary>Input is driven by the stand-in hooks PressKey, SetMouse and SetTouches.</summary>
@@ -212,15 +150,10 @@ namespace UnityEngine
 		static Vector3 s_mouse, s_prevMouse, s_frameMouse;
 		static bool s_held, s_wasHeld, s_heldNow, s_downNow, s_upNow;
 		static Touch[] s_touches = new Touch[0];
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static Vector3 acceleration => new Vector3(0, 0, -1);
 		/// <summary>Stand-in hook: GetKeyDown/GetKey of that key are true during the next frame only.</summary>
 		public static void PressKey(KeyCode key) { s_pending.Add(key); }
 		/// <summary>Stand-in hook: moves the mouse / first finger and holds or releases the button from the next frame on.</summary>
 		public static void SetMouse(Vector3 position, bool pressed) { s_mouse = position; s_held = pressed; }
-		/// <summary>Stand-in hook: the touches reported from now on.</summary>
-		public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }
 		internal static void BeginFrame()
 		{
 			s_up.Clear(); s_up.UnionWith(s_down); s_down.Clear(); s_down.UnionWith(s_pending); s_pending.Clear();
@@ -230,26 +163,15 @@ namespace UnityEngine
 		}
 		internal static void ResetState() { s_pending.Clear(); s_down.Clear(); s_up.Clear(); s_held = s_wasHeld = s_heldNow = s_downNow = s_upNow = false; s_touches = new Touch[0]; }
 		public static bool GetKeyDown(KeyCode key) => s_down.Contains(key) || (key == KeyCode.Mouse0 && s_downNow);
-		public static bool GetKey(KeyCode key) => s_down.Contains(key) || (key == KeyCode.Mouse0 && s_heldNow);
-		public static bool GetKeyUp(KeyCode key) => s_up.Contains(key) || (key == KeyCode.Mouse0 && s_upNow);
-		public static bool GetKeyDown(string name) => Enum.TryParse(name, true, out KeyCode k) && GetKeyDown(k);
-		public static bool GetKey(string name) => Enum.TryParse(name, true, out KeyCode k) && GetKey(k);
-		public static bool GetKeyUp(string name) => Enum.TryParse(name, true, out KeyCode k) && GetKeyUp(k);
-		public static bool GetButtonDown(string name) => false;
-		public static bool anyKey => s_down.Count > 0 || s_heldNow;
-		public static bool anyKeyDown => s_down.Count > 0 || s_downNow;
 		public static Vector3 mousePosition => s_frameMouse;
 		public static bool GetMouseButton(int button) => button == 0 && s_heldNow;
-		public static bool GetMouseButtonDown(int button) => button == 0 && s_downNow;
 		public static bool GetMouseButtonUp(int button) => button == 0 && s_upNow;
 		public static float GetAxis(string axisName) => axisName == "Mouse X" ? (s_frameMouse.x - s_prevMouse.x) * 0.1f : axisName == "Mouse Y" ? (s_frameMouse.y - s_prevMouse.y) * 0.1f : 0f;
-		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 		public static int touchCount => s_touches.Length;
-		public static Touch[] touches => (Touch[])s_touches.Clone();
 		public static Touch GetTouch(int index) => s_touches[index];
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+	public enum ScreenOrientation { Unknown = 0, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	/// <summary>Screen size defaults to 1280x720 and is settable.</summary>
@@ -257,8 +179,6 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 1280;
 		public static int height { get; set; } = 720;
-		public static float dpi { get; set; } = 320f;
-		public static bool fullScreen { get; set; } = true;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToPortrait { get; set; }
 		public static bool autorotateToPortraitUpsideDown { get; set; }
@@ -266,21 +186,12 @@ namespace UnityEngine
 		public static bool autorotateToLandscapeRight { get; set; } = true;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 		public static Rect safeArea => new Rect(0, 0, width, height);
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
 
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier { get; set; } = "0123456789abcdef";
-		public static string deviceModel { get; set; } = "Android Phone";
-		public static string deviceName { get; set; } = "Android";
-		public static DeviceType deviceType => DeviceType.Handheld;
-		public static string operatingSystem { get; set; } = "Android OS 9 / API-28";
 		public static bool supportsVibration { get; set; } = true;
-		public static int systemMemorySize { get; set; } = 4096;
-		public static int graphicsMemorySize { get; set; } = 1024;
-		public static int processorCount => Environment.ProcessorCount;
 	}
 	public static class Handheld
 	{
@@ -290,7 +201,6 @@ namespace UnityEngine
 	public struct NetworkPlayer
 	{
 		public string ipAddress => Network.LocalAddress();
-		public string externalIP => ipAddress;
 	}
 	/// <summary>Only the local player's address (first non-loopback IPv4, else 127.0.0.1).</summary>
 	public static class Network
@@ -330,16 +240,7 @@ namespace UnityEngine
 		}
 		internal static void ResetState() { s_assets.Clear(); }
 		public static Object Load(string path) => s_assets.TryGetValue(path, out Object o) && o != null ? o : null;
-		public static Object Load(string path, Type systemTypeInstance) { Object o = Load(path); return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : Blank(path, systemTypeInstance); }
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static T[] LoadAll<T>(string path) where T : Object => s_assets.Where(kv => kv.Key.StartsWith(path) && kv.Value is T && kv.Value != null).Select(kv => (T)kv.Value).ToArray();
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
-		public static void UnloadAsset(Object o) { }
-		static Object Blank(string path, Type t)
-		{
-			if (t == null || typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject) || t.IsAbstract) return null;
-			try { Object o = (Object)Activator.CreateInstance(t, true); o.name = Path.GetFileName(path); return o; } catch (Exception) { return null; }
-		}
 	}
 
 	/// <summary>JSON of public and [SerializeField] fields (no properties), via System.Text.Json.</summary>

@@ -7,8 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	/// <summary>Perspective (fieldOfView) or orthographic (orthographicSize) projection onto Screen-sized pixels, looking along the camera's forward.</summary>
 	public class Camera : Behaviour
 	{
@@ -16,28 +14,13 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
-		public int eventMask { get; set; } = -1;
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public bool useOcclusionCulling { get; set; } = true;
-		public Texture targetTexture { get; set; }
 		float? m_aspect;
 		public float aspect { get { return m_aspect ?? (pixelHeight > 0 ? pixelWidth / pixelHeight : 1f); } set { m_aspect = value; } }
-		public void ResetAspect() { m_aspect = null; }
 		public Rect pixelRect { get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); } set { rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); } }
 		public float pixelWidth => pixelRect.width;
 		public float pixelHeight => pixelRect.height;
-		public int scaledPixelWidth => (int)pixelWidth;
-		public int scaledPixelHeight => (int)pixelHeight;
 		public static Camera main => EngineLoop.FindObjects(typeof(Camera), false).Cast<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
-		public static Camera current => main;
-		public static Camera[] allCameras => EngineLoop.FindObjects(typeof(Camera), false).Cast<Camera>().Where(c => c.enabled).ToArray();
-		public static int allCamerasCount => allCameras.Length;
-		public void Render() { }
 
 		float HalfH(float z) => orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * z;
 		public Vector3 WorldToViewportPoint(Vector3 w)
@@ -58,7 +41,6 @@ namespace UnityEngine
 		public Vector3 ViewportToScreenPoint(Vector3 v) { Rect r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
 		public Vector3 ScreenToViewportPoint(Vector3 s) { Rect r = pixelRect; return new Vector3(r.width == 0 ? 0 : (s.x - r.x) / r.width, r.height == 0 ? 0 : (s.y - r.y) / r.height, s.z); }
 		public Vector3 WorldToScreenPoint(Vector3 w) => ViewportToScreenPoint(WorldToViewportPoint(w));
-		public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(ScreenToViewportPoint(s));
 		public Ray ViewportPointToRay(Vector3 v)
 		{
 			Transform t = transform;
@@ -71,7 +53,6 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name) => new Shader { name = name };
 	}
 
 	public class Material : Object
@@ -81,23 +62,15 @@ namespace UnityEngine
 		public Material(Material source) { if (source != null) { shader = source.shader; foreach (var kv in source.m_props) m_props[kv.Key] = kv.Value; name = source.name; } }
 		Material() { }
 		public Shader shader { get; set; }
-		public int renderQueue { get; set; } = 2000;
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return m_props.TryGetValue("_MainTex_ST", out object v) ? (Vector2)v : Vector2.one; } set { m_props["_MainTex_ST"] = value; } }
 		public void SetColor(string n, Color c) { m_props[n] = c; }
 		public Color GetColor(string n) => m_props.TryGetValue(n, out object v) && v is Color c ? c : Color.white;
 		public void SetTexture(string n, Texture t) { m_props[n] = t; }
 		public Texture GetTexture(string n) => m_props.TryGetValue(n, out object v) ? v as Texture : null;
 		public void SetTextureOffset(string n, Vector2 o) { m_props[n + "_Offset"] = o; }
 		public Vector2 GetTextureOffset(string n) => m_props.TryGetValue(n + "_Offset", out object v) ? (Vector2)v : Vector2.zero;
-		public void SetFloat(string n, float f) { m_props[n] = f; }
-		public float GetFloat(string n) => m_props.TryGetValue(n, out object v) && v is float f ? f : 0f;
-		public void SetInt(string n, int i) { m_props[n] = (float)i; }
-		public int GetInt(string n) => (int)GetFloat(n);
-		public void SetVector(string n, Vector4 v) { m_props[n] = v; }
-		public bool HasProperty(string n) => m_props.ContainsKey(n);
 	}
 
 	public class Renderer : Component
@@ -105,44 +78,24 @@ namespace UnityEngine
 		Material m_shared;
 		Material m_instance;
 		public bool enabled { get; set; } = true;
-		public bool isVisible => enabled && gameObject != null && gameObject.activeInHierarchy;
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public bool receiveShadows { get; set; }
-		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-		public Material sharedMaterial { get { return m_shared; } set { m_shared = value; m_instance = null; } }
 		/// <summary>Like the engine: the first read makes this renderer's own copy of the shared material.</summary>
 		public Material material
 		{
 			get { if (m_instance == null) { m_instance = m_shared != null ? new Material(m_shared) { name = m_shared.name + " (Instance)" } : new Material((Shader)null); m_shared = m_instance; } return m_instance; }
 			set { m_shared = value; m_instance = value; }
 		}
-		public Material[] sharedMaterials { get { return m_shared == null ? new Material[0] : new[] { m_shared }; } set { sharedMaterial = value != null && value.Length > 0 ? value[0] : null; } }
-		public Material[] materials { get { return new[] { material }; } set { material = value != null && value.Length > 0 ? value[0] : null; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer
 	{
-		public float time { get; set; } = 5f;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public bool emitting { get; set; } = true;
-		public bool autodestruct { get; set; }
-		public void Clear() { }
 	}
 
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, BGRA32 = 14, ETC_RGB4 = 34, ETC2_RGBA8 = 47 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
+	public enum TextureFormat { RGBA32 = 4, ARGB32 = 5, DXT5 = 12 }
 
 	public class Texture : Object
 	{
 		protected int m_width, m_height;
 		public virtual int width { get { return m_width; } set { m_width = value; } }
-		public virtual int height { get { return m_height; } set { m_height = value; } }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
-		public int anisoLevel { get; set; } = 1;
 	}
 
 	/// <summary>Holds pixels; LoadImage reads the size of PNG/JPEG data and keeps it; EncodeToPNG writes a real PNG.</summary>
@@ -154,7 +107,6 @@ namespace UnityEngine
 		Texture2D() : this(2, 2) { }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) { m_width = Math.Max(1, width); m_height = Math.Max(1, height); this.format = format; m_pixels = Filled(m_width * m_height); }
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
 		static Color32[] Filled(int n) { Color32[] p = new Color32[n]; for (int i = 0; i < n; i++) p[i] = new Color32(255, 255, 255, 255); return p; }
 		public bool LoadImage(byte[] data) => LoadImage(data, false);
 		public bool LoadImage(byte[] data, bool markNonReadable)
@@ -178,16 +130,6 @@ namespace UnityEngine
 			return true;
 		}
 		static int BE(byte[] d, int o) => d[o] << 24 | d[o + 1] << 16 | d[o + 2] << 8 | d[o + 3];
-		public void LoadRawTextureData(byte[] data) { }
-		public bool Resize(int w, int h) { m_width = w; m_height = h; m_pixels = Filled(w * h); m_png = null; return true; }
-		public Color GetPixel(int x, int y) => m_pixels[Mathf.Clamp(y, 0, m_height - 1) * m_width + Mathf.Clamp(x, 0, m_width - 1)];
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < m_width && y < m_height) { m_pixels[y * m_width + x] = c; m_png = null; } }
-		public Color[] GetPixels() => m_pixels.Select(p => (Color)p).ToArray();
-		public void SetPixels(Color[] colors) { for (int i = 0; i < m_pixels.Length && i < colors.Length; i++) m_pixels[i] = colors[i]; m_png = null; }
-		public Color32[] GetPixels32() => (Color32[])m_pixels.Clone();
-		public void SetPixels32(Color32[] colors) { for (int i = 0; i < m_pixels.Length && i < colors.Length; i++) m_pixels[i] = colors[i]; m_png = null; }
-		public void Apply() { }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
 		public byte[] EncodeToPNG()
 		{
 			if (m_png != null) return (byte[])m_png.Clone();
@@ -205,8 +147,6 @@ namespace UnityEngine
 			Chunk(png, "IHDR", ihdr); Chunk(png, "IDAT", z.ToArray()); Chunk(png, "IEND", new byte[0]);
 			return png.ToArray();
 		}
-		public byte[] EncodeToJPG() => EncodeToPNG();
-		public byte[] EncodeToJPG(int quality) => EncodeToPNG();
 		static void PutBE(byte[] d, int o, int v) { d[o] = (byte)(v >> 24); d[o + 1] = (byte)(v >> 16); d[o + 2] = (byte)(v >> 8); d[o + 3] = (byte)v; }
 		static void Chunk(Stream s, string type, byte[] data)
 		{
@@ -225,14 +165,12 @@ namespace UnityEngine
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { m_text = text ?? ""; }
 		public string text => m_text;
-		public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(m_text);
 		public override string ToString() => m_text;
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 		internal virtual bool Intersect(Ray ray, out float distance, out Vector3 point, out Vector3 normal) { distance = 0; point = normal = Vector3.zero; return false; }
 	}
@@ -274,14 +212,11 @@ namespace UnityEngine
 	{
 		public Collider collider { get; set; }
 		public GameObject gameObject => collider != null ? collider.gameObject : null;
-		public Transform transform => collider != null ? collider.transform : null;
-		public Vector3 relativeVelocity { get; set; }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
 		static IEnumerable<RaycastHit> Hits(Ray ray, float maxDistance, int layerMask)
 		{
 			foreach (Collider c in EngineLoop.FindObjects(typeof(Collider), false).Cast<Collider>())
@@ -292,7 +227,6 @@ namespace UnityEngine
 			}
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = default(RaycastHit);
@@ -300,67 +234,35 @@ namespace UnityEngine
 			foreach (RaycastHit h in Hits(ray, maxDistance, layerMask)) if (!any || h.distance < hitInfo.distance) { hitInfo = h; any = true; }
 			return any;
 		}
-		public static bool Raycast(Ray ray) => Raycast(ray, out RaycastHit _);
-		public static bool Raycast(Ray ray, float maxDistance) => Raycast(ray, out RaycastHit _, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out RaycastHit _);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(new Ray(origin, direction), out RaycastHit _, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) => Raycast(new Ray(origin, direction), out hitInfo);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-		public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers);
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask = DefaultRaycastLayers) => Hits(ray, maxDistance, layerMask).OrderBy(h => h.distance).ToArray();
 	}
 
 	public class ParticleSystem : Component
 	{
 		bool m_playing;
 		double m_started;
-		public float duration { get; set; } = 5f;
-		public bool loop { get; set; } = true;
-		public bool playOnAwake { get; set; } = true;
-		public int particleCount => isPlaying ? 1 : 0;
-		public bool isPlaying => m_playing && (loop || Time.s_time - m_started < duration);
-		public bool isStopped => !isPlaying;
 		public bool isPaused { get; private set; }
-		public bool isEmitting => isPlaying;
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { m_playing = true; isPaused = false; m_started = Time.s_time; if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false); }
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { m_playing = false; if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false); }
-		public void Pause() { isPaused = true; m_playing = false; }
-		public void Clear() { }
-		public void Clear(bool withChildren) { }
-		public void Emit(int count) { }
-		public void Simulate(float t) { }
 		IEnumerable<ParticleSystem> Children() => gameObject == null ? new ParticleSystem[0] : gameObject.GetComponentsInChildren<ParticleSystem>(true).Where(p => p != this);
 	}
 
 	public class AudioClip : Object
 	{
 		public float length { get; set; } = 1f;
-		public int samples { get; set; } = 44100;
-		public int channels { get; set; } = 1;
-		public int frequency { get; set; } = 44100;
 	}
 	public class AudioSource : Behaviour
 	{
 		bool m_playing; double m_started;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public float time => m_playing ? (float)(Time.s_unscaled - m_started) : 0f;
 		public bool isPlaying => m_playing && (loop || clip == null || Time.s_unscaled - m_started < clip.length);
 		public int PlayCount { get; private set; }
 		public void Play() { m_playing = true; m_started = Time.s_unscaled; PlayCount++; }
-		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); }
-		public void PlayOneShot(AudioClip c) { PlayCount++; }
 		public void PlayOneShot(AudioClip c, float volumeScale) { PlayCount++; }
 		public void Stop() { m_playing = false; }
-		public void Pause() { m_playing = false; }
-		public void UnPause() { m_playing = true; }
 	}
 }

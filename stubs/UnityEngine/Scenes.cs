@@ -7,20 +7,14 @@ using System.Reflection;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public struct Scene : IEquatable<Scene>
 	{
 		internal int m_handle;
 		internal Scene(int handle) { m_handle = handle; }
-		public int handle => m_handle;
-		public string name => SceneManager.NameOf(m_handle);
 		public int buildIndex => m_handle == SceneManager.DontDestroyHandle ? -1 : m_handle - 1;
-		public string path => name == null ? null : "Assets/Scenes/" + name + ".unity";
-		public bool isLoaded => m_handle != 0 && (m_handle == SceneManager.ActiveHandle || m_handle == SceneManager.DontDestroyHandle);
 		public bool IsValid() => m_handle != 0;
-		public int rootCount => GetRootGameObjects().Length;
-		public GameObject[] GetRootGameObjects() { int h = m_handle; return EngineLoop.LiveObjects().Where(g => g.m_tr.m_parent == null && g.m_scene == h).ToArray(); }
 		public static bool operator ==(Scene a, Scene b) => a.m_handle == b.m_handle;
 		public static bool operator !=(Scene a, Scene b) => a.m_handle != b.m_handle;
 		public bool Equals(Scene o) => m_handle == o.m_handle;
@@ -50,26 +44,11 @@ namespace UnityEngine.SceneManagement
 		public static void RegisterScene(int buildIndex, string name, Action build) { s_scenes[buildIndex] = (name, build); }
 
 		internal static string NameOf(int handle) => handle == DontDestroyHandle ? "DontDestroyOnLoad" : s_scenes.TryGetValue(handle - 1, out var s) ? s.name : handle == 0 ? null : "";
-		internal static Scene SceneOf(int handle) => new Scene(handle);
-		public static int sceneCount => ActiveHandle == 0 ? 0 : 1;
-		public static int sceneCountInBuildSettings => s_scenes.Count;
 		public static Scene GetActiveScene() => new Scene(ActiveHandle);
-		public static Scene GetSceneAt(int index) => new Scene(ActiveHandle);
 		public static Scene GetSceneByName(string name) => ActiveHandle > 0 && NameOf(ActiveHandle) == name ? new Scene(ActiveHandle) : default(Scene);
-		public static Scene GetSceneByBuildIndex(int buildIndex) => ActiveHandle == buildIndex + 1 ? new Scene(ActiveHandle) : default(Scene);
 
 		public static void LoadScene(int sceneBuildIndex) { Request(sceneBuildIndex); }
-		public static void LoadScene(string sceneName) { Request(IndexOf(sceneName)); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Request(sceneBuildIndex); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { Request(IndexOf(sceneName)); }
 
-		static int IndexOf(string name)
-		{
-			foreach (var kv in s_scenes) if (kv.Value.name == name) return kv.Key;
-			if (int.TryParse(name, out int i)) return i;
-			Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-			return -1;
-		}
 		static void Request(int index)
 		{
 			if (index < 0) return;

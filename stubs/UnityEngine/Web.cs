@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): WWW, WWWForm and UnityEngine.Networking.UnityWebRequest doing real HTTP; GAME_SERVER replaces scheme, host and port.
+// Stand-in for the Unity engine (UnityEngine): WWW and WWWForm doing real HTTP; GAME_SERVER replaces scheme, host and port.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,15 +15,7 @@ namespace UnityEngine
 		readonly string m_boundary = "----UnityFormBoundary" + Guid.NewGuid().ToString("N").Substring(0, 16);
 		bool m_multipart;
 		public void AddField(string fieldName, string value) { m_fields.Add((fieldName, Encoding.UTF8.GetBytes(value ?? ""), null, "text/plain; charset=\"utf-8\"")); }
-		public void AddField(string fieldName, string value, Encoding e) { m_fields.Add((fieldName, e.GetBytes(value ?? ""), null, "text/plain; charset=\"" + e.WebName + "\"")); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, null, null); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, null); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-		{
-			m_multipart = true;
-			m_fields.Add((fieldName, contents ?? new byte[0], fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
-		}
 		public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", m_multipart ? "multipart/form-data; boundary=\"" + m_boundary + "\"" : "application/x-www-form-urlencoded" } };
 		public byte[] data
 		{
@@ -105,19 +97,12 @@ namespace UnityEngine
 		public string url { get; }
 		public WWW(string url) { this.url = url; m_r = WebRunner.Start("GET", url, null, null); }
 		public WWW(string url, WWWForm form) { this.url = url; m_r = WebRunner.Start("POST", url, form.data, form.headers); }
-		public WWW(string url, byte[] postData) { this.url = url; m_r = WebRunner.Start(postData == null ? "GET" : "POST", url, postData, null); }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers) { this.url = url; m_r = WebRunner.Start(postData == null ? "GET" : "POST", url, postData, headers); }
 		public override bool keepWaiting => !m_r.done;
 		public bool isDone => m_r.done;
-		public float progress => m_r.done ? 1f : 0f;
-		public float uploadProgress => m_r.done ? 1f : 0f;
 		public string error => m_r.done ? m_r.error : null;
 		public byte[] bytes => m_r.done ? m_r.bytes : new byte[0];
-		public int bytesDownloaded => bytes.Length;
 		public string text => m_r.done ? WebRunner.Text(m_r.bytes) : "";
-		public Dictionary<string, string> responseHeaders => m_r.done ? new Dictionary<string, string>(m_r.headers) : new Dictionary<string, string>();
-		public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-		public Texture2D textureNonReadable => texture;
 		public void LoadImageIntoTexture(Texture2D tex) { if (tex != null) tex.LoadImage(bytes); }
 		public void Dispose() { }
 		public static string EscapeURL(string s) => EscapeURL(s, Encoding.UTF8);
@@ -134,53 +119,11 @@ namespace UnityEngine
 			}
 			return sb.ToString();
 		}
-		public static string UnEscapeURL(string s) => s == null ? null : Uri.UnescapeDataString(s.Replace('+', ' '));
 	}
 }
 
 namespace UnityEngine.Networking
 {
-	public class DownloadHandler
-	{
-		internal Func<byte[]> m_data = () => new byte[0];
-		public byte[] data => m_data();
-		public string text => WebRunner.Text(m_data());
-		public bool isDone { get; internal set; }
-	}
-	public class UnityWebRequestAsyncOperation : AsyncOperation { public UnityWebRequest webRequest { get; internal set; } }
-
-	public class UnityWebRequest : IDisposable
-	{
-		WebRunner.Result m_r;
-		byte[] m_body;
-		readonly Dictionary<string, string> m_headers = new Dictionary<string, string>();
-		public string url { get; set; }
-		public string method { get; set; } = "GET";
-		public int timeout { get; set; }
-		public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
-		public UnityWebRequest() { }
-		public UnityWebRequest(string url, string method = "GET") { this.url = url; this.method = method; }
-		public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET");
-		public static UnityWebRequest Post(string uri, WWWForm form) { UnityWebRequest r = new UnityWebRequest(uri, "POST") { m_body = form.data }; foreach (var h in form.headers) r.m_headers[h.Key] = h.Value; return r; }
-		public void SetRequestHeader(string name, string value) { m_headers[name] = value; }
-		public string GetResponseHeader(string name) => m_r != null && m_r.done && m_r.headers.TryGetValue(name.ToUpperInvariant(), out string v) ? v : null;
-		public UnityWebRequestAsyncOperation SendWebRequest()
-		{
-			m_r = WebRunner.Start(method, url, m_body, m_headers);
-			WebRunner.Result r = m_r;
-			downloadHandler.m_data = () => r.done ? r.bytes : new byte[0];
-			UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation { webRequest = this };
-			op.m_done = () => r.done;
-			return op;
-		}
-		[Obsolete] public UnityWebRequestAsyncOperation Send() => SendWebRequest();
-		public bool isDone => m_r != null && m_r.done;
-		public string error => isDone ? m_r.error : null;
-		public long responseCode => isDone ? m_r.code : 0;
-		public bool isNetworkError => isDone && m_r.error != null && m_r.code == 0;
-		public bool isHttpError => isDone && m_r.code >= 400;
-		public float downloadProgress => isDone ? 1f : 0f;
-		public void Abort() { }
-		public void Dispose() { }
-	}
+	/// <summary>The game only names this namespace in using directives; a compiled assembly holds a namespace only through a type.</summary>
+	public class UnityWebRequest { }
 }

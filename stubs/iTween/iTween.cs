@@ -205,15 +205,7 @@ public class iTween : MonoBehaviour
 			case EaseType.spring:
 				// Overshoots the target and settles on it with a damped swing.
 				return 1f - (1f - t) * (1f - t) * Mathf.Cos(t * Mathf.PI * 2.5f);
-			case EaseType.easeOutBounce:
-				{
-					const float k = 7.5625f, d = 2.75f;
-					if (t < 1f / d) return k * t * t;
-					if (t < 2f / d) { t -= 1.5f / d; return k * t * t + 0.75f; }
-					if (t < 2.5f / d) { t -= 2.25f / d; return k * t * t + 0.9375f; }
-					t -= 2.625f / d;
-					return k * t * t + 0.984375f;
-				}
+			case EaseType.easeOutBounce: return UITweener.Bounce(t);
 			case EaseType.easeOutBack: { const float s = 1.70158f; t -= 1f; return t * t * ((s + 1f) * t + s) + 1f; }
 		}
 		return t;

@@ -1,0 +1,301 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Bolt;
+using BoltInternal;
+using ExitGames.Client.Photon;
+using ExitGames.Client.Photon.LoadBalancing;
+using UdpKit;
+using UnityEngine;
+using Xunit;
+
+/// <summary>An online match after the start: shots, coin positions, turns, the end with the stakes, a rejoin.</summary>
+public class OnlineMatchTests
+{
+	/// <summary>The other phone: a Photon client in the same room, answering the liveness and ready checks as the game does.</summary>
+	class Opponent : LoadBalancingClient
+	{
+		public readonly List<string> Got = new List<string>();
+		public void Send(string msg) { OpRaiseEvent(PhotonClient.MatchMessageEvent, new Hashtable { { "KEYNAME", msg } }, true, RaiseEventOptions.Default); }
+		public override void OnEvent(EventData e)
+		{
+			if (e.Code <= PhotonClient.EventLeft) Got.Add("E" + e.Code);
+			Hashtable content = e.Code == PhotonClient.MatchMessageEvent ? e[ParameterCode.CustomEventContent] as Hashtable : null;
+			if (content == null) return;
+			string msg = (string)content["KEYNAME"];
+			Got.Add(msg);
+			if (msg.StartsWith("35|")) Send("36" + msg.Substring(2));
+			else if (msg == "21|1") Send("21|2");
+		}
+		public string Last(string code) { return Got.FindLast(m => m.StartsWith(code + "|")); }
+	}
+
+	static MainMenuUI Menu { get { return MainMenuUI.instance; } }
+	static GameController Game { get { return GameController.instance; } }
+	static int StrikerAt { get { return System.Array.FindIndex(Game.coin, c => c.type == "Striker"); } }
+	static PhotonClient Client { get { return Object.FindObjectOfType<PhotonMatchGui>().gameClientInstance; } }
+
+	/// <summary>Signed in, an online Black-or-White search, the rival joins, both stake 200, this phone wins the toss, takes White and breaks.</summary>
+	static Opponent StartMatch()
+	{
+		GameRun.FirstStart(12f, "getString=phone-" + System.Guid.NewGuid().ToString("N"));
+		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + System.Guid.NewGuid().ToString("N"));
+		GameRun.Command("click MainMenuUI.signInToGoogle");
+		GameRun.Command("wait 2");
+		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null);
+		foreach (string c in new[] { "MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1", "MainMenuUI.chooseSingleOrMultiplayerMode 2", "MainMenuUI.actionToSIngleOrMultiPlayer",
+			"MainMenuUI.actionsToQuickPlayButtons 2", "MainMenuUI.actionsToQuickPlayButtons 0", "BoardselectionScript.goToStrikerSelection", "MainMenuUI.actionsToLandingPageButtons 18", "wait 1" })
+			GameRun.Command((c.StartsWith("wait") ? "" : "click ") + c);
+		Opponent opp = new Opponent { NickName = "Rival" };
+		opp.ConnectToRegionMaster("in");
+		GameRun.Command("wait 0.5");
+		opp.OpJoinRandomRoom(new Hashtable { { "gm", 1 }, { "go", 0 } }, 2);
+		GameRun.Command("wait 0.5");
+		opp.Send("0|Rival||150|3|rival-id|1|7");
+		GameRun.Command("wait 0.5");
+		GameRun.Command("click TossScript.RaisingStakes 2");
+		GameRun.Command("wait 0.5");
+		opp.Send("8|200");
+		opp.Send("9|1|" + CONTROLLER.COMPUTER + "|50");
+		foreach (string c in new[] { "wait 5", "click MultiPlayerScript.actionsToCoinSelectionMP 3", "wait 0.5", "click MultiPlayerScript.okButton", "click MultiPlayerScript.okButton", "wait 5" })
+			GameRun.Command(c);
+		Assert.True(Menu.obj_GameScreen.activeSelf && GameController.canTouchAndStartGame);
+		Assert.Equal("300", PlayerPrefs.GetString("coinsValue"));
+		opp.Got.Clear();
+		return opp;
+	}
+
+	/// <summary>The player's turn: a swipe turns the coins on the first shot, the power slider, then the hit button.</summary>
+	static void Shoot()
+	{
+		if (Game.action == 0)
+		{
+			foreach (var (x, y, down) in new[] { (300f, 300f, true), (320f, 310f, true), (320f, 310f, false) })
+			{
+				Input.SetMouse(new Vector3(x, y, 0), down);
+				EngineLoop.Frame();
+			}
+			GameRun.Command("wait 0.5");
+		}
+		Game.sliderVal.slider.value = 0.9f;
+		EngineLoop.Frame();
+		GameRun.Command("click GameController.ButtonForHit");
+	}
+
+	/// <summary>The coins (not the striker) as the "38" and room records write them: "x,z,B|M|H" rounded to 2 places.</summary>
+	static string[] Board()
+	{
+		return Enumerable.Range(0, Game.noOfCoins).Where(i => i != StrikerAt).Select(i =>
+		{
+			Vector3 p = Game.coin[i].clip.transform.position;
+			return (Mathf.Round(p.x * 100) / 100) + "," + (Mathf.Round(p.z * 100) / 100) + "," + Game.coin[i].coinStatus.Substring(2, 1).ToUpper();
+		}).ToArray();
+	}
+
+	static string[] WithoutStriker(string msg) { return msg.Split('$')[0].Split('|').Skip(1).Where((r, i) => i != StrikerAt).ToArray(); }
+
+	/// <summary>Coin records with the striker's record put back at its index, as the other board sends them.</summary>
+	static string WithStriker(string[] coins, string striker) { return string.Join("|", coins.Take(StrikerAt).Concat(new[] { striker }).Concat(coins.Skip(StrikerAt))); }
+
+	static string RoomProp(string key) { return (string)Client.CurrentRoom.CustomProperties[key]; }
+
+	[Fact]
+	public void ShotsGoBothWaysAndTheBoardsStayInStep()
+	{
+		Opponent opp = StartMatch();
+		Shoot();
+		// The shot: striker index, where it stands (this side's row z = -165), its push and shot number 1.
+		string[] shot = opp.Last("3").Split('|');
+		Assert.Equal(new[] { StrikerAt.ToString(), "-165", "1" }, new[] { shot[1], shot[3], shot[6] });
+		Assert.Equal(2, Game.action);
+		opp.Send("16|11");
+		GameRun.Command("wait 6");
+		Assert.Equal(1, Game.ackNumber);
+		// After the coins stop: where they lie goes to the rival ("38") and into the room, and the turn passes.
+		Assert.Equal(Board(), WithoutStriker(opp.Last("38")));
+		Assert.Equal(Board(), WithoutStriker(RoomProp("SCPR")));
+		Assert.Equal("computer", Game.strikeBy);
+		Assert.StartsWith("0|computer|", RoomProp("SMT"));
+		Assert.Equal("18|0|0", RoomProp("SPIR"));
+
+		// The rival's shot from its row (z = 165) plays on this board and is acknowledged.
+		opp.Send("3|" + StrikerAt + "|20|165|0|-30|2");
+		GameRun.Command("wait 0.2");
+		Assert.Equal(2, Game.action);
+		Assert.Equal(2, Game.shotNumber);
+		Assert.Contains("16|12", opp.Got);
+		GameRun.Command("wait 6");
+		// The rival's board is the authority: its coin positions replace this board's.
+		string[] theirs = Board();
+		theirs[0] = "50,60,B";
+		opp.Send("38|" + WithStriker(theirs, "0,165,B"));
+		GameRun.Command("wait 1");
+		Assert.Equal(theirs, Board());
+		Assert.Equal("user", Game.strikeBy);
+		Assert.Equal("YOUR TURN", Game.InsTxt.text);
+	}
+
+	/// <summary>The game's own end of a match: the winner and score set, then GameController announces it.</summary>
+	static void EndMatch(string winner)
+	{
+		Game.winner = winner;
+		Game.winnerScore = 5;
+		typeof(GameController).GetMethod("AnnounceTheWinner", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Game, null);
+		GameRun.Command("wait 4");
+	}
+
+	[Fact]
+	public void TheWinnerOfAnOnlineMatchTakesBothStakesAndTheLoserNone()
+	{
+		StartMatch();
+		EndMatch("user");
+		// Both stakes (2 × 200) and the three 25-coin bonuses still standing; the match goes to the server.
+		Assert.True(Menu.obj_Result.activeSelf);
+		Assert.Equal("+475 Coins", Game.ResultScreenScript.UserCoins.text);
+		Assert.Equal("775", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("2", PlayerPrefs.GetString("xpValue"));
+		GameServer.User me = GameStart.Server.State.Find(CONTROLLER.solviraUserID);
+		Assert.Contains(GameStart.Server.State.Matches, m => m.UserId == me.Id && m.Result == "1");
+
+		StartMatch();
+		EndMatch("computer");
+		Assert.True(Game.ResultScreenScript.LoserPlayAgain.activeSelf);
+		Assert.Equal("300", PlayerPrefs.GetString("coinsValue"));
+	}
+
+	[Fact]
+	public void WhenTheRivalLeavesMidMatchThisPhoneWinsAndWhenItQuitsItLosesItsStake()
+	{
+		Opponent opp = StartMatch();
+		Shoot();
+		GameRun.Command("wait 6");
+		// The rival's game quits: it raises "left" (event 3) and leaves the room.
+		opp.OpRaiseEvent(PhotonClient.EventLeft, new Hashtable { { "ID", "rival-id" } }, true, RaiseEventOptions.Default);
+		opp.OpLeaveRoom();
+		GameRun.Command("wait 1");
+		Assert.Equal("Your Opponent has left the game", Menu.obj_PopUp.popUpTxt.text);
+		GameRun.Command("click PopUPScript.OkBtnPopup");
+		Assert.True(Menu.obj_Result.activeSelf);
+		Assert.Equal("775", PlayerPrefs.GetString("coinsValue"));
+
+		// This time the player quits from the pause screen: the rival is told, the stake stays lost.
+		opp = StartMatch();
+		foreach (string c in new[] { "click MainMenuUI.actionsToGameScreenButtons", "wait 1.2", "click PauseScreen.actionsToPauseScreen 6", "click PauseScreen.actionsToPauseScreen 0", "wait 1" })
+			GameRun.Command(c);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
+		Assert.Contains("E" + PhotonClient.EventLeft, opp.Got);
+		Assert.Single(opp.CurrentRoom.Players);
+		Assert.Equal("300", PlayerPrefs.GetString("coinsValue"));
+	}
+
+	[Fact]
+	public void ADroppedConnectionRejoinsTheRoomAndTakesTheBoardKeptThere()
+	{
+		Opponent opp = StartMatch();
+		Shoot();
+		opp.Send("16|11");
+		GameRun.Command("wait 6");
+		// The network drops; meanwhile the rival shoots, pockets a white, and its game keeps the board, points and turn in the room.
+		Client.DropConnection();
+		string[] theirs = Board();
+		theirs[0] = "-1110,-3300,M";
+		opp.OpSetCustomPropertiesOfRoom(new Hashtable { { "SCPR", "4|" + WithStriker(theirs, "0,165,B") + "$1|False|False|False||False|True|0|0|0|0|1|0" },
+			{ "SMT", "0|user|WaitToStopCoinMovementSender|2||False|False|False|strikerOnMovement|0|0|0|0" }, { "SPIR", "18|1|0" } });
+		GameRun.Command("wait 0.5");
+		// The game reconnects by itself, joins the same room and tells the rival it is back.
+		Assert.Equal(ClientState.Joined, Client.State);
+		Assert.Equal(2, opp.CurrentRoom.Players.Count);
+		Assert.Contains("E" + PhotonClient.EventResume, opp.Got);
+		Assert.True(Game.multiplayerSync.activeSelf);
+		GameRun.Command("wait 3");
+		Assert.False(Game.multiplayerSync.activeSelf);
+		Assert.Equal(theirs, Board());
+		Assert.Equal("user", Game.strikeBy);
+		Assert.Equal(2, Game.shotNumber);
+		Assert.Equal("1", Menu.NoOfUserPocketedCoins.text);
+		Assert.Contains("30|2", opp.Got);
+	}
+
+	/// <summary>The other phone on the LAN (a Bolt client in-process): records what the host sends and answers its checks.</summary>
+	public class LanRival : GlobalEventListener
+	{
+		public readonly List<string> Got = new List<string>();
+		public BoltPeer Phone;
+		public override void OnEvent(CarromServerToClients evnt)
+		{
+			Got.Add(evnt.carromdata);
+			if (evnt.carromdata.StartsWith(PhotonBoltScript.AreYouLive + "|")) Send(PhotonBoltScript.YesILive + "|1");
+			else if (evnt.carromdata == "21|1") Send("21|2");
+		}
+		public void Send(string msg) { CarromClientsToServer e = CarromClientsToServer.Create(); e.carromdata = msg; e.Send(); }
+		public void SendFromPhone(params string[] msgs) { Phone.Run(() => { foreach (string m in msgs) Send(m); }); }
+		public string Last(string code) { return Got.FindLast(m => m.StartsWith(code + "|")); }
+	}
+
+	[Fact]
+	public void LanShotsGoBothWaysWithPositionsHandshakesAndPoints()
+	{
+		GameRun.FirstStart();
+		LanRival rival = new GameObject("OtherPhone").AddComponent<LanRival>();
+		rival.Phone = new BoltPeer(new List<GlobalEventListenerBase> { rival });
+		try
+		{
+			// This phone opens a LAN room (Black or White, stake 200); the other phone joins, both bet, this one takes White.
+			foreach (string c in new[] { "MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1", "MainMenuUI.chooseSingleOrMultiplayerMode 5", "MainMenuUI.actionToSIngleOrMultiPlayer", "MainMenuUI.chooseLocalMultiModes 2",
+				"MainMenuUI.actionToSIngleOrMultiPlayer", "MainMenuUI.chooseCreateOrjoinRoom 1", "MainMenuUI.actionToCreateOrJoinRoom", "MainMenuUI.actionsToQuickPlayButtons 2", "MainMenuUI.actionsToQuickPlayButtons 0",
+				"BoardselectionScript.goToStrikerSelection", "MainMenuUI.actionsToLandingPageButtons 18" })
+				GameRun.Command("click " + c);
+			GameRun.Command("wait 0.5");
+			rival.Phone.Run(() => { BoltLauncher.StartClient(); });
+			GameRun.Command("wait 0.2");
+			rival.Phone.Run(() => BoltNetwork.Connect(UdpEndPoint.Parse(Network.player.ipAddress + ":27000")));
+			GameRun.Command("wait 0.5");
+			rival.SendFromPhone("0|Ravi|img/ravi.png|120|3|77");
+			GameRun.Command("wait 2");
+			GameRun.Command("click TossScript.RaisingStakes 2");
+			GameRun.Command("wait 0.5");
+			rival.SendFromPhone("8|200", "9|1|" + CONTROLLER.COMPUTER + "|50");
+			foreach (string c in new[] { "wait 5", "click MultiPlayerScript.actionsToCoinSelectionMP 3", "wait 0.5", "click MultiPlayerScript.okButton", "click MultiPlayerScript.okButton", "wait 5" })
+				GameRun.Command(c);
+			Assert.True(Menu.obj_GameScreen.activeSelf && GameController.canTouchAndStartGame);
+			Assert.Equal("300", (string)CONTROLLER.coinsValue);
+
+			// This phone's shot; after the coins stop, their positions and the turn state ("4|…$…") go over.
+			Shoot();
+			Assert.Equal(new[] { StrikerAt.ToString(), "-165", "1" }, rival.Last("3").Split('|').Where((f, i) => i == 1 || i == 3 || i == 6));
+			GameRun.Command("wait 0.2");
+			rival.SendFromPhone("16|11");
+			GameRun.Command("wait 6");
+			Assert.Equal(1, Game.ackNumber);
+			Assert.Equal(Board(), WithoutStriker(rival.Last("4")));
+			Assert.EndsWith("$0|False|False|False||False|False|0|0|0|0|0|0", rival.Last("4"));
+			// The other board took them ("17"): the turn passes, the points go over.
+			Assert.Equal("user", Game.strikeBy);
+			rival.SendFromPhone("17|1");
+			GameRun.Command("wait 2");
+			Assert.Equal("computer", Game.strikeBy);
+			Assert.Equal("18|0|0", rival.Last("18"));
+
+			// The other phone's shot plays here; its positions replace this board's, this side confirms ("17") and plays next.
+			rival.Got.Clear();
+			rival.SendFromPhone("3|" + StrikerAt + "|20|165|0|-30|2");
+			GameRun.Command("wait 0.2");
+			Assert.Equal(2, Game.action);
+			Assert.Contains("16|12", rival.Got);
+			GameRun.Command("wait 6");
+			string[] theirs = Board();
+			theirs[0] = "50,60,B";
+			rival.SendFromPhone("4|" + WithStriker(theirs, "0,165,B") + "$0|False|False|False||False|False|0|0|0|0|0|0", "18|0|1");
+			GameRun.Command("wait 1");
+			Assert.Equal(theirs, Board());
+			Assert.Contains("17|1", rival.Got);
+			Assert.Equal("user", Game.strikeBy);
+			Assert.Equal("1", Menu.NoOfUserPocketedCoins.text);
+		}
+		finally
+		{
+			rival.Phone.Run(BoltLauncher.Shutdown);
+			BoltLauncher.Shutdown();
+		}
+	}
+}
