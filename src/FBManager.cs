@@ -137,17 +137,7 @@ public class FBManager : MonoBehaviour
 	/// </summary>
 	IEnumerator RegisterWithTheServer()
 	{
-		WWWForm form = new WWWForm();
-		form.AddField("action", "GetUID");
-		form.AddField("logintype", "fb");
-		form.AddField("uid", CONTROLLER.profileUserID);
-		form.AddField("username", CONTROLLER.profileUserName);
-		form.AddField("userimageurl", CONTROLLER.UserImageUrl);
-		form.AddField("deviceid", CONTROLLER.DeviceID);
-		form.AddField("region", MainMenuUI.instance.connectRegion);
-		form.AddField("store", CONTROLLER.TargetPlatform);
-		form.AddField("emailid", CONTROLLER.profileEmailId);
-		WWW download = new WWW("https://game-api.example/minicarrom2/unity/unity.php", form);
+		WWW download = GoogleRealTime.requestTheUserID("fb");
 		yield return download;
 		JSONNode node = string.IsNullOrEmpty(download.error) ? JSONNode.Parse(download.text)["GetUID"] : null;
 		string status = node == null ? null : (string)node["status"];
@@ -156,13 +146,8 @@ public class FBManager : MonoBehaviour
 			MainMenuUI.instance.obj_PopUp.ShowThePopup("Sign in failed. Please try again.", 0);
 			yield break;
 		}
-		CONTROLLER.solviraUserID = node["userid"];
-		CONTROLLER.coinsValue = node["coins"];
-		PlayerPrefs.SetString(CONTROLLER.kSolviraUserIDKey, CONTROLLER.solviraUserID);
-		PlayerPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
-		PlayerPrefs.SetString("SinginVar", "1");
+		GoogleRealTime.keepTheUserID(node);
 		PlayerPrefs.Save();
-		GoogleRealTime.isSigned = true;
 		MainMenuUI.instance.googlePlayScript.updateAftrSignout();
 		MainMenuUI.instance.googlePlayScript.checkAndSyncOfflineData();
 		MainMenuUI.instance.UpdatePoints();

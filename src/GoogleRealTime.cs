@@ -423,13 +423,6 @@ public class GoogleRealTime : MonoBehaviour
 		DailyBonusTxt.text = string.Empty;
 	}
 
-	/// <summary>Claim button: the bonus was already credited by the server with the login.</summary>
-	public void claimTheDailyBonus()
-	{
-		ExitDailBonus();
-		StartCoroutine(MainMenuUI.instance.UpdateCoinsInServer());
-	}
-
 	/// <summary>Double-up button: a rewarded video pays the extra coins (AdIntegrate.getreward).</summary>
 	public void doubleUpTheDailyBonus()
 	{
@@ -468,11 +461,12 @@ public class GoogleRealTime : MonoBehaviour
 		});
 	}
 
-	private IEnumerator registerWithTheServer()
+	/// <summary>Asks the game's server for the signed-in player's account (GetUID); loginType "gp" (Google) or "fb" (Facebook).</summary>
+	public static WWW requestTheUserID(string loginType)
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("action", "GetUID");
-		form.AddField("logintype", "gp");
+		form.AddField("logintype", loginType);
 		form.AddField("uid", CONTROLLER.profileUserID);
 		form.AddField("username", CONTROLLER.profileUserName);
 		form.AddField("userimageurl", CONTROLLER.UserImageUrl);
@@ -480,7 +474,23 @@ public class GoogleRealTime : MonoBehaviour
 		form.AddField("region", MainMenuUI.instance.connectRegion);
 		form.AddField("store", CONTROLLER.TargetPlatform);
 		form.AddField("emailid", CONTROLLER.profileEmailId);
-		WWW download = new WWW(ServerUrl, form);
+		return new WWW(ServerUrl, form);
+	}
+
+	/// <summary>Keeps the account of a GetUID answer (user id and coins, also in PlayerPrefs): the player is signed in.</summary>
+	public static void keepTheUserID(JSONNode account)
+	{
+		CONTROLLER.solviraUserID = account["userid"];
+		CONTROLLER.coinsValue = account["coins"];
+		PlayerPrefs.SetString(CONTROLLER.kSolviraUserIDKey, CONTROLLER.solviraUserID);
+		PlayerPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
+		PlayerPrefs.SetString("SinginVar", "1");
+		isSigned = true;
+	}
+
+	private IEnumerator registerWithTheServer()
+	{
+		WWW download = requestTheUserID("gp");
 		yield return download;
 		if (!string.IsNullOrEmpty(download.error))
 		{
@@ -493,12 +503,7 @@ public class GoogleRealTime : MonoBehaviour
 		{
 			yield break;
 		}
-		CONTROLLER.solviraUserID = node["GetUID"]["userid"];
-		CONTROLLER.coinsValue = node["GetUID"]["coins"];
-		PlayerPrefs.SetString(CONTROLLER.kSolviraUserIDKey, CONTROLLER.solviraUserID);
-		PlayerPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
-		PlayerPrefs.SetString("SinginVar", "1");
-		isSigned = true;
+		keepTheUserID(node["GetUID"]);
 		updateAftrSignout();
 		checkAndSyncOfflineData();
 		// The contest tile for this player, then the contest clock, rounds and a qualifier win.

@@ -94,13 +94,7 @@ public class PhotonMatchGui : MonoBehaviour
 	/// <summary>Random matchmaking for the chosen mode (called by MainMenuUI.gotoMuliplayerGame).</summary>
 	public void NewGameMsg()
 	{
-		if (gameClientInstance == null)
-		{
-			OnEnable();
-		}
-		isFriendRoom = false;
-		friendRoomName = string.Empty;
-		startSearching();
+		startSearching(false, string.Empty);
 		MainMenuUI.instance.uiConnectionText.text = "Waiting for Opponent...";
 		gameClientInstance.OpJoinRandomRoom(matchProperties(), 2);
 	}
@@ -108,13 +102,7 @@ public class PhotonMatchGui : MonoBehaviour
 	/// <summary>Opens an invisible room under a name the challenged friend can join by.</summary>
 	public void createTheGameWithFriendOnly(string roomName)
 	{
-		if (gameClientInstance == null)
-		{
-			OnEnable();
-		}
-		isFriendRoom = true;
-		friendRoomName = roomName;
-		startSearching();
+		startSearching(true, roomName);
 		RoomOptions options = new RoomOptions();
 		options.MaxPlayers = 2;
 		options.IsVisible = false;
@@ -125,13 +113,7 @@ public class PhotonMatchGui : MonoBehaviour
 	/// <summary>Joins the room a friend opened for this challenge (the invitation card's accept).</summary>
 	public void joinTheFriendRoom(string roomName)
 	{
-		if (gameClientInstance == null)
-		{
-			OnEnable();
-		}
-		isFriendRoom = true;
-		friendRoomName = roomName;
-		startSearching();
+		startSearching(true, roomName);
 		gameClientInstance.OpJoinRoom(roomName, null);
 	}
 
@@ -202,8 +184,15 @@ public class PhotonMatchGui : MonoBehaviour
 		}
 	}
 
-	private void startSearching()
+	/// <summary>Starts looking for an opponent: in the friend room of that name, or at random.</summary>
+	private void startSearching(bool friendRoom, string roomName)
 	{
+		if (gameClientInstance == null)
+		{
+			OnEnable();
+		}
+		isFriendRoom = friendRoom;
+		friendRoomName = roomName;
 		isSearching = true;
 		detailsSent = false;
 		CONTROLLER.isRejoin = 0;

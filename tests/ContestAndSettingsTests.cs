@@ -1,22 +1,13 @@
-using System;
-using GameServer;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class ContestAndSettingsTests
 {
-	static MainMenuUI Menu { get { return MainMenuUI.instance; } }
-	static GameServerState Server { get { return GameStart.Server.State; } }
-	static string Popup() { return Menu.obj_PopUp.popUpTxt.text; }
-
-	/// <summary>Signs in with Google, opens the contest from the landing page and accepts its rules.</summary>
-	static void SignInAndOpenTheContest()
+	/// <summary>Signs in with Google as a new player, opens the contest from the landing page and accepts its rules.</summary>
+	internal static void SignInAndOpenTheContest()
 	{
-		// A new Google player each time: the game server is shared by every test.
-		Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + Guid.NewGuid().ToString("N"));
-		GameRun.Command("click MainMenuUI.signInToGoogle");
-		GameRun.Command("wait 2");
-		Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null);
+		SignInToGoogle();
 		GameRun.Command("click MainMenuUI.EnterGameOn");
 		GameRun.Command("wait 4");
 		Assert.True(Menu.gameOnGeneralRules.activeSelf);
@@ -25,7 +16,7 @@ public class ContestAndSettingsTests
 	}
 
 	/// <summary>The contest page's play button, then the registration form filled in and sent.</summary>
-	static void RegisterForTheContest(string email, string phone)
+	internal static void RegisterForTheContest(string email, string phone)
 	{
 		GameRun.Command("click MainMenuUI.initRegisterGameon");
 		Assert.True(Menu.gameOnRegistrationpage.activeSelf);
@@ -161,7 +152,7 @@ public class ContestAndSettingsTests
 
 		// The phone loses its connection: the links say so and open nothing.
 		Application.lastOpenedURL = null;
-		lock (AndroidJavaObject.DeviceAnswers) AndroidJavaObject.DeviceAnswers["isInternetOn"] = false;
+		Device("isInternetOn", false);
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 11");
 		Assert.Equal("Please check your Internet connection.", Popup());
 		Assert.Null(Application.lastOpenedURL);

@@ -4,38 +4,17 @@ using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// <summary>The contest ("GameOn"): its match against the bot, the score, the leaderboards, the prize claim and the ways in.</summary>
 public class ContestMatchTests
 {
-	static MainMenuUI Menu { get { return MainMenuUI.instance; } }
-	static GameServerState Server { get { return GameStart.Server.State; } }
-	static string Popup() { return Menu.obj_PopUp.popUpTxt.text; }
-	static User Me() { lock (Server.Sync) return Server.Find(CONTROLLER.solviraUserID); }
-
-	static void Run(params string[] commands)
-	{
-		foreach (string command in commands)
-			Assert.DoesNotContain("no live", GameRun.Command(command));
-	}
-
-	/// <summary>The Google sign-in button, as the given player (a new one when null).</summary>
-	static void SignIn(string playerId = null)
-	{
-		Environment.SetEnvironmentVariable("GPG_PLAYER_ID", playerId ?? "g" + Guid.NewGuid().ToString("N"));
-		Run("click MainMenuUI.signInToGoogle", "wait 2");
-		Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null);
-	}
-
 	/// <summary>Signed in, the contest opened from the landing page, its rules accepted, registered: the board selection.</summary>
 	static void RegisterAndChooseTheBoard()
 	{
 		GameRun.FirstStart();
-		SignIn();
-		Run("click MainMenuUI.EnterGameOn", "wait 4", "click MainMenuUI.acceptGameonGeneralRules", "click MainMenuUI.initRegisterGameon");
-		Menu.qualifierWinnerEmailadressText.text = Menu.qualifierWinnerEmailadressTextConfirm.text = "player@mail.example";
-		Menu.qualifierWinnerPhonenumberText.text = "9876543210";
-		Run("click MainMenuUI.agreedGameonAgeRestriction", "click MainMenuUI.submitGameonRegistration", "wait 2");
+		ContestAndSettingsTests.SignInAndOpenTheContest();
+		ContestAndSettingsTests.RegisterForTheContest("player@mail.example", "9876543210");
 		Assert.True(Menu.obj_BoardSelection.activeSelf);
 	}
 
@@ -141,7 +120,7 @@ public class ContestMatchTests
 		{
 			// The player came first in qualifier 1 (played on an earlier install).
 			lock (Server.Sync) Server.Entry(0, Server.AddUser("gp", id, "Player", "", null).Id).Score = 1000000;
-			SignIn(id);
+			SignInToGoogle(id);
 			Assert.True(Menu.gameonClaimprizePopup.activeSelf);
 			Assert.StartsWith("You have won 1st place", Menu.gameonClaimprizePopuptext.text);
 
@@ -170,7 +149,7 @@ public class ContestMatchTests
 	public void TooFewCoinsOffersARewardedVideoThatOpensTheContest()
 	{
 		GameRun.FirstStart();
-		SignIn();
+		SignInToGoogle();
 		CONTROLLER.coinsValue = "400";
 		Run("click MainMenuUI.EnterGameOn");
 		Assert.True(Menu.GameOnStorePopup.activeSelf);
@@ -188,7 +167,7 @@ public class ContestMatchTests
 		contest.Rounds.AddRange(Server.Contest.Rounds);
 		WithContest(contest, () =>
 		{
-			SignIn();
+			SignInToGoogle();
 			Run("click MainMenuUI.EnterGameOn", "wait 4");
 			Assert.Equal(contest.MaintenanceMsg, Popup());
 			Assert.True(Menu.obj_LandingPage.activeSelf);
@@ -198,7 +177,7 @@ public class ContestMatchTests
 			contest.Maintenance = 0;
 			contest.Update = contest.VersionRc = 1;
 			GameRun.FirstStart();
-			SignIn();
+			SignInToGoogle();
 			Run("click MainMenuUI.EnterGameOn", "wait 4");
 			Assert.Equal(contest.UpdateMsg, Popup());
 			Assert.False(Menu.gameOnGeneralRules.activeSelf || Menu.gameOnHomepage.activeSelf);

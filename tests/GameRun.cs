@@ -4,9 +4,22 @@ using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
+using Xunit;
 
+/// <summary>The tests' shared helpers (a test file uses them unqualified through <c>using static GameRun;</c>).</summary>
 static class GameRun
 {
+	public static MainMenuUI Menu => MainMenuUI.instance;
+	public static GameController Game => GameController.instance;
+	public static GameServer.GameServerState Server => GameStart.Server.State;
+	public static string Popup() => Menu.obj_PopUp.popUpTxt.text;
+	/// <summary>The saved coins.</summary>
+	public static string Coins => PlayerPrefs.GetString("coinsValue");
+	/// <summary>Sets one of the device's answers (<c>isInternetOn</c>, …).</summary>
+	public static void Device(string name, object value) { lock (AndroidJavaObject.DeviceAnswers) AndroidJavaObject.DeviceAnswers[name] = value; }
+	/// <summary>This player on the game server.</summary>
+	public static GameServer.User Me() { lock (Server.Sync) return Server.Find(CONTROLLER.solviraUserID); }
+
 	/// <summary>A first start: empty data folder, scene 0 loaded, then the given game time.</summary>
 	public static void FirstStart(float seconds = 12f, string device = null)
 	{
@@ -46,5 +59,43 @@ static class GameRun
 		var output = new StringWriter();
 		GameStart.Execute(line, output);
 		return output.ToString();
+	}
+
+	/// <summary>Runs the commands, each one's target live, and returns what they printed.</summary>
+	public static string Run(params string[] commands)
+	{
+		string output = "";
+		foreach (string command in commands)
+		{
+			string said = Command(command);
+			Assert.DoesNotContain("no live", said);
+			output += said;
+		}
+		return output;
+	}
+
+	public static string Click(string target) => Run("click " + target);
+
+	/// <summary>
+	/// The Google sign-in button as that player (when null a new one: the game server is shared by every test), then
+	/// that much game time; GPG_PLAYER_ID is cleared after. Returns whether the game is signed in.
+	/// </summary>
+	public static bool SignInToGoogle(string playerId = null, float seconds = 2f)
+	{
+		Environment.SetEnvironmentVariable("GPG_PLAYER_ID", playerId ?? "g" + Guid.NewGuid().ToString("N"));
+		try { Run("click MainMenuUI.signInToGoogle", "wait " + seconds); }
+		finally { Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null); }
+		return GoogleRealTime.isSigned;
+	}
+
+	/// <summary>What another phone posts to the game server: the form's fields as name, value, name, value…; the answer.</summary>
+	public static string Post(params string[] fields)
+	{
+		var form = new System.Collections.Generic.Dictionary<string, string>();
+		for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+		using var http = new System.Net.Http.HttpClient();
+		var answer = http.PostAsync(GameStart.Server.BaseUrl + "/unity.php", new System.Net.Http.FormUrlEncodedContent(form)).Result;
+		Assert.True(answer.IsSuccessStatusCode);
+		return answer.Content.ReadAsStringAsync().Result;
 	}
 }

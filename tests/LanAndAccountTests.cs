@@ -6,29 +6,47 @@ using UdpKit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static GameRun;
 
-/// <summary>The other phone on the LAN: records what the host sends and answers its liveness pings.</summary>
+/// <summary>
+/// The other phone on the LAN (a Bolt client in-process, <see cref="Phone"/>): records what the host sends and answers its
+/// liveness and ready checks.
+/// </summary>
 public class LanOpponent : Bolt.GlobalEventListener
 {
-	public readonly List<string> Received = new List<string>();
+	public readonly List<string> Got = new List<string>();
 	public readonly List<UdpSession> Sessions = new List<UdpSession>();
+	public BoltPeer Phone;
 	public override void SessionListUpdated(Map<Guid, UdpSession> sessionList) { Sessions.Clear(); Sessions.AddRange(sessionList.Select(s => s.Value)); }
-	public override void OnEvent(ServerToClientsProfilePicture evnt) { Received.Add(evnt.pictureData); }
+	public override void OnEvent(ServerToClientsProfilePicture evnt) { Got.Add(evnt.pictureData); }
 	public override void OnEvent(CarromServerToClients evnt)
 	{
-		Received.Add(evnt.carromdata);
+		Got.Add(evnt.carromdata);
 		if (evnt.carromdata.StartsWith(PhotonBoltScript.AreYouLive + "|")) Send(PhotonBoltScript.YesILive + "|1");
+		else if (evnt.carromdata == "21|1") Send("21|2");
 	}
 	public void Send(string msg) { CarromClientsToServer e = CarromClientsToServer.Create(); e.carromdata = msg; e.Send(); }
 	public void SendProfile(string data) { ClientsToServerProfilePicture e = ClientsToServerProfilePicture.Create(); e.pictureData = data; e.Send(); }
+	public void SendFromPhone(params string[] msgs) { Phone.Run(() => { foreach (string m in msgs) Send(m); }); }
+	public string Last(string code) { return Got.FindLast(m => m.StartsWith(code + "|")); }
+
+	/// <summary>A first start, then the test with the other phone, whose Bolt and this phone's are shut down after.</summary>
+	public static void Test(Action<LanOpponent> test)
+	{
+		GameRun.FirstStart();
+		LanOpponent other = new GameObject("OtherPhone").AddComponent<LanOpponent>();
+		other.Phone = new BoltPeer(new List<GlobalEventListenerBase> { other });
+		try { test(other); }
+		finally
+		{
+			other.Phone.Run(BoltLauncher.Shutdown);
+			BoltLauncher.Shutdown();
+		}
+	}
 }
 
 public class LanAndAccountTests
 {
-	static string Run(params string[] commands) { return string.Concat(commands.Select(GameRun.Command)); }
-
-	static void Device(string name, object value) { lock (AndroidJavaObject.DeviceAnswers) AndroidJavaObject.DeviceAnswers[name] = value; }
-
 	/// <summary>Landing page → Quick Play → local play → PLAY.</summary>
 	static void ChooseLanPlay()
 	{
@@ -37,13 +55,15 @@ public class LanAndAccountTests
 			"click MainMenuUI.actionToSIngleOrMultiPlayer");
 	}
 
-	static void CreateLanRoom()
+	/// <summary>Local play → create a room: the mode page.</summary>
+	internal static void CreateLanRoom()
 	{
 		ChooseLanPlay();
 		Run("click MainMenuUI.chooseCreateOrjoinRoom 1", "click MainMenuUI.actionToCreateOrJoinRoom");
 	}
 
-	static void PickModeAndPlay()
+	/// <summary>Black or White → board → striker → PLAY, and half a second.</summary>
+	internal static void PickModeAndPlay()
 	{
 		Run("click MainMenuUI.actionsToQuickPlayButtons 2", "click MainMenuUI.actionsToQuickPlayButtons 0",
 			"click BoardselectionScript.goToStrikerSelection", "click MainMenuUI.actionsToLandingPageButtons 18", "wait 0.5");
@@ -62,10 +82,7 @@ public class LanAndAccountTests
 	[Fact]
 	public void LanRoomCreatedHereTradesPlayerDetailsWithTheJoiningPhone()
 	{
-		GameRun.FirstStart();
-		LanOpponent other = new GameObject("OtherPhone").AddComponent<LanOpponent>();
-		BoltPeer phone = new BoltPeer(new List<GlobalEventListenerBase> { other });
-		try
+		LanOpponent.Test(other =>
 		{
 			CreateLanRoom();
 			PickModeAndPlay();
@@ -75,20 +92,20 @@ public class LanAndAccountTests
 			Assert.Equal(PhotonBoltScript.longToHexDecimal(PhotonBoltScript.ipAddressToLong(Network.player.ipAddress)), room);
 
 			// The other phone finds the room on the LAN and joins it.
-			phone.Run(() => { BoltLauncher.StartClient(); });
+			other.Phone.Run(() => { BoltLauncher.StartClient(); });
 			Run("wait 0.2");
-			phone.Run(BoltNetwork.EnableLanBroadcast);
+			other.Phone.Run(BoltNetwork.EnableLanBroadcast);
 			Run("wait 1.5");
 			UdpSession session = Assert.Single(other.Sessions);
 			Assert.Equal("ServerIp=" + Network.player.ipAddress + ":27000=" + room + "=Quickplay -B/W", session.HostName);
-			phone.Run(() => BoltNetwork.Connect(UdpEndPoint.Parse(session.HostName.Split('=')[1])));
+			other.Phone.Run(() => BoltNetwork.Connect(UdpEndPoint.Parse(session.HostName.Split('=')[1])));
 			Run("wait 0.5");
-			Assert.Contains("GAME_TYPE:BlackWhite", other.Received);
-			Assert.Contains("0||" + CONTROLLER.UserImageUrl + "|0|1|", other.Received);
+			Assert.Contains("GAME_TYPE:BlackWhite", other.Got);
+			Assert.Contains("0||" + CONTROLLER.UserImageUrl + "|0|1|", other.Got);
 
 			// Its player details, name and picture reach the host's waiting room.
 			byte[] png = new Texture2D(3, 2).EncodeToPNG();
-			phone.Run(() =>
+			other.Phone.Run(() =>
 			{
 				other.Send("0|Ravi|img/ravi.png|120|3|77");
 				other.SendProfile("NAME:Ravi");
@@ -96,17 +113,12 @@ public class LanAndAccountTests
 				other.SendProfile("DATA" + PhotonBoltScript.separator + string.Join("|", png));
 			});
 			Run("wait 2");
-			Assert.Equal("Ravi", MainMenuUI.instance.OpponentplayerName.text);
-			Assert.Equal("120 XP", MainMenuUI.instance.mpScript.OppoXP.text);
+			Assert.Equal("Ravi", Menu.OpponentplayerName.text);
+			Assert.Equal("120 XP", Menu.mpScript.OppoXP.text);
 			Assert.Equal(3, CONTROLLER.currentStrikerMaterialOpponent);
 			Assert.Equal(3, CONTROLLER.OpponentTexture.width);
 			Assert.False(bolt.rejoinPopupLocalMulti.activeSelf);
-		}
-		finally
-		{
-			phone.Run(BoltLauncher.Shutdown);
-			BoltLauncher.Shutdown();
-		}
+		});
 	}
 
 	[Fact]
@@ -118,9 +130,9 @@ public class LanAndAccountTests
 			// Fewer than 200 coins: the store instead of the create-or-join panel.
 			CONTROLLER.coinsValue = "150";
 			ChooseLanPlay();
-			Assert.True(MainMenuUI.instance.StorePopup.activeSelf);
-			Assert.False(MainMenuUI.instance.createOrJoinPanel.activeSelf);
-			MainMenuUI.instance.StorePopup.SetActive(false);
+			Assert.True(Menu.StorePopup.activeSelf);
+			Assert.False(Menu.createOrJoinPanel.activeSelf);
+			Menu.StorePopup.SetActive(false);
 
 			// Back from a room once: from then on the room waits for this phone's hotspot.
 			CONTROLLER.coinsValue = "500";
@@ -131,13 +143,13 @@ public class LanAndAccountTests
 			CreateLanRoom();
 			Assert.False(PhotonBoltScript.isServer);
 			// The player taps OK on the auto-create dialog; the hotspot comes up two seconds later.
-			MainMenuUI.instance.showTheSettingScreen2("Ok");
+			Menu.showTheSettingScreen2("Ok");
 			Run("wait 1.5");
-			Assert.True(MainMenuUI.instance.MainGameController.hotspotIntializing);
+			Assert.True(Menu.MainGameController.hotspotIntializing);
 			Device("isHotSpotOn", 13);
 			Run("wait 1");
-			Assert.True(PhotonBoltScript.isServer && MainMenuUI.instance.obj_QuickPlayPanel.activeSelf);
-			Assert.False(MainMenuUI.instance.MainGameController.hotspotIntializing);
+			Assert.True(PhotonBoltScript.isServer && Menu.obj_QuickPlayPanel.activeSelf);
+			Assert.False(Menu.MainGameController.hotspotIntializing);
 		}
 		finally { BoltLauncher.Shutdown(); }
 	}
@@ -147,15 +159,12 @@ public class LanAndAccountTests
 	{
 		GameRun.FirstStart();
 		Run("click MainMenuUI.signInToGooglePlayService");
-		Assert.True(MainMenuUI.instance.FBGoogleSignInPopUp.activeSelf);
+		Assert.True(Menu.FBGoogleSignInPopUp.activeSelf);
 		// A new Google player: the game server is shared by every test.
-		Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + Guid.NewGuid().ToString("N"));
-		try { Run("click MainMenuUI.signInToGoogle", "wait 1"); }
-		finally { Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null); }
-		Assert.True(GoogleRealTime.isSigned);
-		GameServer.User user = GameStart.Server.State.Users.Single(u => u.Nwid == CONTROLLER.profileUserID && u.Platform == "gp");
+		Assert.True(SignInToGoogle(seconds: 1f));
+		GameServer.User user = Server.Users.Single(u => u.Nwid == CONTROLLER.profileUserID && u.Platform == "gp");
 		Assert.Equal(user.Id.ToString(), PlayerPrefs.GetString(CONTROLLER.kSolviraUserIDKey));
-		Assert.Equal(user.Name, MainMenuUI.instance.googlePlayScript.playerName.text);
+		Assert.Equal(user.Name, Menu.googlePlayScript.playerName.text);
 
 		// The profile: tapping the signed-in name opens the sign-out popup with the account.
 		Run("click MainMenuUI.signInToGooglePlayService");
@@ -166,8 +175,8 @@ public class LanAndAccountTests
 
 		Run("click SignOutScript.SignOutFn");
 		Assert.False(GoogleRealTime.isSigned || profile.Popup.activeSelf || PlayerPrefs.HasKey("SinginVar"));
-		Assert.Equal("SIGN IN", MainMenuUI.instance.googlePlayScript.playerName.text);
-		Assert.True(MainMenuUI.instance.signInWarningLabel.gameObject.activeSelf);
+		Assert.Equal("SIGN IN", Menu.googlePlayScript.playerName.text);
+		Assert.True(Menu.signInWarningLabel.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -175,7 +184,7 @@ public class LanAndAccountTests
 	{
 		GameRun.FirstStart();
 		string email = "asha" + Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example";
-		lock (GameStart.Server.State.Sync) GameStart.Server.State.AddUser("cl", null, "Asha", email, null);
+		lock (Server.Sync) Server.AddUser("cl", null, "Asha", email, null);
 		OnlineSyncingPopup popup = UnityEngine.Object.FindObjectOfType<OnlineSyncingPopup>();
 		// New user with an e-mail already registered.
 		Run("click OnlineSyncingPopup.ButtonOnClick 0 Yes_1", "click OnlineSyncingPopup.ButtonOnClick 0 New_5");
@@ -192,7 +201,7 @@ public class LanAndAccountTests
 		popup.ReturningUserEmailIdInput.value = email;
 		Run("click OnlineSyncingPopup.ButtonOnClick 0 Ok_8", "wait 0.5");
 		Assert.True(popup.ReturningUserPasscode.activeSelf);
-		string passcode = GameStart.Server.State.PasscodeFor(email);
+		string passcode = Server.PasscodeFor(email);
 		popup.ReturningUserPasscodeInput.value = passcode == "111111" ? "222222" : "111111";
 		Run("click OnlineSyncingPopup.ButtonOnClick 0 Ok_10", "wait 0.5");
 		Assert.Equal("seems like the passcode is invalid.", popup.ReturningUserPasscodeErrorText.text);
@@ -209,7 +218,7 @@ public class LanAndAccountTests
 	{
 		GameRun.FirstStart(12f, "SDK_INT=23");
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-		Assert.True(MainMenuUI.instance.obj_LandingPage.activeSelf);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
 		Assert.True(Prime31.EtceteraAndroid.checkSelfPermission("android.permission.RECORD_AUDIO"));
 		Assert.False(PlayerPrefs.HasKey("android.permission.RECORD_AUDIO"));
 	}

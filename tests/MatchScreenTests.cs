@@ -1,22 +1,11 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// <summary>Pass-and-play, the results screen, pause/quit and the Android back key, driven through the buttons.</summary>
 public class MatchScreenTests
 {
-	static string Run(params string[] commands)
-	{
-		string output = "";
-		foreach (string command in commands)
-		{
-			string said = GameRun.Command(command);
-			Assert.DoesNotContain("no live", said);
-			output += said;
-		}
-		return output;
-	}
-
 	/// <summary>From the landing page, through the mode pages, to a Black-or-White match on the board (fee 50).</summary>
 	static void StartBlackOrWhite(bool passAndPlay)
 	{
@@ -30,16 +19,16 @@ public class MatchScreenTests
 			"click MainMenuUI.actionsToQuickPlayButtons 2", "click MainMenuUI.actionsToQuickPlayButtons 0",
 			"click MainMenuUI.actionsToCoinSelection 2", "click MainMenuUI.actionsToCoinSelection 0",
 			"click BoardselectionScript.goToStrikerSelection", "click MainMenuUI.actionsToLandingPageButtons 18", "wait 6");
-		Assert.True(MainMenuUI.instance.obj_GameScreen.activeSelf);
-		Assert.Equal("450", PlayerPrefs.GetString("coinsValue"));
+		Assert.True(Menu.obj_GameScreen.activeSelf);
+		Assert.Equal("450", Coins);
 	}
 
 	/// <summary>The game's own end of a match: the winner and score set, then GameController announces it.</summary>
-	static void EndMatch(string winner, int score)
+	internal static void EndMatch(string winner, int score)
 	{
-		GameController.instance.winner = winner;
-		GameController.instance.winnerScore = score;
-		typeof(GameController).GetMethod("AnnounceTheWinner", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(GameController.instance, null);
+		Game.winner = winner;
+		Game.winnerScore = score;
+		typeof(GameController).GetMethod("AnnounceTheWinner", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Game, null);
 		Run("wait 4");
 	}
 
@@ -48,7 +37,7 @@ public class MatchScreenTests
 	{
 		GameRun.FirstStart();
 		StartBlackOrWhite(true);
-		GameController game = GameController.instance;
+		GameController game = Game;
 		// Black was chosen, so player 2 breaks: the rules tutorials close, player 2 turns the coins and hits.
 		Run("click MainMenuUI.closeThegeneralRulesTutorial", "click MainMenuUI.closeTheAngularRotation", "wait 1");
 		Assert.Equal("computer", game.strikeByForPassandPlay);
@@ -71,13 +60,13 @@ public class MatchScreenTests
 		StartBlackOrWhite(false);
 		EndMatch("user", 5);
 		// 5 points × 10 + 100, and 25 each for the queen and slam bonuses still standing.
-		Assert.True(MainMenuUI.instance.obj_Result.activeSelf);
-		Assert.Equal("+225 Coins", GameController.instance.ResultScreenScript.UserCoinsSingle.text);
-		Assert.Equal("675", PlayerPrefs.GetString("coinsValue"));
+		Assert.True(Menu.obj_Result.activeSelf);
+		Assert.Equal("+225 Coins", Game.ResultScreenScript.UserCoinsSingle.text);
+		Assert.Equal("675", Coins);
 		Assert.Equal("5", PlayerPrefs.GetString("xpValue"));
 		Run("click MainMenuUI.actionsToResultScreens 0");
-		Assert.False(MainMenuUI.instance.obj_Result.activeSelf);
-		Assert.True(MainMenuUI.instance.obj_BlackWhiteSelectionPanel.activeSelf);
+		Assert.False(Menu.obj_Result.activeSelf);
+		Assert.True(Menu.obj_BlackWhiteSelectionPanel.activeSelf);
 	}
 
 	[Fact]
@@ -86,11 +75,11 @@ public class MatchScreenTests
 		GameRun.FirstStart();
 		StartBlackOrWhite(false);
 		EndMatch("computer", 3);
-		Assert.True(GameController.instance.ResultScreenScript.LoserPlayAgain.activeSelf);
+		Assert.True(Game.ResultScreenScript.LoserPlayAgain.activeSelf);
 		Assert.Equal("0", (string)CONTROLLER.MATCHRESULT);
-		Assert.Equal("450", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("450", Coins);
 		Run("click MainMenuUI.actionsToResultScreens 1");
-		Assert.True(MainMenuUI.instance.obj_LandingPage.activeSelf);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
 		Assert.Equal("450", (string)CONTROLLER.coinsValue);
 	}
 
@@ -101,16 +90,16 @@ public class MatchScreenTests
 		StartBlackOrWhite(false);
 		Run("click MainMenuUI.actionsToGameScreenButtons", "wait 1.2");
 		Assert.Equal(0f, Time.timeScale);
-		Assert.True(MainMenuUI.instance.GamePauseObj.activeSelf);
+		Assert.True(Menu.GamePauseObj.activeSelf);
 		Run("click PauseScreen.actionsToPauseScreen 8");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.False(MainMenuUI.instance.GamePauseObj.activeSelf);
+		Assert.False(Menu.GamePauseObj.activeSelf);
 		Run("wait 1.2", "click MainMenuUI.actionsToGameScreenButtons", "wait 1.2", "click PauseScreen.actionsToPauseScreen 6");
 		Assert.True(PauseScreen.instance.QuitObj.activeSelf);
 		Run("click PauseScreen.actionsToPauseScreen 0");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.True(MainMenuUI.instance.obj_LandingPage.activeSelf);
-		Assert.False(MainMenuUI.instance.obj_GameScreen.activeSelf);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
+		Assert.False(Menu.obj_GameScreen.activeSelf);
 		Assert.False(CONTROLLER.isInGame);
 		Assert.Equal("450", (string)CONTROLLER.coinsValue);
 	}
@@ -119,7 +108,7 @@ public class MatchScreenTests
 	public void BackKeyWalksBackToTheLandingPageWhichAsksBeforeQuitting()
 	{
 		GameRun.FirstStart();
-		MainMenuUI menu = MainMenuUI.instance;
+		MainMenuUI menu = Menu;
 		Run("click MainMenuUI.actionsToLandingPageButtons 12", "key Escape");
 		Assert.False(menu.Obj_SettingsScreen.activeSelf);
 		Assert.True(menu.obj_LandingPage.activeSelf);

@@ -1,66 +1,35 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using Bolt;
-using BoltInternal;
 using ExitGames.Client.Photon;
 using ExitGames.Client.Photon.LoadBalancing;
 using UdpKit;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// <summary>An online match after the start: shots, coin positions, turns, the end with the stakes, a rejoin.</summary>
 public class OnlineMatchTests
 {
-	/// <summary>The other phone: a Photon client in the same room, answering the liveness and ready checks as the game does.</summary>
-	class Opponent : LoadBalancingClient
+	/// <summary>The other phone of <see cref="OnlineTests"/>, also recording the Photon events (pause, resume, left) as "E" and the code.</summary>
+	class Opponent : OnlineTests.Opponent
 	{
-		public readonly List<string> Got = new List<string>();
-		public void Send(string msg) { OpRaiseEvent(PhotonClient.MatchMessageEvent, new Hashtable { { "KEYNAME", msg } }, true, RaiseEventOptions.Default); }
 		public override void OnEvent(EventData e)
 		{
 			if (e.Code <= PhotonClient.EventLeft) Got.Add("E" + e.Code);
-			Hashtable content = e.Code == PhotonClient.MatchMessageEvent ? e[ParameterCode.CustomEventContent] as Hashtable : null;
-			if (content == null) return;
-			string msg = (string)content["KEYNAME"];
-			Got.Add(msg);
-			if (msg.StartsWith("35|")) Send("36" + msg.Substring(2));
-			else if (msg == "21|1") Send("21|2");
+			base.OnEvent(e);
 		}
 		public string Last(string code) { return Got.FindLast(m => m.StartsWith(code + "|")); }
 	}
 
-	static MainMenuUI Menu { get { return MainMenuUI.instance; } }
-	static GameController Game { get { return GameController.instance; } }
 	static int StrikerAt { get { return System.Array.FindIndex(Game.coin, c => c.type == "Striker"); } }
 	static PhotonClient Client { get { return Object.FindObjectOfType<PhotonMatchGui>().gameClientInstance; } }
 
 	/// <summary>Signed in, an online Black-or-White search, the rival joins, both stake 200, this phone wins the toss, takes White and breaks.</summary>
 	static Opponent StartMatch()
 	{
-		GameRun.FirstStart(12f, "getString=phone-" + System.Guid.NewGuid().ToString("N"));
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + System.Guid.NewGuid().ToString("N"));
-		GameRun.Command("click MainMenuUI.signInToGoogle");
-		GameRun.Command("wait 2");
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null);
-		foreach (string c in new[] { "MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1", "MainMenuUI.chooseSingleOrMultiplayerMode 2", "MainMenuUI.actionToSIngleOrMultiPlayer",
-			"MainMenuUI.actionsToQuickPlayButtons 2", "MainMenuUI.actionsToQuickPlayButtons 0", "BoardselectionScript.goToStrikerSelection", "MainMenuUI.actionsToLandingPageButtons 18", "wait 1" })
-			GameRun.Command((c.StartsWith("wait") ? "" : "click ") + c);
-		Opponent opp = new Opponent { NickName = "Rival" };
-		opp.ConnectToRegionMaster("in");
-		GameRun.Command("wait 0.5");
-		opp.OpJoinRandomRoom(new Hashtable { { "gm", 1 }, { "go", 0 } }, 2);
-		GameRun.Command("wait 0.5");
-		opp.Send("0|Rival||150|3|rival-id|1|7");
-		GameRun.Command("wait 0.5");
-		GameRun.Command("click TossScript.RaisingStakes 2");
-		GameRun.Command("wait 0.5");
-		opp.Send("8|200");
-		opp.Send("9|1|" + CONTROLLER.COMPUTER + "|50");
-		foreach (string c in new[] { "wait 5", "click MultiPlayerScript.actionsToCoinSelectionMP 3", "wait 0.5", "click MultiPlayerScript.okButton", "click MultiPlayerScript.okButton", "wait 5" })
-			GameRun.Command(c);
+		Opponent opp = OnlineTests.StartAMatchWithASecondPlayer<Opponent>();
+		GameRun.Command("wait 4.5");
 		Assert.True(Menu.obj_GameScreen.activeSelf && GameController.canTouchAndStartGame);
-		Assert.Equal("300", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("300", Coins);
 		opp.Got.Clear();
 		return opp;
 	}
@@ -135,32 +104,23 @@ public class OnlineMatchTests
 		Assert.Equal("YOUR TURN", Game.InsTxt.text);
 	}
 
-	/// <summary>The game's own end of a match: the winner and score set, then GameController announces it.</summary>
-	static void EndMatch(string winner)
-	{
-		Game.winner = winner;
-		Game.winnerScore = 5;
-		typeof(GameController).GetMethod("AnnounceTheWinner", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Game, null);
-		GameRun.Command("wait 4");
-	}
-
 	[Fact]
 	public void TheWinnerOfAnOnlineMatchTakesBothStakesAndTheLoserNone()
 	{
 		StartMatch();
-		EndMatch("user");
+		MatchScreenTests.EndMatch("user", 5);
 		// Both stakes (2 × 200) and the three 25-coin bonuses still standing; the match goes to the server.
 		Assert.True(Menu.obj_Result.activeSelf);
 		Assert.Equal("+475 Coins", Game.ResultScreenScript.UserCoins.text);
-		Assert.Equal("775", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("775", Coins);
 		Assert.Equal("2", PlayerPrefs.GetString("xpValue"));
-		GameServer.User me = GameStart.Server.State.Find(CONTROLLER.solviraUserID);
-		Assert.Contains(GameStart.Server.State.Matches, m => m.UserId == me.Id && m.Result == "1");
+		GameServer.User me = Me();
+		Assert.Contains(Server.Matches, m => m.UserId == me.Id && m.Result == "1");
 
 		StartMatch();
-		EndMatch("computer");
+		MatchScreenTests.EndMatch("computer", 5);
 		Assert.True(Game.ResultScreenScript.LoserPlayAgain.activeSelf);
-		Assert.Equal("300", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("300", Coins);
 	}
 
 	[Fact]
@@ -169,14 +129,12 @@ public class OnlineMatchTests
 		Opponent opp = StartMatch();
 		Shoot();
 		GameRun.Command("wait 6");
-		// The rival's game quits: it raises "left" (event 3) and leaves the room.
-		opp.OpRaiseEvent(PhotonClient.EventLeft, new Hashtable { { "ID", "rival-id" } }, true, RaiseEventOptions.Default);
-		opp.OpLeaveRoom();
+		opp.Quit();
 		GameRun.Command("wait 1");
-		Assert.Equal("Your Opponent has left the game", Menu.obj_PopUp.popUpTxt.text);
+		Assert.Equal("Your Opponent has left the game", Popup());
 		GameRun.Command("click PopUPScript.OkBtnPopup");
 		Assert.True(Menu.obj_Result.activeSelf);
-		Assert.Equal("775", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("775", Coins);
 
 		// This time the player quits from the pause screen: the rival is told, the stake stays lost.
 		opp = StartMatch();
@@ -185,7 +143,7 @@ public class OnlineMatchTests
 		Assert.True(Menu.obj_LandingPage.activeSelf);
 		Assert.Contains("E" + PhotonClient.EventLeft, opp.Got);
 		Assert.Single(opp.CurrentRoom.Players);
-		Assert.Equal("300", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("300", Coins);
 	}
 
 	[Fact]
@@ -216,36 +174,14 @@ public class OnlineMatchTests
 		Assert.Contains("30|2", opp.Got);
 	}
 
-	/// <summary>The other phone on the LAN (a Bolt client in-process): records what the host sends and answers its checks.</summary>
-	public class LanRival : GlobalEventListener
-	{
-		public readonly List<string> Got = new List<string>();
-		public BoltPeer Phone;
-		public override void OnEvent(CarromServerToClients evnt)
-		{
-			Got.Add(evnt.carromdata);
-			if (evnt.carromdata.StartsWith(PhotonBoltScript.AreYouLive + "|")) Send(PhotonBoltScript.YesILive + "|1");
-			else if (evnt.carromdata == "21|1") Send("21|2");
-		}
-		public void Send(string msg) { CarromClientsToServer e = CarromClientsToServer.Create(); e.carromdata = msg; e.Send(); }
-		public void SendFromPhone(params string[] msgs) { Phone.Run(() => { foreach (string m in msgs) Send(m); }); }
-		public string Last(string code) { return Got.FindLast(m => m.StartsWith(code + "|")); }
-	}
-
 	[Fact]
 	public void LanShotsGoBothWaysWithPositionsHandshakesAndPoints()
 	{
-		GameRun.FirstStart();
-		LanRival rival = new GameObject("OtherPhone").AddComponent<LanRival>();
-		rival.Phone = new BoltPeer(new List<GlobalEventListenerBase> { rival });
-		try
+		LanOpponent.Test(rival =>
 		{
 			// This phone opens a LAN room (Black or White, stake 200); the other phone joins, both bet, this one takes White.
-			foreach (string c in new[] { "MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1", "MainMenuUI.chooseSingleOrMultiplayerMode 5", "MainMenuUI.actionToSIngleOrMultiPlayer", "MainMenuUI.chooseLocalMultiModes 2",
-				"MainMenuUI.actionToSIngleOrMultiPlayer", "MainMenuUI.chooseCreateOrjoinRoom 1", "MainMenuUI.actionToCreateOrJoinRoom", "MainMenuUI.actionsToQuickPlayButtons 2", "MainMenuUI.actionsToQuickPlayButtons 0",
-				"BoardselectionScript.goToStrikerSelection", "MainMenuUI.actionsToLandingPageButtons 18" })
-				GameRun.Command("click " + c);
-			GameRun.Command("wait 0.5");
+			LanAndAccountTests.CreateLanRoom();
+			LanAndAccountTests.PickModeAndPlay();
 			rival.Phone.Run(() => { BoltLauncher.StartClient(); });
 			GameRun.Command("wait 0.2");
 			rival.Phone.Run(() => BoltNetwork.Connect(UdpEndPoint.Parse(Network.player.ipAddress + ":27000")));
@@ -291,11 +227,6 @@ public class OnlineMatchTests
 			Assert.Contains("17|1", rival.Got);
 			Assert.Equal("user", Game.strikeBy);
 			Assert.Equal("1", Menu.NoOfUserPocketedCoins.text);
-		}
-		finally
-		{
-			rival.Phone.Run(BoltLauncher.Shutdown);
-			BoltLauncher.Shutdown();
-		}
+		});
 	}
 }

@@ -3,11 +3,12 @@ using ExitGames.Client.Photon;
 using ExitGames.Client.Photon.LoadBalancing;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class OnlineTests
 {
 	/// <summary>The other phone: a Photon client in the same cloud that answers "are you there?" as the game does.</summary>
-	class Opponent : LoadBalancingClient
+	internal class Opponent : LoadBalancingClient
 	{
 		public readonly List<string> Got = new List<string>();
 
@@ -25,19 +26,23 @@ public class OnlineTests
 			if (msg.StartsWith("35|")) Send("36" + msg.Substring(2));
 			else if (msg == "21|1") Send("21|2");
 		}
+
+		/// <summary>The rival's game quits: it raises "left" (event 3) and leaves the room.</summary>
+		public void Quit()
+		{
+			OpRaiseEvent(PhotonClient.EventLeft, new Hashtable { { "ID", "rival-id" } }, true, RaiseEventOptions.Default);
+			OpLeaveRoom();
+		}
 	}
+
+	/// <summary>A first start on a phone of its own: the Android id (Settings.Secure.getString) names its push registration.</summary>
+	static void StartOnANewPhone() { GameRun.FirstStart(12f, "getString=phone-" + System.Guid.NewGuid().ToString("N")); }
 
 	/// <summary>A first start, signed in with Google (the sign-in button) as a player new to the game server.</summary>
 	static void StartSignedIn()
 	{
-		// A phone of its own: the Android id (Settings.Secure.getString) names its push registration.
-		GameRun.FirstStart(12f, "getString=phone-" + System.Guid.NewGuid().ToString("N"));
-		string before = System.Environment.GetEnvironmentVariable("GPG_PLAYER_ID");
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + System.Guid.NewGuid().ToString("N"));
-		GameRun.Command("click MainMenuUI.signInToGoogle");
-		GameRun.Command("wait 2");
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", before);
-		Assert.True(GoogleRealTime.isSigned);
+		StartOnANewPhone();
+		Assert.True(SignInToGoogle());
 	}
 
 	/// <summary>Landing page → online → Quick Play → Black or White → board → striker → PLAY: the search starts.</summary>
@@ -50,19 +55,24 @@ public class OnlineTests
 		}
 	}
 
-	static MainMenuUI Menu { get { return MainMenuUI.instance; } }
+	/// <summary>The other phone (named <paramref name="nickName"/>) connects to the cloud.</summary>
+	static T Connect<T>(string nickName) where T : Opponent, new()
+	{
+		T opp = new T { NickName = nickName };
+		opp.ConnectToRegionMaster("in");
+		GameRun.Command("wait 0.5");
+		return opp;
+	}
 
-	/// <summary>A second phone takes the room of the search: details, both stakes, the toss, the coin choice and the start.</summary>
-	static Opponent StartAMatchWithASecondPlayer()
+	/// <summary>Signed in, the online search, and a second phone takes its room and sends its details: the bet.</summary>
+	static T JoinTheSearch<T>(string nickName) where T : Opponent, new()
 	{
 		StartSignedIn();
 		SearchOnlineBlackOrWhite();
 		GameRun.Command("wait 1");
 		Assert.True(Menu.obj_MultiPlayerSelection.activeSelf);
 
-		Opponent opp = new Opponent { NickName = "Rival" };
-		opp.ConnectToRegionMaster("in");
-		GameRun.Command("wait 0.5");
+		T opp = Connect<T>(nickName);
 		opp.OpJoinRandomRoom(new Hashtable { { "gm", 1 }, { "go", 0 } }, 2);
 		GameRun.Command("wait 0.5");
 		Assert.Equal(2, opp.CurrentRoom.Players.Count);
@@ -71,7 +81,13 @@ public class OnlineTests
 		GameRun.Command("wait 0.5");
 		Assert.True(Menu.mpScript.BettingAssets.activeSelf);
 		Assert.Equal("300", CONTROLLER.coinsValue);
+		return opp;
+	}
 
+	/// <summary>A second phone takes the room of the search: details, both stakes, the toss, the coin choice and the start.</summary>
+	internal static T StartAMatchWithASecondPlayer<T>() where T : Opponent, new()
+	{
+		T opp = JoinTheSearch<T>("Rival");
 		// Both confirm the stake; the game asks whether the rival is there ("35|1") before sending its bet.
 		GameRun.Command("click TossScript.RaisingStakes 2");
 		GameRun.Command("wait 0.5");
@@ -95,7 +111,7 @@ public class OnlineTests
 	[Fact]
 	public void OnlineMatchWithASecondPlayerGoesFromSearchToTheBoard()
 	{
-		Opponent opp = StartAMatchWithASecondPlayer();
+		Opponent opp = StartAMatchWithASecondPlayer<Opponent>();
 		Assert.Equal("RIVAL", CONTROLLER.OpponentName);
 		Assert.Equal(CONTROLLER.WHITE, CONTROLLER.USERCOIN);
 		// The boards shake hands ("21|1" → "21|2") before the first shot.
@@ -129,20 +145,9 @@ public class OnlineTests
 		Assert.True(!string.IsNullOrEmpty(game.labelIncomMsg.text) || (game.chatEmoticonsSprite.spriteName ?? "").StartsWith("emotion_"));
 	}
 
-	/// <summary>What another phone posts to the game server (its player signing in, or challenging).</summary>
-	static void PostFromAnotherPhone(params string[] fields)
-	{
-		var form = new Dictionary<string, string>();
-		for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
-		using (var http = new System.Net.Http.HttpClient())
-		{
-			Assert.True(http.PostAsync(GameStart.Server.BaseUrl + "/unity/unity.php", new System.Net.Http.FormUrlEncodedContent(form)).Result.IsSuccessStatusCode);
-		}
-	}
-
 	static void RegisterOnTheServer(string nwid, string name, string device)
 	{
-		PostFromAnotherPhone("action", "GetUID", "logintype", "gp", "uid", nwid, "username", name, "deviceid", device);
+		GameRun.Post("action", "GetUID", "logintype", "gp", "uid", nwid, "username", name, "deviceid", device);
 	}
 
 	[Fact]
@@ -162,17 +167,15 @@ public class OnlineTests
 		GameRun.Command("wait 1");
 
 		// The server holds the challenge for the friend (mode 1, Black or White), and the game waits in a hidden room named after the player.
-		GameServer.User buddy = GameStart.Server.State.Find(friend);
-		Assert.Contains(GameStart.Server.State.Alerts, a => a.To == buddy.Id && a.NType == "2" && a.CType == "1$0");
+		GameServer.User buddy = Server.Find(friend);
+		Assert.Contains(Server.Alerts, a => a.To == buddy.Id && a.NType == "2" && a.CType == "1$0");
 		Assert.True(Menu.obj_MultiPlayerSelection.activeSelf);
 		Room room = Object.FindObjectOfType<PhotonMatchGui>().gameClientInstance.CurrentRoom;
 		Assert.Equal(CONTROLLER.profileUserID + "-" + CONTROLLER.profileUserName + "-0", room.Name);
 		Assert.False(room.IsVisible);
 
 		// The friend accepts on their phone and joins that room.
-		Opponent opp = new Opponent { NickName = "Buddy" };
-		opp.ConnectToRegionMaster("in");
-		GameRun.Command("wait 0.5");
+		Opponent opp = Connect<Opponent>("Buddy");
 		opp.OpJoinRoom(room.Name);
 		GameRun.Command("wait 0.5");
 		Assert.StartsWith("0|", opp.Got[0]);
@@ -189,18 +192,16 @@ public class OnlineTests
 		string friend = "gfriend" + System.Guid.NewGuid().ToString("N");
 		StartSignedIn();
 		RegisterOnTheServer(friend, "Buddy", "buddy-phone");
-		PostFromAnotherPhone("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "2$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
+		GameRun.Post("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "2$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
 		// The server's push for this phone arrives through Firebase Messaging.
-		GameServer.Push push = GameStart.Server.State.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID);
+		GameServer.Push push = Server.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID);
 		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", push.Data } });
 		GameRun.Command("wait 1");
 		Assert.True(Menu.obj_InvitePage.activeSelf);
 		Assert.Equal("Buddy", Menu.obj_InvitePage.GetComponent<PlayerInviteCardScript>().nameLabel.text);
 
 		// The challenger waits in its hidden room; accepting joins it for a Free Style match.
-		Opponent opp = new Opponent { NickName = "Buddy" };
-		opp.ConnectToRegionMaster("in");
-		GameRun.Command("wait 0.5");
+		Opponent opp = Connect<Opponent>("Buddy");
 		opp.OpCreateRoom(friend + "-Buddy-0", new RoomOptions { MaxPlayers = 2, IsVisible = false }, TypedLobby.Default);
 		GameRun.Command("wait 0.5");
 		GameRun.Command("click PlayerInviteCardScript.acceptTheChallenge");
@@ -217,12 +218,12 @@ public class OnlineTests
 		string friend = "gfriend" + System.Guid.NewGuid().ToString("N");
 		StartSignedIn();
 		RegisterOnTheServer(friend, "Buddy", "buddy-phone");
-		GameServer.User buddy = GameStart.Server.State.Find(friend), me = GameStart.Server.State.Find(CONTROLLER.solviraUserID);
+		GameServer.User buddy = Server.Find(friend), me = Me();
 		// The friend adds this player as a friend, then challenges them.
-		PostFromAnotherPhone("action", "buddylist", "userid", buddy.Id.ToString(), "friendid", me.Id.ToString());
-		PostFromAnotherPhone("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "1$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
+		GameRun.Post("action", "buddylist", "userid", buddy.Id.ToString(), "friendid", me.Id.ToString());
+		GameRun.Post("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "1$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
 		// The challenge's push opens the card; declining goes back to the landing page.
-		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", GameStart.Server.State.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID).Data } });
+		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", Server.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID).Data } });
 		GameRun.Command("wait 1");
 		Assert.True(Menu.obj_InvitePage.activeSelf);
 		GameRun.Command("click GoogleRealTime.declineInvitation");
@@ -239,10 +240,10 @@ public class OnlineTests
 
 		added.removeGrid();
 		GameRun.Command("wait 1");
-		Assert.Single(GameStart.Server.State.Alerts, a => a.To == me.Id);
+		Assert.Single(Server.Alerts, a => a.To == me.Id);
 		GameRun.Command("click ChallengeAlerts.removeAllalert");
 		GameRun.Command("wait 1");
-		Assert.DoesNotContain(GameStart.Server.State.Alerts, a => a.To == me.Id);
+		Assert.DoesNotContain(Server.Alerts, a => a.To == me.Id);
 		Assert.Empty(Menu.alertGridItems);
 		Assert.Equal("No Alerts To Show", Menu.noAlerts.text);
 	}
@@ -250,7 +251,7 @@ public class OnlineTests
 	[Fact]
 	public void InGameChatSendsFilteredTextAndEmoticonsAndShowsTheRivalLines()
 	{
-		Opponent opp = StartAMatchWithASecondPlayer();
+		Opponent opp = StartAMatchWithASecondPlayer<Opponent>();
 		GameController game = Menu.MainGameController;
 		GameRun.Command("click InGameChat.chatActive");
 		// A preset line and an emoticon from the lists (their rows call these with their index).
@@ -279,23 +280,20 @@ public class OnlineTests
 	[Fact]
 	public void OnlinePlayNeedsSignInInternetAndTwoHundredCoins()
 	{
-		GameRun.FirstStart(12f, "getString=phone-" + System.Guid.NewGuid().ToString("N"));
+		StartOnANewPhone();
 		GameRun.Command("click MainMenuUI.showSIngleOrMultiPlayerPlayPanel 1");
 		GameRun.Command("click MainMenuUI.chooseSingleOrMultiplayerMode 2");
 		GameRun.Command("click MainMenuUI.actionToSIngleOrMultiPlayer");
-		Assert.Equal("Sign in to access these features!", Menu.obj_PopUp.popUpTxt.text);
+		Assert.Equal("Sign in to access these features!", Popup());
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 233");
-		Assert.Equal("Sign in to access these features!", Menu.obj_PopUp.popUpTxt.text);
+		Assert.Equal("Sign in to access these features!", Popup());
 		Assert.False(Menu.friendsListUi.activeSelf);
 
 		// The same player spent coins on another phone: the server holds 150 of them.
 		string me = "gpoor" + System.Guid.NewGuid().ToString("N");
 		RegisterOnTheServer(me, "Poor", "other-phone");
-		PostFromAnotherPhone("action", "PointsUpdateNew", "uid", me, "coins", "150");
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", me);
-		GameRun.Command("click MainMenuUI.signInToGoogle");
-		GameRun.Command("wait 2");
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null);
+		GameRun.Post("action", "PointsUpdateNew", "uid", me, "coins", "150");
+		SignInToGoogle(me);
 		Assert.Equal("150", CONTROLLER.coinsValue);
 		GameRun.Command("click MainMenuUI.actionToSIngleOrMultiPlayer");
 		Assert.True(Menu.StorePopup.activeSelf);
@@ -305,33 +303,21 @@ public class OnlineTests
 		Assert.True(Menu.StorePopup.activeSelf);
 		Assert.False(Menu.friendsListUi.activeSelf);
 
-		AndroidJavaObject.DeviceAnswers["isInternetOn"] = false;
+		Device("isInternetOn", false);
 		GameRun.Command("click MainMenuUI.actionToSIngleOrMultiPlayer");
-		Assert.Equal("Please check your Internet connection.", Menu.obj_PopUp.popUpTxt.text);
+		Assert.Equal("Please check your Internet connection.", Popup());
 		Assert.Equal("150", CONTROLLER.coinsValue);
 	}
 
 	[Fact]
 	public void WhenTheRivalLeavesDuringTheBetTheGameSaysSoAndLeavingGivesTheStakeBack()
 	{
-		StartSignedIn();
-		SearchOnlineBlackOrWhite();
-		GameRun.Command("wait 1");
-		Opponent opp = new Opponent();
-		opp.ConnectToRegionMaster("in");
-		GameRun.Command("wait 0.5");
-		opp.OpJoinRandomRoom(new Hashtable { { "gm", 1 }, { "go", 0 } }, 2);
-		GameRun.Command("wait 0.5");
-		opp.Send("0|Rival||150|3|rival-id|1|7");
-		GameRun.Command("wait 0.5");
-		Assert.Equal("300", CONTROLLER.coinsValue);
+		Opponent opp = JoinTheSearch<Opponent>(null);
 
-		// The rival's game quits: it raises "left" (event 3) and leaves the room.
-		opp.OpRaiseEvent(PhotonClient.EventLeft, new Hashtable { { "ID", "rival-id" } }, true, RaiseEventOptions.Default);
-		opp.OpLeaveRoom();
+		opp.Quit();
 		GameRun.Command("wait 0.5");
 		Assert.True(Menu.obj_PopUp.popupPanel.activeSelf);
-		Assert.Equal("Your Opponent has left the game", Menu.obj_PopUp.popUpTxt.text);
+		Assert.Equal("Your Opponent has left the game", Popup());
 		GameRun.Command("click MultiPlayerScript.exitNow");
 		Assert.Equal("500", CONTROLLER.coinsValue);
 		Assert.True(Menu.obj_LandingPage.activeSelf);

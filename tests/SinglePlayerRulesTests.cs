@@ -1,52 +1,12 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static GameRun;
+using static SinglePlayerTests;
 
 public class SinglePlayerRulesTests
 {
-	static MainMenuUI Menu => MainMenuUI.instance;
-	static GameController Game => GameController.instance;
-	static void Click(string target) => GameRun.Command("click " + target);
 	static T F<T>(string name) => (T)typeof(GameController).GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(Game);
-
-	/// <summary>
-	/// From a first start to the user's first turn on the board: a landing tile (1 quick play, 2 tournament,
-	/// 4 blitz), single player, easy, the landing tag, the quick-play buttons (2 black-or-white / 3 free
-	/// style, then OK) and the coin (3 white / 2 black, then OK) where given, board NEXT, PLAY, pay, the tips
-	/// closed.
-	/// </summary>
-	static void StartMatch(int tile = 1, int landingTag = 2, int quickPlay = 2, int coin = 3, bool trickShot = false, bool firstStart = true)
-	{
-		if (firstStart)
-			GameRun.FirstStart();
-		Click("MainMenuUI.showSIngleOrMultiPlayerPlayPanel " + tile);
-		Click("MainMenuUI.chooseSingleOrMultiplayerMode 1");
-		Click("MainMenuUI.actionToSIngleOrMultiPlayer");
-		Click("MainMenuUI.gameModeSelection 0");
-		Click("MainMenuUI.actionsToLandingPageButtons " + landingTag);
-		if (quickPlay > 0)
-		{
-			Click("MainMenuUI.actionsToQuickPlayButtons " + quickPlay);
-			Click("MainMenuUI.actionsToQuickPlayButtons 0");
-		}
-		if (coin > 0)
-		{
-			Click("MainMenuUI.actionsToCoinSelection " + coin);
-			Click("MainMenuUI.actionsToCoinSelection 0");
-		}
-		Click("BoardselectionScript.goToStrikerSelection");
-		Click("MainMenuUI.actionsToLandingPageButtons 18");
-		Click("MainMenuUI.entryForSinglePlayerMatch 1");
-		if (trickShot)
-		{
-			GameRun.Command("wait 3");
-			Click("TrickShotButtonClick.OnClick");
-		}
-		GameRun.Command("wait 4");
-		Click("MainMenuUI.closeThegeneralRulesTutorial");
-		Click("MainMenuUI.closeTheAngularRotation");
-		Click("MainMenuUI.CloseTheAimCard");
-	}
 
 	/// <summary>The Blitz clock when the hit button was last pressed.</summary>
 	static float hitClock;
@@ -59,17 +19,7 @@ public class SinglePlayerRulesTests
 	/// </summary>
 	static void Shot(params int[] pieces)
 	{
-		if (Game.action == 0)
-		{
-			Input.SetMouse(new Vector3(300, 300, 0), true);
-			EngineLoop.Frame();
-			Input.SetMouse(new Vector3(320, 310, 0), true);
-			EngineLoop.Frame();
-			Input.SetMouse(new Vector3(320, 310, 0), false);
-			GameRun.Command("wait 0.5");
-		}
-		Game.sliderVal.slider.value = 0.05f;
-		EngineLoop.Frame();
+		Aim(0.05f);
 		hitClock = Game.timerScript.timerval;
 		Click("GameController.ButtonForHit");
 		Assert.Equal(2, Game.action);
@@ -153,7 +103,7 @@ public class SinglePlayerRulesTests
 		// Score 9 black left + 3 for the queen = 12: 100 + 10 x 12 coins, plus 25 each for all four
 		// pockets, the covered queen and the white slam; 12 XP.
 		Assert.Equal(("25", "25", "25"), (result.PAC.text, result.CTQ.text, result.WS.text));
-		Assert.Equal("745", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("745", Coins);
 		Assert.Equal("12", PlayerPrefs.GetString("xpValue"));
 	}
 
@@ -162,7 +112,7 @@ public class SinglePlayerRulesTests
 	{
 		StartMatch(quickPlay: 3, coin: 0);
 		Assert.Equal("FreeStyle", CONTROLLER.gameMode);
-		Assert.Equal("425", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("425", Coins);
 		Shot(13, 11);
 		Assert.Equal("user", Game.strikeBy);
 		Assert.Equal("3", Menu.UserPoints.text);
@@ -193,22 +143,21 @@ public class SinglePlayerRulesTests
 		GameRun.Command("wait 2");
 		Assert.True(GoogleRealTime.isSigned);
 		StartMatch(3, 4, 0, 0, true, false);
-		Assert.Equal("475", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("475", Coins);
 		Shot(F<int>("queenIndex"));
 		GameRun.Command("wait 3");
 		Assert.True(Game.TrickhotUI.Result.activeSelf);
 		// One striker: 100 points, 100/10 + 100 = 110 coins, 110/20 = 5 XP, three stars.
-		Assert.Equal("585", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("585", Coins);
 		Assert.Equal("5", PlayerPrefs.GetString("xpValue"));
 		Assert.Equal("1|100", PlayerPrefs.GetString("TSBestScore1"));
 		Assert.StartsWith("1|Completed|3&2|Playing|0&3|Locked", PlayerPrefs.GetString("TrickshotMode"));
-		GameServer.User me;
-		lock (GameStart.Server.State.Sync) me = GameStart.Server.State.Find(CONTROLLER.solviraUserID);
+		GameServer.User me = Me();
 		Assert.StartsWith("1|Completed|3*2|Playing|0*", me.TrickShot);
 		Assert.EndsWith("$1$1|100", me.TrickShot);
 		Click("TrickShotLevelUI.ResultButton 2");
 		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
-		Assert.Equal("560", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("560", Coins);
 		Assert.True(Menu.obj_GameScreen.activeSelf);
 	}
 
@@ -229,6 +178,6 @@ public class SinglePlayerRulesTests
 		Assert.Equal(0, F<int>("noOfPocketedWhiteCoins"));
 		Assert.Equal("onBoard", Game.coin[13].coinStatus);
 		Assert.Equal("computer", Game.strikeBy);
-		Assert.Equal("350", PlayerPrefs.GetString("coinsValue"));
+		Assert.Equal("350", Coins);
 	}
 }

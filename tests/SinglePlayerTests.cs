@@ -1,14 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class SinglePlayerTests
 {
-	static MainMenuUI Menu => MainMenuUI.instance;
-	static GameController Game => GameController.instance;
-	static string Coins => PlayerPrefs.GetString("coinsValue");
-
-	static void Click(string target) => GameRun.Command("click " + target);
-
 	/// <summary>Landing page: a mode tile (1 quick play, 2 tournament, 3 trick shot, 4 blitz), single player, PLAY, easy, OK (landing tag).</summary>
 	static void ChooseSinglePlayer(int tile, int landingTag)
 	{
@@ -35,8 +30,46 @@ public class SinglePlayerTests
 		Click("MainMenuUI.CloseTheAimCard");
 	}
 
+	/// <summary>
+	/// From a first start to the user's first turn on the board: a landing tile (1 quick play, 2 tournament,
+	/// 4 blitz), single player, easy, the landing tag, the quick-play buttons (2 black-or-white / 3 free
+	/// style, then OK) and the coin (3 white / 2 black, then OK) where given, board NEXT, PLAY, pay, the tips
+	/// closed.
+	/// </summary>
+	internal static void StartMatch(int tile = 1, int landingTag = 2, int quickPlay = 2, int coin = 3, bool trickShot = false, bool firstStart = true)
+	{
+		if (firstStart)
+			GameRun.FirstStart();
+		ChooseSinglePlayer(tile, landingTag);
+		if (quickPlay > 0)
+		{
+			Click("MainMenuUI.actionsToQuickPlayButtons " + quickPlay);
+			Click("MainMenuUI.actionsToQuickPlayButtons 0");
+		}
+		if (coin > 0)
+		{
+			Click("MainMenuUI.actionsToCoinSelection " + coin);
+			Click("MainMenuUI.actionsToCoinSelection 0");
+		}
+		ToEntryFee();
+		Click("MainMenuUI.entryForSinglePlayerMatch 1");
+		if (trickShot)
+		{
+			GameRun.Command("wait 3");
+			Click("TrickShotButtonClick.OnClick");
+		}
+		CloseTips();
+	}
+
 	/// <summary>The user's turn: a swipe to turn the coins on the first board, the power slider dragged, then the hit button.</summary>
 	static void Shoot(float power)
+	{
+		Aim(power);
+		Click("GameController.ButtonForHit");
+	}
+
+	/// <summary>The user's turn up to the hit: a swipe to turn the coins on the first board, the power slider dragged.</summary>
+	internal static void Aim(float power)
 	{
 		if (Game.action == 0)
 		{
@@ -49,7 +82,6 @@ public class SinglePlayerTests
 		}
 		Game.sliderVal.slider.value = power;
 		EngineLoop.Frame();
-		Click("GameController.ButtonForHit");
 	}
 
 	[Fact]
@@ -82,11 +114,7 @@ public class SinglePlayerTests
 	[Fact]
 	public void BlitzChargesItsFeeAndEndsInALossWhenTheUsersClockRunsOut()
 	{
-		GameRun.FirstStart();
-		ChooseSinglePlayer(4, 5);
-		ToEntryFee();
-		Click("MainMenuUI.entryForSinglePlayerMatch 1");
-		CloseTips();
+		StartMatch(4, 5, 0, 0);
 		Assert.Equal("Timer", CONTROLLER.gameMode);
 		Assert.Equal("375", Coins);
 		Shoot(0.9f);
@@ -136,13 +164,7 @@ public class SinglePlayerTests
 	[Fact]
 	public void TournamentChargesOneFiftyAndRecordsItsFirstBoard()
 	{
-		GameRun.FirstStart();
-		ChooseSinglePlayer(2, 3);
-		Click("MainMenuUI.actionsToCoinSelection 2");
-		Click("MainMenuUI.actionsToCoinSelection 0");
-		ToEntryFee();
-		Click("MainMenuUI.entryForSinglePlayerMatch 1");
-		CloseTips();
+		StartMatch(2, 3, 0, 2);
 		Assert.Equal("350", Coins);
 		Assert.Equal("Black", PlayerPrefs.GetString("TournamentCoin"));
 		Assert.Equal(0, PlayerPrefs.GetInt("TournamentBoardNo", -1));

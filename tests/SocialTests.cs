@@ -3,11 +3,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using GameServer;
 using SimpleJSON;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class SocialTests : IDisposable
 {
@@ -26,14 +26,7 @@ public class SocialTests : IDisposable
 	}
 
 	/// <summary>Another player's phone: a form posted to the game server; the answer's inner object.</summary>
-	static JSONNode Post(params string[] fields)
-	{
-		var form = new Dictionary<string, string>();
-		for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
-		using var http = new HttpClient();
-		string text = http.PostAsync(GameStart.Server.BaseUrl + "/unity.php", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
-		return JSONNode.Parse(text)[fields[1]];
-	}
+	static JSONNode Post(params string[] fields) { return JSONNode.Parse(GameRun.Post(fields))[fields[1]]; }
 
 	/// <summary>Another player signs in (platform gp or fb, platform id uid); returns the server user.</summary>
 	static User OtherPlayer(string name, string uid, string platform = "gp")
@@ -42,8 +35,6 @@ public class SocialTests : IDisposable
 	}
 
 	static User Server(string id) { lock (GameStart.Server.State.Sync) return GameStart.Server.State.Find(id); }
-
-	static void Click(string line) { GameRun.Command("click " + line); }
 
 	static void Wait(float seconds = 1f) { EngineLoop.Run(seconds); }
 
@@ -62,8 +53,6 @@ public class SocialTests : IDisposable
 		EngineLoop.Frame();
 	}
 
-	static string Popup() { return MainMenuUI.instance.obj_PopUp.popUpTxt.text; }
-
 	[Fact]
 	public void ShareCoinsSendsToAFriendRequestsAndDeclines()
 	{
@@ -71,7 +60,7 @@ public class SocialTests : IDisposable
 		User ravi = OtherPlayer("Ravi " + tag, "gr" + tag);
 		Environment.SetEnvironmentVariable("GPG_FRIENDS", "gr" + tag + "=Ravi");
 		SignIn("signInToGoogle");
-		User me = Server(CONTROLLER.solviraUserID);
+		User me = Me();
 		Click("MainMenuUI.showTheShareCoinPage");
 		Wait();
 		ShareCoins share = UnityEngine.Object.FindObjectOfType<ShareCoins>();
@@ -112,7 +101,7 @@ public class SocialTests : IDisposable
 		Click("ShareCoins.OkayButtonActionInMessagePopUp");
 		Click("ShareCoins.BackButtonAction");
 		Click("ShareCoins.BackButtonAction");
-		Assert.True(MainMenuUI.instance.obj_LandingPage.activeSelf);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
 		Assert.Contains("CoinsLabel: 380", GameRun.Command("show"));
 	}
 
@@ -161,7 +150,7 @@ public class SocialTests : IDisposable
 		Environment.SetEnvironmentVariable("FB_FRIENDS", "fa" + tag + ":Asha " + tag + ",fc" + tag + ":Chen " + tag);
 		Post("action", "MatchSyncNew", "userid", asha.Id.ToString(), "result", "1", "statistics", "1|0|0|0|0|0", "xp", "40");
 		SignIn("signInToFacebook");
-		User me = Server(CONTROLLER.solviraUserID);
+		User me = Me();
 		Click("MainMenuUI.actionsToLandingPageButtons 233");
 		FriendsListScript list = FriendsListScript.instance;
 		Assert.True(list.gameObject.activeInHierarchy);
@@ -218,10 +207,10 @@ public class SocialTests : IDisposable
 		GameRun.FirstStart();
 		User dev = OtherPlayer("Dev " + tag, "gd" + tag);
 		SignIn("signInToGoogle");
-		AndroidJavaObject.DeviceAnswers["isInternetOn"] = false;
+		Device("isInternetOn", false);
 		Click("MainMenuUI.actionsToLandingPageButtons 233");
 		Assert.Equal("Please check your Internet connection.", Popup());
-		AndroidJavaObject.DeviceAnswers["isInternetOn"] = true;
+		Device("isInternetOn", true);
 		Click("MainMenuUI.actionsToLandingPageButtons 233");
 		FriendsListScript list = FriendsListScript.instance;
 		Click("FriendsListScript.findAndShowTheFriendsList");
@@ -238,7 +227,7 @@ public class SocialTests : IDisposable
 		FriendsListItem row = list.randomUiGridItems.Select(r => r.GetComponent<FriendsListItem>()).First(r => r.ListContentLabel.text == "Dev " + tag);
 		Press(row, "AddtoFriendListRandom");
 		Wait();
-		Assert.Contains(dev.Id, Server(CONTROLLER.solviraUserID).Buddies);
+		Assert.Contains(dev.Id, Me().Buddies);
 		Press(row, "AddtoFriendListRandom");
 		Wait();
 		Assert.Equal("Already your friend!!!", Popup());
@@ -257,13 +246,13 @@ public class SocialTests : IDisposable
 		CONTROLLER.xpValue = "150";
 		CONTROLLER.MATCHRESULT = "1";
 		CONTROLLER.WHITESLAM = "1";
-		MainMenuUI.instance.StartCoroutine(MainMenuUI.instance.SyncMatchResultFinal(150));
+		Menu.StartCoroutine(Menu.SyncMatchResultFinal(150));
 		Wait();
 
 		Click("MainMenuUI.actionsToLandingPageButtons 10");
 		Wait();
 		LeaderBoard board = LeaderBoard.instance;
-		Assert.True(MainMenuUI.instance.obj_LeaderBoardPage.activeSelf);
+		Assert.True(Menu.obj_LeaderBoardPage.activeSelf);
 		List<string> names = board._tempStoreObjectToDestroy.Select(r => r.GetComponent<RankList>().nameLabel.text).ToList();
 		Assert.True(names.IndexOf(top.Name) < names.IndexOf(CONTROLLER.profileUserName) && names.IndexOf(CONTROLLER.profileUserName) < names.IndexOf(low.Name));
 		Assert.Equal((names.IndexOf(CONTROLLER.profileUserName) + 1).ToString(), board.MyRankList.rankLabel.text);
@@ -273,13 +262,13 @@ public class SocialTests : IDisposable
 		Assert.Equal(2, board.selectedDuration);
 		Assert.Equal(names.Count, board._tempStoreObjectToDestroy.Count);
 		Click("LeaderBoard.BackSelected");
-		Assert.True(MainMenuUI.instance.obj_LandingPage.activeSelf);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
 
 		// The page waits for the offline results to be synced first.
 		Click("MainMenuUI.actionsToLandingPageButtons 1");
 		Wait(5f);
 		AchievementsScript stats = UnityEngine.Object.FindObjectOfType<AchievementsScript>();
-		Assert.True(MainMenuUI.instance.obj_AchivementPage.activeSelf);
+		Assert.True(Menu.obj_AchivementPage.activeSelf);
 		Assert.Equal("1", stats.whiteSlamCount.text);
 		Assert.Equal("0", stats.blackSlamCount.text);
 		Assert.Equal("1 (out of 1)", stats.gamesWon.text);
@@ -292,13 +281,13 @@ public class SocialTests : IDisposable
 		GameRun.FirstStart();
 		Click("MainMenuUI.actionsToLandingPageButtons 10");
 		Assert.Equal("Sign in to access these features!", Popup());
-		Assert.False(MainMenuUI.instance.obj_LeaderBoardPage.activeSelf);
+		Assert.False(Menu.obj_LeaderBoardPage.activeSelf);
 		Click("MainMenuUI.actionsToLandingPageButtons 1");
-		Assert.False(MainMenuUI.instance.obj_AchivementPage.activeSelf);
+		Assert.False(Menu.obj_AchivementPage.activeSelf);
 		// A Google player's achievements are Google's own screen, not the statistics page.
 		SignIn("signInToGoogle");
 		Click("MainMenuUI.actionsToLandingPageButtons 1");
-		Assert.False(MainMenuUI.instance.obj_AchivementPage.activeSelf);
-		Assert.True(MainMenuUI.instance.obj_LandingPage.activeSelf);
+		Assert.False(Menu.obj_AchivementPage.activeSelf);
+		Assert.True(Menu.obj_LandingPage.activeSelf);
 	}
 }

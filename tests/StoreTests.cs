@@ -1,27 +1,11 @@
 using Prime31;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// <summary>Store, striker and board shop, rewarded videos, daily bonus and the slot machine (jobs 15-18).</summary>
 public class StoreTests
 {
-	static string Popup() => MainMenuUI.instance.obj_PopUp.popUpTxt.text;
-
-	static void Offline() { lock (AndroidJavaObject.DeviceAnswers) AndroidJavaObject.DeviceAnswers["isInternetOn"] = false; }
-
-	/// <summary>Google sign-in as a new player (the server keeps its players between tests).</summary>
-	static void SignIn()
-	{
-		System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", "g" + System.Guid.NewGuid().ToString("N"));
-		try
-		{
-			GameRun.Command("click MainMenuUI.signInToGoogle");
-			GameRun.Command("wait 2");
-		}
-		finally { System.Environment.SetEnvironmentVariable("GPG_PLAYER_ID", null); }
-		Assert.True(GoogleRealTime.isSigned);
-	}
-
 	/// <summary>A paid purchase: billing completes it (armed by the test) and the server verifies it.</summary>
 	static void BuyPaid(string button, bool verified = true)
 	{
@@ -40,7 +24,7 @@ public class StoreTests
 	{
 		GameRun.FirstStart();
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 0");
-		Assert.True(MainMenuUI.instance.obj_StorePage.activeSelf);
+		Assert.True(Menu.obj_StorePage.activeSelf);
 		BuyPaid("buyTheCoins_7");
 		Assert.Equal("40500", (string)CONTROLLER.coinsValue);
 		Assert.Equal("Purchase successfully done.", Popup());
@@ -73,9 +57,9 @@ public class StoreTests
 		Assert.Equal("0", CONTROLLER.isAdPurchased);
 		// offline the store does not open
 		GameRun.Command("click MainMenuUI.goToHome");
-		Offline();
+		Device("isInternetOn", false);
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 0");
-		Assert.False(MainMenuUI.instance.obj_StorePage.activeSelf);
+		Assert.False(Menu.obj_StorePage.activeSelf);
 		Assert.Equal("Please check your Internet connection.", Popup());
 	}
 
@@ -90,24 +74,24 @@ public class StoreTests
 	public void BoardAndStrikerBoughtWithCoinsAreOwnedAndInUse()
 	{
 		GameRun.FirstStart();
-		SignIn();
+		Assert.True(SignInToGoogle());
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 0");
 		BuyPaid("buyTheCoins_7");
 		GameRun.Command("click MainMenuUI.goToHome");
 		OpenTheBoardPage();
-		Assert.True(MainMenuUI.instance.obj_BoardSelection.activeSelf);
+		Assert.True(Menu.obj_BoardSelection.activeSelf);
 		GameRun.Command("click BoardselectionScript.selectTheBoard 1");
 		Assert.Equal("40000", (string)CONTROLLER.coinsValue);
 		Assert.Equal(1, PlayerPrefs.GetInt("BoardIndex"));
 		Assert.StartsWith("0|0|1*1|0|0*", PlayerPrefs.GetString("BoardMaterial"));
 		GameRun.Command("click BoardselectionScript.goToStrikerSelection");
-		Assert.True(MainMenuUI.instance.obj_StrikerSelection.activeSelf);
+		Assert.True(Menu.obj_StrikerSelection.activeSelf);
 		GameRun.Command("click BuyStriker.SelectTheStriker 2");
 		Assert.Equal("39000", (string)CONTROLLER.coinsValue);
 		Assert.StartsWith("1|0|1*2|0|0*3|1|1*", PlayerPrefs.GetString("StrikerMaterial"));
 		Assert.Equal(2, PlayerPrefs.GetInt("StrikerIndex"));
 		GameRun.Command("wait 1");
-		GameServer.User player = GameStart.Server.State.Find(CONTROLLER.solviraUserID);
+		GameServer.User player = Me();
 		Assert.StartsWith("0|0|1*1|0|0*", player.Purchases["b"]);
 		Assert.StartsWith("1|0|1*2|0|0*", player.Purchases["s"]);
 		// an owned striker is equipped again for nothing
@@ -123,13 +107,13 @@ public class StoreTests
 		OpenTheBoardPage();
 		GameRun.Command("click BoardselectionScript.selectTheBoard 1");
 		Assert.Equal("Sign in to access these features!", Popup());
-		SignIn();
+		Assert.True(SignInToGoogle());
 		GameRun.Command("click BoardselectionScript.selectTheBoard 7");
-		Assert.True(MainMenuUI.instance.StorePopup.activeSelf);
-		MainMenuUI.instance.StorePopup.SetActive(false);
+		Assert.True(Menu.StorePopup.activeSelf);
+		Menu.StorePopup.SetActive(false);
 		GameRun.Command("click BoardselectionScript.goToStrikerSelection");
 		GameRun.Command("click BuyStriker.SelectTheStriker 2");
-		Assert.True(MainMenuUI.instance.StorePopup.activeSelf);
+		Assert.True(Menu.StorePopup.activeSelf);
 		Assert.Equal("500", (string)CONTROLLER.coinsValue);
 		Assert.Equal(0, PlayerPrefs.GetInt("BoardIndex", 0));
 		Assert.StartsWith("1|0|0*2|1|1*", PlayerPrefs.GetString("StrikerMaterial"));
@@ -155,7 +139,7 @@ public class StoreTests
 		GameObject button = new GameObject("WatchVideo");
 		button.transform.parent = new GameObject("5").transform;
 		UICamera.selectedObject = button;
-		MainMenuUI.instance.BuyStrike.purchaseTheStrikerTemp();
+		Menu.BuyStrike.purchaseTheStrikerTemp();
 		GameRun.Command("wait 3");
 		Assert.Equal(5, CONTROLLER.temporaryStrikerIndex);
 		Assert.Equal("500", (string)CONTROLLER.coinsValue);
@@ -172,7 +156,7 @@ public class StoreTests
 		signUp.NewUserEmailIdInput.value = "asha" + System.Guid.NewGuid().ToString("N") + "@mail.example";
 		GameRun.Command("click OnlineSyncingPopup.ButtonOnClick Untagged Btn_6");
 		GameRun.Command("wait 1");
-		GoogleRealTime google = MainMenuUI.instance.googlePlayScript;
+		GoogleRealTime google = Menu.googlePlayScript;
 		Assert.True(google.obj_DailyBonus.activeSelf);
 		Assert.Equal("500 COINS!", google.DailyBonusTxt.text);
 		string coins = CONTROLLER.coinsValue;

@@ -40,7 +40,6 @@ public static class BoltLauncher
 
 public static class BoltNetwork
 {
-	public static bool isRunning { get { return BoltPeer.Current.mode == BoltPeer.Mode.Server || BoltPeer.Current.mode == BoltPeer.Mode.Client; } }
 	public static bool isServer { get { return BoltPeer.Current.mode == BoltPeer.Mode.Server; } }
 	public static bool isClient { get { return BoltPeer.Current.mode == BoltPeer.Mode.Client; } }
 	public static bool server { get { return isServer; } }
@@ -79,7 +78,6 @@ namespace Bolt
 
 		/// <summary>The connection it came through; null when raised on this peer.</summary>
 		public BoltConnection RaisedBy { get; internal set; }
-		public bool FromSelf { get { return RaisedBy == null; } }
 
 		/// <summary>Sends it to its targets; each receiving peer's listeners get it in OnEvent on a later frame.</summary>
 		public void Send() { BoltPeer.Current.Raise(this); }

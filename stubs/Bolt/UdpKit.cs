@@ -51,8 +51,6 @@ namespace UdpKit
 		public bool Equals(UdpEndPoint other) { return Address == other.Address && Port == other.Port; }
 		public override bool Equals(object obj) { return obj is UdpEndPoint && Equals((UdpEndPoint)obj); }
 		public override int GetHashCode() { return (int)Address.Packed ^ (Port << 16); }
-		public static bool operator ==(UdpEndPoint a, UdpEndPoint b) { return a.Equals(b); }
-		public static bool operator !=(UdpEndPoint a, UdpEndPoint b) { return !a.Equals(b); }
 		public override string ToString() { return Address + ":" + Port; }
 	}
 

@@ -5,28 +5,13 @@ using ExitGames.Client.Photon;
 
 namespace ExitGames.Client.Photon.LoadBalancing
 {
-	/// <summary>The client's peer: operations go to the in-process cloud; Service() dispatches what arrived.</summary>
+	/// <summary>The client's peer: its protocol and how much it logs.</summary>
 	public class LoadBalancingPeer
 	{
-		readonly LoadBalancingClient client;
 		public ConnectionProtocol UsedProtocol;
 		public DebugLevel DebugOut = DebugLevel.ERROR;
-		public int DisconnectTimeout = 10000;
-		public int TimePingInterval = 1000;
-		public int RoundTripTime { get { return 0; } }
-		public int ServerTimeInMilliSeconds { get { return Environment.TickCount; } }
-		public PeerStateValue PeerState { get { return client.IsConnected ? PeerStateValue.Connected : PeerStateValue.Disconnected; } }
 
-		public LoadBalancingPeer(LoadBalancingClient client, ConnectionProtocol protocol) { this.client = client; UsedProtocol = protocol; }
-
-		public void Service() { client.Service(); }
-		public bool SendOutgoingCommands() { return false; }
-		public bool DispatchIncomingCommands() { return client.Service(); }
-
-		public bool OpRaiseEvent(byte eventCode, object customEventContent, bool sendReliable, RaiseEventOptions raiseEventOptions)
-		{
-			return client.OpRaiseEvent(eventCode, customEventContent, sendReliable, raiseEventOptions);
-		}
+		public LoadBalancingPeer(ConnectionProtocol protocol) { UsedProtocol = protocol; }
 	}
 
 	/// <summary>
@@ -40,7 +25,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		public string AppId;
 		public string AppVersion;
 		public string MasterServerAddress;
-		public string CloudRegion { get; private set; }
 		public AuthenticationValues AuthValues { get; set; }
 		public bool AutoJoinLobby { get; set; }
 		public ServerConnection Server { get; private set; }
@@ -62,17 +46,10 @@ namespace ExitGames.Client.Photon.LoadBalancing
 
 		public LoadBalancingClient(ConnectionProtocol protocol = ConnectionProtocol.Udp)
 		{
-			loadBalancingPeer = new LoadBalancingPeer(this, protocol);
+			loadBalancingPeer = new LoadBalancingPeer(protocol);
 			AutoJoinLobby = true;
 			LocalPlayer = CreatePlayer(string.Empty, -1, true, null);
 			State = ClientState.PeerCreated;
-		}
-
-		public LoadBalancingClient(string masterAddress, string appId, string gameVersion, ConnectionProtocol protocol = ConnectionProtocol.Udp) : this(protocol)
-		{
-			MasterServerAddress = masterAddress;
-			AppId = appId;
-			AppVersion = gameVersion;
 		}
 
 		public ClientState State
@@ -100,16 +77,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 
 		public bool IsConnected { get { return connected; } }
 
-		public bool IsConnectedAndReady
-		{
-			get { return connected && (state == ClientState.ConnectedToMaster || state == ClientState.JoinedLobby || state == ClientState.Joined); }
-		}
-
 		public bool InLobby { get { return state == ClientState.JoinedLobby; } }
-		public bool InRoom { get { return state == ClientState.Joined && CurrentRoom != null; } }
-		public int RoomsCount { get { return connected ? PhotonCloud.Rooms.Count : 0; } }
-		public int PlayersInRoomsCount { get { int n = 0; if (connected) foreach (PhotonCloud.CloudRoom r in PhotonCloud.Rooms) n += r.Actors.Count; return n; } }
-		public int PlayersOnMasterCount { get { return connected ? PhotonCloud.Clients.Count - PlayersInRoomsCount : 0; } }
 
 		protected internal virtual Player CreatePlayer(string actorName, int actorNumber, bool isLocal, Hashtable actorProperties)
 		{
@@ -123,8 +91,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 
 		// ---- connection ----
 
-		public virtual bool Connect() { return ConnectToRegionMaster(CloudRegion ?? "eu"); }
-
 		/// <summary>Connects to the cloud's master server: OnStatusChanged(Connect), then OnOperationResponse(Authenticate) with State ConnectedToMaster, then (AutoJoinLobby) JoinedLobby.</summary>
 		public virtual bool ConnectToRegionMaster(string region)
 		{
@@ -136,7 +102,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 			if (state == ClientState.Disconnecting) ClearAfterDisconnect();
 			incoming.Clear();
 			connected = false;
-			CloudRegion = region;
 			if (string.IsNullOrEmpty(UserId)) UserId = Guid.NewGuid().ToString();
 			Server = ServerConnection.MasterServer;
 			DisconnectedCause = DisconnectCause.None;
@@ -270,15 +235,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 			return true;
 		}
 
-		public virtual bool OpLeaveLobby()
-		{
-			if (state != ClientState.JoinedLobby) return false;
-			State = ClientState.ConnectedToMaster;
-			RoomInfoList.Clear();
-			EnqueueResponse(OperationCode.LeaveLobby, ErrorCode.Ok, null);
-			return true;
-		}
-
 		internal bool ListensToLobby(TypedLobby l)
 		{
 			return state == ClientState.JoinedLobby && CurrentLobby != null && PhotonCloud.SameLobby(CurrentLobby, l);
@@ -303,7 +259,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		public virtual bool OpCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby lobby, string[] expectedUsers = null)
 		{
 			if (!OnMaster("OpCreateRoom")) return false;
-			PhotonCloud.TryJoin(this, OperationCode.CreateGame, string.IsNullOrEmpty(roomName) ? Guid.NewGuid().ToString() : roomName, roomOptions ?? new RoomOptions(), lobby ?? CurrentLobby ?? TypedLobby.Default, expectedUsers, true, false);
+			PhotonCloud.TryJoin(this, OperationCode.CreateGame, string.IsNullOrEmpty(roomName) ? Guid.NewGuid().ToString() : roomName, roomOptions ?? new RoomOptions(), lobby ?? CurrentLobby ?? TypedLobby.Default, expectedUsers, true);
 			return true;
 		}
 
@@ -312,18 +268,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		{
 			if (!OnMaster("OpJoinRoom")) return false;
 			if (string.IsNullOrEmpty(roomName)) { DebugReturn(DebugLevel.ERROR, "OpJoinRoom() failed. Please specify a roomName."); return false; }
-			PhotonCloud.TryJoin(this, OperationCode.JoinGame, roomName, null, null, expectedUsers, false, false);
-			return true;
-		}
-
-		public virtual bool OpReJoinRoom(string roomName) { return OpJoinRoom(roomName); }
-
-		/// <summary>Joins the named room, or creates it if it does not exist.</summary>
-		public virtual bool OpJoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby lobby, string[] expectedUsers = null)
-		{
-			if (!OnMaster("OpJoinOrCreateRoom")) return false;
-			if (string.IsNullOrEmpty(roomName)) { DebugReturn(DebugLevel.ERROR, "OpJoinOrCreateRoom() failed. Please specify a roomName."); return false; }
-			PhotonCloud.TryJoin(this, OperationCode.JoinGame, roomName, roomOptions ?? new RoomOptions(), lobby ?? CurrentLobby ?? TypedLobby.Default, expectedUsers, true, true);
+			PhotonCloud.TryJoin(this, OperationCode.JoinGame, roomName, null, null, expectedUsers, false);
 			return true;
 		}
 
@@ -424,40 +369,10 @@ namespace ExitGames.Client.Photon.LoadBalancing
 			return true;
 		}
 
-		public bool OpSetCustomPropertiesOfActor(int actorNr, Hashtable propertiesToSet, Hashtable expectedProperties = null, WebFlags webFlags = null)
-		{
-			Hashtable custom = new Hashtable();
-			if (propertiesToSet != null) foreach (KeyValuePair<object, object> kv in (Dictionary<object, object>)propertiesToSet) if (kv.Key is string) custom[kv.Key] = kv.Value;
-			return OpSetPropertiesOfActor(actorNr, custom, expectedProperties, webFlags);
-		}
-
 		protected internal bool OpSetPropertiesOfActor(int actorNr, Hashtable actorProperties, Hashtable expectedProperties, WebFlags webFlags)
 		{
 			if (state != ClientState.Joined || cloudRoom == null) return false;
 			PhotonCloud.SetProperties(this, actorNr, actorProperties, expectedProperties);
-			return true;
-		}
-
-		/// <summary>Asks who of these user ids is online and in which room: OnOperationResponse(FindFriends) with
-		/// [ParameterCode.FindFriendsResponseOnlineList] bool[] and [ParameterCode.FindFriendsResponseRoomIdList] string[].</summary>
-		public bool OpFindFriends(string[] friendsToFind)
-		{
-			if (friendsToFind == null || friendsToFind.Length == 0 || !OnMaster("OpFindFriends")) return false;
-			bool[] online = new bool[friendsToFind.Length];
-			string[] rooms = new string[friendsToFind.Length];
-			for (int i = 0; i < friendsToFind.Length; i++)
-			{
-				LoadBalancingClient f = PhotonCloud.FindUser(friendsToFind[i]);
-				online[i] = f != null;
-				rooms[i] = f != null && f.cloudRoom != null ? f.cloudRoom.Name : string.Empty;
-			}
-			Enqueue(null, delegate
-			{
-				OperationResponse r = new OperationResponse { OperationCode = OperationCode.FindFriends };
-				r[ParameterCode.FindFriendsResponseOnlineList] = online;
-				r[ParameterCode.FindFriendsResponseRoomIdList] = rooms;
-				Respond(r);
-			});
 			return true;
 		}
 

@@ -1,26 +1,15 @@
 // Stand-in for Photon's client library (ExitGames.Client.Photon): Hashtable, event/response containers, status codes.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace ExitGames.Client.Photon
 {
-	/// <summary>Photon's Hashtable: a Dictionary that answers null for a missing key; enumerates DictionaryEntry.</summary>
+	/// <summary>Photon's Hashtable: a Dictionary that answers null for a missing key.</summary>
 	public class Hashtable : Dictionary<object, object>
 	{
-		public Hashtable() { }
-		public Hashtable(int x) : base(x) { }
-
 		public new object this[object key]
 		{
 			get { object v; return key != null && TryGetValue(key, out v) ? v : null; }
 			set { base[key] = value; }
-		}
-
-		public new IEnumerator<DictionaryEntry> GetEnumerator()
-		{
-			foreach (KeyValuePair<object, object> kv in (Dictionary<object, object>)this)
-				yield return new DictionaryEntry(kv.Key, kv.Value);
 		}
 
 		public object Clone()
@@ -40,18 +29,12 @@ namespace ExitGames.Client.Photon
 
 	public enum StatusCode
 	{
-		SecurityExceptionOnConnect = 1022, ExceptionOnConnect = 1023, Connect = 1024, Disconnect = 1025, Exception = 1026,
-		QueueOutgoingReliableWarning = 1027, QueueOutgoingUnreliableWarning = 1029, SendError = 1030, QueueOutgoingAcksWarning = 1031,
-		QueueIncomingReliableWarning = 1033, QueueIncomingUnreliableWarning = 1035, QueueSentWarning = 1037, ExceptionOnReceive = 1039,
-		TimeoutDisconnect = 1040, DisconnectByServer = 1041, DisconnectByServerUserLimit = 1042, DisconnectByServerLogic = 1043,
-		EncryptionEstablished = 1048, EncryptionFailedToEstablish = 1049
+		ExceptionOnConnect = 1023, Connect = 1024, Disconnect = 1025, Exception = 1026, TimeoutDisconnect = 1040, DisconnectByServer = 1041
 	}
 
-	public enum DebugLevel : byte { OFF = 0, ERROR = 1, WARNING = 2, INFO = 3, ALL = 5 }
+	public enum DebugLevel : byte { ERROR = 1, WARNING = 2 }
 
-	public enum ConnectionProtocol : byte { Udp = 0, Tcp = 1, WebSocket = 4, WebSocketSecure = 5 }
-
-	public enum PeerStateValue : byte { Disconnected = 0, Connecting = 1, InitializingApplication = 10, Connected = 3, Disconnecting = 4 }
+	public enum ConnectionProtocol : byte { Udp = 0 }
 
 	/// <summary>An event from the server: code plus parameters (ParameterCode keys).</summary>
 	public class EventData
@@ -67,9 +50,6 @@ namespace ExitGames.Client.Photon
 
 		/// <summary>Actor number of the sender (ParameterCode.ActorNr), -1 if none.</summary>
 		public int Sender { get { object v = this[254]; return v is int ? (int)v : -1; } }
-
-		/// <summary>Content of a raised event (ParameterCode.Data).</summary>
-		public object CustomData { get { return this[245]; } }
 
 		public override string ToString() { return "Event " + Code + " (" + Parameters.Count + " params)"; }
 	}

@@ -33,7 +33,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		internal static void Clear() { Rooms.Clear(); Clients.Clear(); PhotonServiceRunner.Clear(); }
 		public static void AddClient(LoadBalancingClient c) { if (!Clients.Contains(c)) Clients.Add(c); }
 		public static void RemoveClient(LoadBalancingClient c) { Clients.Remove(c); }
-		public static LoadBalancingClient FindUser(string userId) { return Clients.Find(c => c.UserId == userId); }
 		public static bool SameLobby(TypedLobby a, TypedLobby b) { return (a.Name ?? "") == (b.Name ?? "") && a.Type == b.Type; }
 
 		static Hashtable GameProps(CloudRoom r, bool lobbyOnly)
@@ -106,7 +105,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 
 		static CloudRoom Find(string name) { return Rooms.Find(r => r.Name == name); }
 
-		public static void TryJoin(LoadBalancingClient c, byte opCode, string name, RoomOptions options, TypedLobby lobby, string[] expectedUsers, bool create, bool joinIfExists)
+		public static void TryJoin(LoadBalancingClient c, byte opCode, string name, RoomOptions options, TypedLobby lobby, string[] expectedUsers, bool create)
 		{
 			CloudRoom r = Find(name);
 			if (r == null)
@@ -120,7 +119,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 				foreach (KeyValuePair<object, object> kv in (Dictionary<object, object>)Clean(options.CustomRoomProperties)) if (kv.Key is string) r.Props[kv.Key] = kv.Value;
 				Rooms.Add(r);
 			}
-			else if (create && !joinIfExists) { c.EnqueueResponse(opCode, ErrorCode.GameIdAlreadyExists, "A game with the specified id already exist."); return; }
+			else if (create) { c.EnqueueResponse(opCode, ErrorCode.GameIdAlreadyExists, "A game with the specified id already exist."); return; }
 			else if (!r.IsOpen) { c.EnqueueResponse(opCode, ErrorCode.GameClosed, "Game closed"); return; }
 			else if (r.MaxPlayers > 0 && r.Actors.Count >= r.MaxPlayers) { c.EnqueueResponse(opCode, ErrorCode.GameFull, "Game full"); return; }
 			else if (r.Actors.Values.Any(a => c.UserId != null && (string)a[ActorProperties.UserId] == c.UserId)) { c.EnqueueResponse(opCode, ErrorCode.JoinFailedPeerAlreadyJoined, "Peer already joined"); return; }

@@ -11,13 +11,10 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		public bool RemovedFromList;
 		protected Hashtable customProperties = new Hashtable();
 		protected byte maxPlayers;
-		protected string[] expectedUsers;
 		protected bool isOpen = true;
 		protected bool isVisible = true;
 		protected string name;
-		protected string[] propertiesListedInLobby;
 		protected int masterClientId;
-		protected bool autoCleanUp = true;
 
 		public RoomInfo(string roomName, Hashtable roomProperties)
 		{
@@ -29,9 +26,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		public string Name { get { return name; } }
 		public int PlayerCount { get; protected set; }
 		public bool IsLocalClientInside { get; set; }
-		public byte MaxPlayers { get { return maxPlayers; } }
-		public bool IsOpen { get { return isOpen; } }
-		public bool IsVisible { get { return isVisible; } }
 
 		/// <summary>Merges changed properties in: byte keys are the well-known ones (GamePropertyKey), string keys custom; a null value removes.</summary>
 		public virtual void InternalCacheProperties(Hashtable propertiesToCache)
@@ -48,10 +42,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 						case GamePropertyKey.IsOpen: isOpen = (bool)kv.Value; break;
 						case GamePropertyKey.IsVisible: isVisible = (bool)kv.Value; break;
 						case GamePropertyKey.PlayerCount: PlayerCount = Convert.ToInt32(kv.Value); break;
-						case GamePropertyKey.CleanupCacheOnLeave: autoCleanUp = (bool)kv.Value; break;
 						case GamePropertyKey.MasterClientId: masterClientId = (int)kv.Value; break;
-						case GamePropertyKey.PropsListedInLobby: propertiesListedInLobby = kv.Value as string[]; break;
-						case GamePropertyKey.ExpectedUsers: expectedUsers = kv.Value as string[]; break;
 					}
 				}
 				else if (kv.Key is string)
@@ -81,33 +72,16 @@ namespace ExitGames.Client.Photon.LoadBalancing
 				isVisible = options.IsVisible;
 				isOpen = options.IsOpen;
 				maxPlayers = options.MaxPlayers;
-				propertiesListedInLobby = options.CustomRoomPropertiesForLobby;
-				autoCleanUp = options.CleanupCacheOnLeave;
 			}
 		}
 
 		public new int PlayerCount { get { return Players.Count; } }
 		public int MasterClientId { get { return masterClientId; } }
-		public string[] ExpectedUsers { get { return expectedUsers; } }
-		public string[] PropertiesListedInLobby { get { return propertiesListedInLobby; } }
-		public bool AutoCleanUp { get { return autoCleanUp; } }
 
-		public new bool IsOpen
-		{
-			get { return isOpen; }
-			set { if (value != isOpen) SetWellKnown(GamePropertyKey.IsOpen, value); isOpen = value; }
-		}
-
-		public new bool IsVisible
+		public bool IsVisible
 		{
 			get { return isVisible; }
 			set { if (value != isVisible) SetWellKnown(GamePropertyKey.IsVisible, value); isVisible = value; }
-		}
-
-		public new byte MaxPlayers
-		{
-			get { return maxPlayers; }
-			set { if (value != maxPlayers) SetWellKnown(GamePropertyKey.MaxPlayers, value); maxPlayers = value; }
 		}
 
 		void SetWellKnown(byte key, object value)
@@ -131,21 +105,11 @@ namespace ExitGames.Client.Photon.LoadBalancing
 			return LoadBalancingClient.OpSetPropertiesOfRoom(custom, expectedProperties, webFlags);
 		}
 
-		public void SetPropertiesListedInLobby(string[] propsListedInLobby)
-		{
-			propertiesListedInLobby = propsListedInLobby;
-			SetWellKnown(GamePropertyKey.PropsListedInLobby, propsListedInLobby);
-		}
-
 		public virtual void AddPlayer(Player player)
 		{
 			Players[player.ID] = player;
 			player.RoomReference = this;
 		}
-
-		public virtual Player StorePlayer(Player player) { AddPlayer(player); return player; }
-
-		public virtual void RemovePlayer(Player player) { RemovePlayer(player.ID); }
 
 		public virtual void RemovePlayer(int id)
 		{
@@ -162,7 +126,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		internal void SetMasterClient(int id) { masterClientId = id; }
 
 		public override string ToString() { return string.Format("Room: '{0}' {1},{2} {4}/{3} players.", name, isVisible ? "visible" : "hidden", isOpen ? "open" : "closed", maxPlayers, PlayerCount); }
-		public string ToStringFull() { return ToString() + " customProps: " + customProperties; }
 	}
 
 	/// <summary>A player (actor) in a room; the local client's player exists outside rooms too (ID -1).</summary>
@@ -170,11 +133,9 @@ namespace ExitGames.Client.Photon.LoadBalancing
 	{
 		protected internal Room RoomReference { get; set; }
 		public int ID { get; protected internal set; }
-		public int ActorNumber { get { return ID; } }
 		public readonly bool IsLocal;
 		public bool IsInactive { get; set; }
 		public Hashtable CustomProperties { get; private set; }
-		public object TagObject;
 		public string UserId { get; internal set; }
 		string nickName;
 
@@ -198,8 +159,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 					RoomReference.LoadBalancingClient.OpSetPropertiesOfActor(ID, new Hashtable { { ActorProperties.PlayerName, value } }, null, null);
 			}
 		}
-
-		public bool IsMasterClient { get { return RoomReference != null && RoomReference.MasterClientId == ID; } }
 
 		/// <summary>Custom properties plus the name (key ActorProperties.PlayerName).</summary>
 		public Hashtable AllProperties
@@ -232,8 +191,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 			}
 		}
 
-		public Player Get(int id) { return RoomReference == null ? null : RoomReference.GetPlayer(id); }
-
 		/// <summary>Sets custom player properties: locally at once, for the others through the server when in a room.</summary>
 		public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, WebFlags webFlags = null)
 		{
@@ -246,7 +203,6 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		}
 
 		public override string ToString() { return "#" + ID.ToString("00") + " '" + nickName + "'"; }
-		public string ToStringFull() { return ToString() + " " + CustomProperties; }
 		public override bool Equals(object p) { Player o = p as Player; return o != null && o.ID == ID; }
 		public override int GetHashCode() { return ID; }
 	}
