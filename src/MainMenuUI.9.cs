@@ -705,9 +705,9 @@ public partial class MainMenuUI : MonoBehaviour {
         string fakeImage = PlayerPrefs.GetString("FakePlayerPhotoUrl");
         string[] photoArray = fakeImage.Split(new[] { "|" }, StringSplitOptions.None);
 
-        // Random.Range with ints excludes the maximum. With AiFakeListCount 10, n falls in 1..8
+        // Random.Range with ints excludes the maximum. With fakePlayerNumber 10, n falls in 1..8
         // and n+1 at most 9.
-        int number = UnityEngine.Random.Range(1, AiFakeListCount - 1);
+        int number = UnityEngine.Random.Range(1, CONTROLLER.fakePlayerNumber - 1);
         if (GoogleRealTime.isSigned)
         {
             userPhotoEntryFeesPassAndPlay.mainTexture = null;
