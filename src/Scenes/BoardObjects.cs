@@ -14,6 +14,9 @@ public static class BoardObjects
 	// Half the baseline between the centres of its end circles.
 	const float BaselineEnd = 143f;
 	const float CoinHeight = 1.1f;
+	const float Striker = 14.5f;
+	// The board camera, straight above the pivot of the holder that the game turns to the striking side.
+	const float CameraHeight = 450f;
 
 	// The starting layout (GameController's reset of c1..c19): the queen in the centre, an inner
 	// ring of six and an outer ring of twelve. White and black alternate round the inner ring;
@@ -34,7 +37,11 @@ public static class BoardObjects
 	{
 		Transform holder = GameScenes.Obj("GameHolder").transform;
 		game.GameHolder = holder;
-		GameScenes.Add<MeshRenderer>("Board", holder);
+		Transform board = GameScenes.Add<MeshRenderer>("Board", holder).transform;
+		// The playing surface that the touch ray casts hit: a touch there aims, the striker follows it along the baseline.
+		GameScenes.Add<BoxCollider>("BG", board).size = new Vector3(2f * Board, 0f, 2f * Board);
+		game.ThreeDCamera.transform.localPosition = new Vector3(0f, CameraHeight, 0f);
+		game.ThreeDCamera.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
 
 		Transform carrom = GameScenes.Obj("CarromGameHolder", holder).transform;
 		// The bar of the players' pocketed-coin details beyond the far edge.
@@ -52,6 +59,8 @@ public static class BoardObjects
 		GameScenes.Obj("CoinsHolder", carrom);
 		GameObject striker = GameScenes.At("Striker", carrom, 0f, 0.01f, -Baseline);
 		striker.AddComponent<MeshRenderer>();
+		// In its mesh's units: GameController draws the striker at strikerNormalScale (350, 350, 600), y upwards.
+		striker.AddComponent<BoxCollider>().size = new Vector3(2f * Striker / 350f, 2f * CoinHeight / 350f, 2f * Striker / 600f);
 
 		// Reference points, hidden by GameController.Awake once it has read them.
 		Transform refs = GameScenes.Obj("ProgrammingReferences", holder).transform;
@@ -78,7 +87,10 @@ public static class BoardObjects
 		GameScenes.At("AICoin_MenuPosition", refs, -153f, CoinHeight, 273f);
 
 		GameScenes.At("SelectedCoinGhost", holder, 5000f, 0f, 5000f).AddComponent<MeshRenderer>();
-		GameScenes.At("GhostBall", holder, 5000f, 0f, 5000f).AddComponent<MeshRenderer>();
+		GameObject ghost = GameScenes.At("GhostBall", holder, 5000f, 0f, 5000f);
+		ghost.AddComponent<MeshRenderer>();
+		// The striker's ghost where it meets the aimed coin: striker-sized.
+		ghost.AddComponent<BoxCollider>().size = new Vector3(2f * Striker, 2f * CoinHeight, 2f * Striker);
 		GameScenes.Obj("Reference", holder);
 		// The pull: the holder sits on the striker turned to the aim, PullRef behind it by the power.
 		game.PullRefHolder = GameScenes.Obj("PullRefHolder", holder);

@@ -79,6 +79,7 @@ public static class MainScene
 		BuildRows(menu, ui, prefabs);
 
 		WireParts(menu, game, ui);
+		BuildMatchScreens(menu, game, ui);
 		BoardObjects.Build(game);
 	}
 
@@ -102,7 +103,7 @@ public static class MainScene
 		GameScenes.Wire(game, "EarnBtn2", screen, false, typeof(UIButton), typeof(BoxCollider));
 		GameScenes.Wire(menu, "ok1", ui, false, typeof(UIButton), typeof(BoxCollider));
 		// Hidden in the inspector but set in the scene: the waiting room's opponent name.
-		GameScenes.Wire(menu, "OpponentplayerName", ui, false, typeof(UILabel));
+		GameScenes.Wire(menu, "OpponentplayerName", menu.obj_MultiPlayerSelection.transform, true, typeof(UILabel));
 		GameScenes.Wire(menu, "ok2", ui, false, typeof(UIButton), typeof(BoxCollider));
 		GameScenes.Wire(UnityEngine.Object.FindObjectOfType<MultiPlayerScript>(), "mpOk", ui, false, typeof(UIButton), typeof(BoxCollider));
 		// The entry-fee page's two choices, each with its check mark.
@@ -128,6 +129,114 @@ public static class MainScene
 		cameraHolder.transform.position = new Vector3(0f, 150f, -95f);
 		game.ThreeDCamera = GameScenes.Add<Camera>("BoardCamera", cameraHolder.transform);
 		game.CameraHolder = cameraHolder;
+	}
+
+	/// <summary>
+	/// The labels of the match: each an active child of the screen (or part of it) that shows it, named after its field,
+	/// so it shows while that screen is open. Also the tips before a first board, with their text.
+	/// </summary>
+	static void BuildMatchScreens(MainMenuUI menu, GameController game, Transform ui)
+	{
+		Transform screen = menu.obj_GameScreen.transform;
+		Labels(menu, screen, "UserPoints", "AIPoints", "AIName");
+		Labels(game, screen, "UserNameText");
+		Labels(game, game.ins.transform, "InsTxt");
+		Labels(Live<InGameChat>(), screen, "notification");
+		Labels(game, Part(game, "objChatIncomeMsgPanel", screen), "labelIncomMsg");
+		Labels(menu, Part(menu, "TutTxtHolder", Part(menu, "TutScene", screen)), "TutTxt");
+		TimerBarScript timer = Live<TimerBarScript>();
+		Labels(timer, screen, "TimerTxt");
+		// The blitz clock closes the same game screen and opens the same result screen as the menu.
+		menu.obj_Result = GameScenes.Obj("ResultPage", ui, false);
+		timer.GameScreen = menu.obj_GameScreen;
+		timer.ResultUI = menu.obj_Result;
+
+		// Tips closed by the player before the first board: the rules, the coin rotation, and the aim of each mode.
+		Tip(Part(game, "generalRulesTutorial", screen), "Place the striker on your baseline, aim, then pull back and let go to strike.");
+		Tip(Part(game, "AngularRotationTutorial", screen), "Swipe across the board to turn the coins before the first strike.");
+		Transform aimCard = Part(menu, "AimCard", screen);
+		string[] aims = {
+			"Aim: pocket all the coins of your colour, and cover the queen, before the computer does.",
+			"Aim: every coin you pocket scores; the higher score when the board is clear wins.",
+			"Aim: pocket the marked coins with the strikers you are given.",
+			"Aim: reach 25 points over the boards before the computer does.",
+			"Aim: pocket your coins before your clock runs out." };
+		for (int i = 0; i < aims.Length; i++)
+		{
+			game.AimGamTxt[i] = GameScenes.Obj("AimGamTxt" + i, aimCard, false);
+			Tip(game.AimGamTxt[i].transform, aims[i]);
+		}
+
+		// Pass-and-play names, typed side by side or facing each other.
+		Transform passAndPlay = Part(menu, "passAndPlaymenuScreen", ui);
+		Labels(menu, GameScenes.Wire(game, "passandPlaySameSideui", passAndPlay, true).transform, "passAndPlayPlayer1Name", "passAndPlayPlayer2Name");
+		Labels(game, Part(game, "passandPlayOppsideui", passAndPlay), "passandPlayOppsideuiPlayer1Name", "passandPlayOppsideuiPlayer2Name");
+
+		// The result: the win or loss animation with its texts, then the rewards.
+		Transform result = menu.obj_Result.transform;
+		ResultScreen results = Live<ResultScreen>();
+		Labels(results, result, "animPlayagn");
+		Transform anim = Part(results, "ResultAnim", result);
+		Labels(results, anim, "Winningtxt1", "Winningtxt2");
+		Transform loss = Part(results, "bg2", anim);
+		Labels(results, loss, "ResultReason", "lossCoins", "lossXp");
+		results.lossCoins.text = "+0 Coins";
+		results.lossXp.text = "+0 XP";
+		Transform stats = Part(results, "resultHolder", result);
+		Labels(results, Part(results, "WonScreenSinglePlayer", stats),
+			"UserPointsSingle", "WSSingle", "BSSingle", "PACSingle", "KOCSingle", "CTQSingle", "WonStreakSingle", "UserXPSSingle", "UserCoinsSingle");
+		Labels(results, Part(results, "WonScreen", stats), "UserPoints", "WS", "BS", "PAC", "KOC", "CTQ", "WonStreak", "UserXPS", "UserCoins", "username", "oppName", "playagainTxt");
+		TrickShotsMode trickShots = Live<TrickShotsMode>();
+		Labels(trickShots, Part(trickShots, "stats", result), "userPoints", "OpponentPoints", "ResultTxt", "ResultCoin", "ResultXp");
+
+		// The tournament table, with the points of each board.
+		TournamentMode tournament = Live<TournamentMode>();
+		Transform table = Part(results, "TournamentTable", result);
+		tournament.TournamentTable = table.gameObject;
+		Labels(tournament, table, "ResultText", "ResultTitle", "UserTotal", "AITotal", "gameOnTotal");
+		for (int i = 0; i < tournament.UserTournamentPoints.Length; i++)
+		{
+			tournament.UserTournamentPoints[i] = GameScenes.Add<UILabel>("UserTournamentPoints" + i, table);
+			tournament.AITournamentPoints[i] = GameScenes.Add<UILabel>("AITournamentPoints" + i, table);
+		}
+
+		Labels(Live<PauseScreen>(), menu.obj_PauseScreen.transform, "Title");
+
+		// The waiting room: the stakes, the opponent, and the clock of an online search (hidden while a LAN room waits).
+		Transform room = menu.obj_MultiPlayerSelection.transform;
+		Labels(menu, room, "OpponentBet");
+		Labels(room.gameObject.GetComponentInChildren<TossScript>(true), room, "BetTxt");
+		MultiPlayerScript search = Live<MultiPlayerScript>();
+		Labels(search, room, "OppoXP");
+		PhotonBoltScript bolt = Live<PhotonBoltScript>();
+		Labels(search, GameScenes.Wire(bolt, "onlineMultiplayerSearching", room, true).transform, "Timer");
+		// A LAN room made here: the code a friend types to join it.
+		Labels(bolt, Part(bolt, "screenCreatedRoom", ui), "sharableIpAddress", "yourIpAddress1");
+	}
+
+	static T Live<T>() where T : UnityEngine.Object
+	{
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
+	/// <summary>A closed part of a screen, put in target's GameObject field of that name.</summary>
+	static Transform Part(object target, string field, Transform parent)
+	{
+		return GameScenes.Wire(target, field, parent, false).transform;
+	}
+
+	/// <summary>Shown labels put in target's fields of those names.</summary>
+	static void Labels(object target, Transform parent, params string[] fields)
+	{
+		foreach (string field in fields)
+		{
+			GameScenes.Wire(target, field, parent, true, typeof(UILabel));
+		}
+	}
+
+	static void Tip(Transform tip, string text)
+	{
+		GameScenes.Add<UILabel>("TipText", tip).text = text;
 	}
 
 	/// <summary>The inspector's list sizes: 21 strikers, 9 store offers, 2 players, up to 8 tournament boards.</summary>
