@@ -215,6 +215,24 @@ public class BoardselectionScript : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Watch-video button of a locked board (the board index in its tag): the rewarded video
+	/// unlocks that board for now (unlockASelectedBoard).
+	/// </summary>
+	public void purchaseTheBoardTemp()
+	{
+		if (MainMenuUI.instance.checkTheInternet())
+		{
+			videoBoardIndex = int.Parse(UICamera.selectedObject.tag);
+			CONTROLLER.isFromBoardUnlockREwardedVideo = true;
+			MainMenuUI.instance.earnTheCoinsByRewardedVideo();
+		}
+		else
+		{
+			MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.", 0);
+		}
+	}
+
+	/// <summary>
 	/// Reward of the board video: that board is played until the match ends (ResultScreen puts
 	/// the player back on board 0).
 	/// </summary>

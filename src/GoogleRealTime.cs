@@ -398,6 +398,26 @@ public class GoogleRealTime : MonoBehaviour
 		}
 		back.SetActive(true);
 		CONTROLLER.CurrentPage = back;
+		StartCoroutine(sendTheDeclineToChallenger());
+	}
+
+	/// <summary>
+	/// The reply to the challenger as a push through the game server, sent as the challenge is;
+	/// it arrives as "challengeReplyData|mode|id|name|picture|2" (2: declined).
+	/// </summary>
+	private IEnumerator sendTheDeclineToChallenger()
+	{
+		WWWForm form = new WWWForm();
+		form.AddField("action", "PushNotificationSend");
+		form.AddField("deviceid", CONTROLLER.DeviceID);
+		form.AddField("logintype", CONTROLLER.signedBy == 0 ? "gp" : CONTROLLER.signedBy == 1 ? "fb" : "cl");
+		form.AddField("senderloginid", CONTROLLER.profileUserID);
+		form.AddField("senderimageurl", CONTROLLER.UserImageUrl);
+		form.AddField("challengetype", tryInviterChallengeMode + "$" + CONTROLLER.signedBy);
+		form.AddField("receiverloginid", tryInviterId);
+		form.AddField("receiversignedby", tryInviterSignedby);
+		form.AddField("replytype", "2");
+		yield return new WWW(ServerUrl, form);
 	}
 
 	/// <summary>Hides the in-match challenge banner; the match goes on.</summary>
@@ -477,13 +497,15 @@ public class GoogleRealTime : MonoBehaviour
 		return new WWW(ServerUrl, form);
 	}
 
-	/// <summary>Keeps the account of a GetUID answer (user id and coins, also in PlayerPrefs): the player is signed in.</summary>
+	/// <summary>Keeps the account of a GetUID answer (user id, coins and XP, also in PlayerPrefs): the player is signed in.</summary>
 	public static void keepTheUserID(JSONNode account)
 	{
 		CONTROLLER.solviraUserID = account["userid"];
 		CONTROLLER.coinsValue = account["coins"];
+		CONTROLLER.xpValue = account["xp"];
 		PlayerPrefs.SetString(CONTROLLER.kSolviraUserIDKey, CONTROLLER.solviraUserID);
 		PlayerPrefs.SetString("coinsValue", CONTROLLER.coinsValue);
+		PlayerPrefs.SetString("xpValue", CONTROLLER.xpValue);
 		PlayerPrefs.SetString("SinginVar", "1");
 		isSigned = true;
 	}
@@ -531,10 +553,22 @@ public class GoogleRealTime : MonoBehaviour
 
 	private IEnumerator syncThePoints()
 	{
+		// A new e-mail sign-in (not the saved one of a restart) first takes the account's coins and XP.
+		bool newSignIn = !isSigned && !PlayerPrefs.HasKey("SinginVar");
 		// The callers sign in right after this call, so the push waits one frame.
 		yield return null;
 		if (isSigned && MainMenuUI.instance.checkTheInternet())
 		{
+			if (newSignIn)
+			{
+				WWW download = requestTheUserID("cl");
+				yield return download;
+				JSONNode node = string.IsNullOrEmpty(download.error) ? JSONNode.Parse(download.text)["GetUID"] : null;
+				if (node != null && (string)node["status"] == "1")
+				{
+					keepTheUserID(node);
+				}
+			}
 			yield return StartCoroutine(MainMenuUI.instance.UpdateCoinsInServer());
 		}
 	}

@@ -37,6 +37,7 @@ public class SplashScript : MonoBehaviour
 			CONTROLLER.CurrentPage = gameObject;
 		}
 		MainMenuUI.instance.goFromSplash();
+		MainMenuUI.instance.initGameon();
 		gameObject.SetActive(false);
 	}
 

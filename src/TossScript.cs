@@ -352,7 +352,7 @@ public class TossScript : MonoBehaviour
                     }
                     else
                     {
-                        MainMenuUI.instance.obj_PopUp.ShowThePopup("Insufficient Coins pro!", 0);
+                        MainMenuUI.instance.obj_PopUp.ShowThePopup("Insufficient Coins Pro!", 0);
                     }
                 }
                 break;
@@ -377,7 +377,7 @@ public class TossScript : MonoBehaviour
                 }
                 else
                 {
-                    MainMenuUI.instance.obj_PopUp.ShowThePopup("Insufficient Coins pro!", 0);
+                    MainMenuUI.instance.obj_PopUp.ShowThePopup("Insufficient Coins Pro!", 0);
                 }
                 break;
             case 2:

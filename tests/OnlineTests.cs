@@ -65,7 +65,7 @@ public class OnlineTests
 	}
 
 	/// <summary>Signed in, the online search, and a second phone takes its room and sends its details: the bet.</summary>
-	static T JoinTheSearch<T>(string nickName) where T : Opponent, new()
+	internal static T JoinTheSearch<T>(string nickName) where T : Opponent, new()
 	{
 		StartSignedIn();
 		SearchOnlineBlackOrWhite();

@@ -153,12 +153,20 @@ namespace GameServer
 		/// <summary>A challenge to a friend: stored as the friend's "challenge received" alert and queued in State.Pushes for their device
 		/// ("challengedata|mode|senderLoginId|name|imageUrl|alertId|signedBy|senderUserId", the intent form OnNewIntentScript reads;
 		/// the sender's login id is the one its challenge room is named after).
-		/// Status "3" with a message when the friend is unknown or a challenge from the same sender is still live (2 minutes).</summary>
+		/// Status "3" with a message when the friend is unknown or a challenge from the same sender is still live (2 minutes).
+		/// With replytype: the reply to a challenge ("2" declined) pushed to the challenger as
+		/// "challengeReplyData|mode|senderLoginId|name|imageUrl|replytype", no alert.</summary>
 		JsonNode PushNotificationSend(GameRequest r)
 		{
 			User from = State.Find(r["senderloginid"]), to = State.Find(r["receiverloginid"]);
 			if (from == null || to == null || from == to)
 				return Wrap("PushNotificationSend", new JsonObject { ["status"] = "3", ["message"] = "This player cannot be challenged right now." });
+			if (r["replytype"].Length > 0)
+			{
+				foreach (var dev in State.Devices.Where(d => d.Key == to.DeviceId))
+					State.Pushes.Add(new Push { DeviceId = dev.Key, Kind = "challengeReplyData", Data = string.Join("|", "challengeReplyData", r["challengetype"].Split('$')[0], from.Nwid, from.Name, from.Image, r["replytype"]) });
+				return Status("PushNotificationSend", "1");
+			}
 			double now = GameServerState.Now;
 			if (State.Alerts.Any(a => a.To == to.Id && a.From == from.Id && a.NType == "2" && a.MType == "1" && now - a.CreatedOn <= 120))
 				return Wrap("PushNotificationSend", new JsonObject { ["status"] = "3", ["message"] = "You have already challenged " + to.Name + ". Please wait for the reply." });
