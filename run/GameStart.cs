@@ -1,6 +1,8 @@
 // The start: does the engine's part (data folder, game-server stand-in, device answers, scenes, frames)
 // and carries out the typed commands that README lists. Tests drive the same calls.
 using System;
+using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -44,12 +46,20 @@ public static class GameStart
 			answers["getTheWifiName"] = "None";
 			answers["getNetworkClass"] = "4G";
 			foreach (string pair in (setting ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries))
-			{
-				string[] kv = pair.Split('=', 2);
-				string v = kv.Length > 1 ? kv[1].Trim() : "";
-				answers[kv[0].Trim()] = int.TryParse(v, out int i) ? i : bool.TryParse(v, out bool b) ? b : v;
-			}
+				SetDeviceAnswer(pair);
 		}
+	}
+
+	/// <summary>One device answer from "name=value" (a number, true/false or text).</summary>
+	static void SetDeviceAnswer(string pair)
+	{
+		string[] kv = pair.Split('=', 2);
+		string v = kv.Length > 1 ? kv[1].Trim() : "";
+		lock (AndroidJavaObject.DeviceAnswers)
+			AndroidJavaObject.DeviceAnswers[kv[0].Trim()] = int.TryParse(v, out int i) ? i : bool.TryParse(v, out bool b) ? b : v;
+		// Losing the network drops the phone's Photon connection.
+		if (kv[0].Trim() == "isInternetOn" && v == "false")
+			UnityEngine.Object.FindObjectOfType<PhotonMatchGui>()?.gameClientInstance?.DropConnection();
 	}
 
 	/// <summary>Carries out one command line; false after quit.</summary>
@@ -60,8 +70,25 @@ public static class GameStart
 		switch (w[0])
 		{
 			case "click":
-				Click(w[1], w.Length > 2 ? w[2] : "Untagged", w.Length > 3 ? w[3] : "Button", output);
+				Click(w[1], w.Length > 2 ? w[2] : "Untagged", w.Length > 3 ? w[3] : "Button", w.Length > 4 ? w[4] : null, output);
+				// A tap: the finger is up on the next frame.
+				Input.Tap();
 				EngineLoop.Frame();
+				break;
+			case "touch":
+				Input.SetMouse(new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0f), true);
+				EngineLoop.Frame();
+				break;
+			case "release":
+				Input.SetMouse(Input.mousePosition, false);
+				EngineLoop.Frame();
+				break;
+			case "set":
+				if (Set(w[1], line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries).Skip(2).FirstOrDefault()?.Trim() ?? "")) EngineLoop.Frame();
+				else output.WriteLine("no widget " + w[1]);
+				break;
+			case "device":
+				SetDeviceAnswer(w[1]);
 				break;
 			case "wait":
 				EngineLoop.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
@@ -90,25 +117,74 @@ public static class GameStart
 		return true;
 	}
 
-	/// <summary>What an NGUI button does: the selected object is a button with that tag and name, then the live component's public method runs.</summary>
-	public static void Click(string target, string tag, string name, TextWriter output)
+	/// <summary>The live component "Type" (the first) or "Type[n]" (the n-th, in the order they were made); its type either way.</summary>
+	static UnityEngine.Object Live(string spec, out Type type)
+	{
+		int bracket = spec.IndexOf('[');
+		type = typeof(GameScenes).Assembly.GetType(bracket < 0 ? spec : spec.Substring(0, bracket));
+		int n = bracket < 0 ? 0 : int.Parse(spec.Substring(bracket + 1, spec.Length - bracket - 2));
+		return type == null ? null : UnityEngine.Object.FindObjectsOfType(type).Skip(n).FirstOrDefault();
+	}
+
+	/// <summary>What the player types into or drags on the widget at Component.field[.field…][[i]]; false when the path reaches none.</summary>
+	static bool Set(string path, string text)
+	{
+		string[] parts = path.Split('.');
+		object value = Live(parts[0], out _);
+		foreach (string part in parts.Skip(1))
+		{
+			if (value == null) return false;
+			int bracket = part.IndexOf('[');
+			FieldInfo field = value.GetType().GetField(bracket < 0 ? part : part.Substring(0, bracket), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			value = field?.GetValue(value);
+			if (bracket >= 0)
+			{
+				int i = int.Parse(part.Substring(bracket + 1, part.Length - bracket - 2));
+				value = value is IList list && i < list.Count ? list[i] : null;
+			}
+		}
+		switch (value)
+		{
+			case UIInput input: input.value = text; return true;
+			case UILabel label: label.text = text; return true;
+			case UIProgressBar bar: bar.value = float.Parse(text, CultureInfo.InvariantCulture); return true;
+			case UIToggle toggle: toggle.value = bool.Parse(text); return true;
+			default: return false;
+		}
+	}
+
+	/// <summary>
+	/// What an NGUI button does: the selected object is a button with that tag and name ("parent/name": a child of an
+	/// object of that name), then the live component's public method runs, parameterless or with the button's argument.
+	/// </summary>
+	public static void Click(string target, string tag, string name, string argument, TextWriter output)
 	{
 		int dot = target.LastIndexOf('.');
-		Type type = typeof(GameScenes).Assembly.GetType(target.Substring(0, dot));
-		MethodInfo method = type?.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, Type.EmptyTypes, null);
-		UnityEngine.Object component = type == null ? null : UnityEngine.Object.FindObjectOfType(type);
+		UnityEngine.Object component = Live(target.Substring(0, dot), out Type type);
+		MethodInfo[] methods = type == null ? new MethodInfo[0] : type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+			.Where(m => m.Name == target.Substring(dot + 1) && (m.GetParameters().Length == 0 || (m.GetParameters().Length == 1 && new[] { typeof(int), typeof(float), typeof(bool), typeof(string) }.Contains(m.GetParameters()[0].ParameterType))))
+			.OrderBy(m => m.GetParameters().Length).ToArray();
+		MethodInfo method = methods.FirstOrDefault();
 		if (method == null || (component == null && !method.IsStatic))
 		{
 			output.WriteLine("no live " + target);
 			return;
 		}
-		GameObject button = new GameObject(name) { tag = tag };
+		object[] args = null;
+		if (method.GetParameters().Length == 1)
+		{
+			Type parameter = method.GetParameters()[0].ParameterType;
+			args = new[] { argument != null ? Convert.ChangeType(argument, parameter, CultureInfo.InvariantCulture) : parameter == typeof(string) ? "" : Activator.CreateInstance(parameter) };
+		}
+		int slash = name.LastIndexOf('/');
+		GameObject button = new GameObject(name.Substring(slash + 1)) { tag = tag };
+		if (slash >= 0) button.transform.parent = new GameObject(name.Substring(0, slash)).transform;
 		UICamera.selectedObject = button;
 		UICamera.hoveredObject = button;
 		UICamera.currentTouch = new UICamera.MouseOrTouch { current = button, pressed = button };
 		// A button's method that returns a coroutine is started, as NGUI's EventDelegate does.
-		try { if (method.Invoke(method.IsStatic ? null : component, null) is System.Collections.IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine); }
-		finally { UnityEngine.Object.Destroy(button); }
+		try { if (method.Invoke(method.IsStatic ? null : component, args) is IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine); }
+		finally { UnityEngine.Object.Destroy(button.transform.root.gameObject); }
 	}
 
 	public static int Main(string[] args)

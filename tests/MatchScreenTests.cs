@@ -41,12 +41,7 @@ public class MatchScreenTests
 		// Black was chosen, so player 2 breaks: the rules tutorials close, player 2 turns the coins and hits.
 		Run("click MainMenuUI.closeThegeneralRulesTutorial", "click MainMenuUI.closeTheAngularRotation", "wait 1");
 		Assert.Equal("computer", game.strikeByForPassandPlay);
-		foreach (var (x, y, down) in new[] { (100f, 300f, true), (200f, 400f, true), (300f, 400f, true), (300f, 400f, false) })
-		{
-			Input.SetMouse(new Vector3(x, y, 0f), down);
-			EngineLoop.Frame();
-		}
-		Run("wait 8");
+		Run("touch 100 300", "touch 200 400", "touch 300 400", "release", "wait 8");
 		game.sliderVal.scrollValue = 0.3f;
 		Run("click GameController.ButtonForHit", "wait 7");
 		Assert.Equal("user", game.strikeByForPassandPlay);

@@ -37,18 +37,8 @@ public class OnlineMatchTests
 	/// <summary>The player's turn: a swipe turns the coins on the first shot, the power slider, then the hit button.</summary>
 	static void Shoot()
 	{
-		if (Game.action == 0)
-		{
-			foreach (var (x, y, down) in new[] { (300f, 300f, true), (320f, 310f, true), (320f, 310f, false) })
-			{
-				Input.SetMouse(new Vector3(x, y, 0), down);
-				EngineLoop.Frame();
-			}
-			GameRun.Command("wait 0.5");
-		}
-		Game.sliderVal.slider.value = 0.9f;
-		EngineLoop.Frame();
-		GameRun.Command("click GameController.ButtonForHit");
+		if (Game.action == 0) Run("touch 300 300", "touch 320 310", "release", "wait 0.5");
+		Run("set GameController.sliderVal.slider 0.9", "click GameController.ButtonForHit");
 	}
 
 	/// <summary>The coins (not the striker) as the "38" and room records write them: "x,z,B|M|H" rounded to 2 places.</summary>
@@ -154,13 +144,14 @@ public class OnlineMatchTests
 		opp.Send("16|11");
 		GameRun.Command("wait 6");
 		// The network drops; meanwhile the rival shoots, pockets a white, and its game keeps the board, points and turn in the room.
-		Client.DropConnection();
+		Run("device isInternetOn=false", "wait 0.5");
+		Assert.NotEqual(ClientState.Joined, Client.State);
 		string[] theirs = Board();
 		theirs[0] = "-1110,-3300,M";
 		opp.OpSetCustomPropertiesOfRoom(new Hashtable { { "SCPR", "4|" + WithStriker(theirs, "0,165,B") + "$1|False|False|False||False|True|0|0|0|0|1|0" },
 			{ "SMT", "0|user|WaitToStopCoinMovementSender|2||False|False|False|strikerOnMovement|0|0|0|0" }, { "SPIR", "18|1|0" } });
-		GameRun.Command("wait 0.5");
-		// The game reconnects by itself, joins the same room and tells the rival it is back.
+		Run("device isInternetOn=true", "wait 0.5");
+		// With the network back, the game reconnects by itself, joins the same room and tells the rival it is back.
 		Assert.Equal(ClientState.Joined, Client.State);
 		Assert.Equal(2, opp.CurrentRoom.Players.Count);
 		Assert.Contains("E" + PhotonClient.EventResume, opp.Got);

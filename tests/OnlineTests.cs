@@ -255,12 +255,9 @@ public class OnlineTests
 		GameController game = Menu.MainGameController;
 		GameRun.Command("click InGameChat.chatActive");
 		// A preset line and an emoticon from the lists (their rows call these with their index).
-		Menu.chatListItemClicked(1);
-		Menu.chatListItemClickedEmoticons(4);
 		// Typed text goes through the word filter.
-		InGameChat.instance.userInputText.text = "you shit";
-		InGameChat.instance.sendChat(string.Empty);
-		GameRun.Command("wait 0.5");
+		Run("click MainMenuUI.chatListItemClicked Untagged Button 1", "click MainMenuUI.chatListItemClickedEmoticons Untagged Button 4",
+			"set InGameChat.userInputText you shit", "click InGameChat.sendChat", "wait 0.5");
 		Assert.Contains("CHAT|0|" + CONTROLLER.msgString[1], opp.Got);
 		Assert.Contains("99|5", opp.Got);
 		Assert.Contains("CHAT|2|you ****", opp.Got);

@@ -71,17 +71,8 @@ public class SinglePlayerTests
 	/// <summary>The user's turn up to the hit: a swipe to turn the coins on the first board, the power slider dragged.</summary>
 	internal static void Aim(float power)
 	{
-		if (Game.action == 0)
-		{
-			Input.SetMouse(new Vector3(300, 300, 0), true);
-			EngineLoop.Frame();
-			Input.SetMouse(new Vector3(320, 310, 0), true);
-			EngineLoop.Frame();
-			Input.SetMouse(new Vector3(320, 310, 0), false);
-			GameRun.Command("wait 0.5");
-		}
-		Game.sliderVal.slider.value = power;
-		EngineLoop.Frame();
+		if (Game.action == 0) Run("touch 300 300", "touch 320 310", "release", "wait 0.5");
+		Run("set GameController.sliderVal.slider " + power.ToString(System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	[Fact]
@@ -109,6 +100,20 @@ public class SinglePlayerTests
 			GameRun.Command("wait 1");
 		Assert.Equal("user", Game.strikeBy);
 		Assert.Equal(1, Game.action);
+		// The hit button was a tap: the finger is up, so the next turn's first drag turns the aim.
+		Assert.False(CONTROLLER.isStrikerClicked);
+	}
+
+	[Fact]
+	public void TheFifthTrickShotLevelButtonIsLevelFiveAndALockedLevelDoesNotStart()
+	{
+		GameRun.FirstStart();
+		ChooseSinglePlayer(3, 4);
+		ToEntryFee();
+		Run("click MainMenuUI.entryForSinglePlayerMatch 1", "wait 3", "click TrickShotButtonClick[4].OnClick");
+		Assert.Equal("LEVEL 5", Game.TrickShotScript.Level.text);
+		Assert.Equal("500", Coins);
+		Assert.True(Menu.obj_TrickShotPage.activeSelf);
 	}
 
 	[Fact]

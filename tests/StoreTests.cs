@@ -136,11 +136,7 @@ public class StoreTests
 		OpenTheBoardPage();
 		GameRun.Command("click BoardselectionScript.goToStrikerSelection");
 		// the watch-video button sits in the row of striker 5
-		GameObject button = new GameObject("WatchVideo");
-		button.transform.parent = new GameObject("5").transform;
-		UICamera.selectedObject = button;
-		Menu.BuyStrike.purchaseTheStrikerTemp();
-		GameRun.Command("wait 3");
+		Run("click BuyStriker.purchaseTheStrikerTemp Untagged 5/WatchVideo", "wait 3");
 		Assert.Equal(5, CONTROLLER.temporaryStrikerIndex);
 		Assert.Equal("500", (string)CONTROLLER.coinsValue);
 		Assert.StartsWith("1|0|0*2|1|1*3|1|1*4|1|1*5|1|1*", PlayerPrefs.GetString("StrikerMaterial"));

@@ -47,6 +47,7 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type) => EngineLoop.FindObjects(type, false).FirstOrDefault();
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static T[] FindObjectsOfType<T>() where T : Object => EngineLoop.FindObjects(typeof(T), false).Cast<T>().ToArray();
+		public static Object[] FindObjectsOfType(Type type) => EngineLoop.FindObjects(type, false).ToArray();
 	}
 
 	public sealed class GameObject : Object

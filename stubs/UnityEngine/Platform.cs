@@ -154,6 +154,8 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { s_pending.Add(key); }
 		/// <summary>Stand-in hook: moves the mouse / first finger and holds or releases the button from the next frame on.</summary>
 		public static void SetMouse(Vector3 position, bool pressed) { s_mouse = position; s_held = pressed; }
+		/// <summary>Stand-in hook: the finger lifts as after a tap; GetMouseButtonUp(0) is true during the next frame.</summary>
+		public static void Tap() { s_held = false; s_wasHeld = true; }
 		internal static void BeginFrame()
 		{
 			s_up.Clear(); s_up.UnionWith(s_down); s_down.Clear(); s_down.UnionWith(s_pending); s_pending.Clear();
