@@ -17,17 +17,57 @@ public static class GameStart
 	{
 		Directory.CreateDirectory(dataPath);
 		Application.persistentDataPath = dataPath;
+		string stateFile = Path.Combine(dataPath, "gameserver.json");
 		if (Server == null)
 		{
-			Server = new GameWebServer();
+			Server = new GameWebServer(GameServerState.Load(stateFile));
 			Server.StartFromSettings();
 			GameWebServer.DecryptPoints = Encryption.decryptPointsSystem;
 			GameWebServer.EncryptPoints = Encryption.encryptPointsSystem;
 		}
+		Server.StateFile = stateFile;
 		Server.PointGameServerVariable();
 		FillDeviceAnswers(Environment.GetEnvironmentVariable("GAME_DEVICE"));
 		GameScenes.Register();
+		Phone.Connect();
 		SceneManager.LoadScene(0);
+	}
+
+	/// <summary>The hand-over between the game-server stand-in and this phone: from its start on, the server's pushes to this
+	/// phone's Android id reach Firebase Messaging, and the server's mails are printed.</summary>
+	sealed class Phone : MonoBehaviour
+	{
+		int pushes, mails;
+
+		public static void Connect()
+		{
+			var go = new GameObject("~Phone") { hideFlags = HideFlags.HideAndDontSave };
+			DontDestroyOnLoad(go);
+			Phone phone = go.AddComponent<Phone>();
+			lock (Server.State.Sync) (phone.pushes, phone.mails) = (Server.State.Pushes.Count, Server.State.Mail.Count);
+		}
+
+		void Update()
+		{
+			string id = new AndroidJavaClass("android.provider.Settings$Secure").CallStatic<string>("getString");
+			lock (Server.State.Sync)
+			{
+				for (; pushes < Server.State.Pushes.Count; pushes++)
+					if (Server.State.Pushes[pushes].DeviceId == id)
+						Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new System.Collections.Generic.Dictionary<string, string> { { "message", Server.State.Pushes[pushes].Data } });
+				for (; mails < Server.State.Mail.Count; mails++)
+					Console.Error.WriteLine("[mail] to " + Server.State.Mail[mails].Key + ": " + Server.State.Mail[mails].Value);
+			}
+		}
+	}
+
+	/// <summary>What the phone shows over the game: the native dialogs opened since the last look, the last toast.</summary>
+	static void ShowPhone(TextWriter output)
+	{
+		foreach (string dialog in AndroidJavaObject.Dialogs) output.WriteLine("AlertDialog: " + dialog);
+		AndroidJavaObject.Dialogs.Clear();
+		if (AndroidJavaObject.OpenDialog != null) AndroidJavaObject.Dialogs.Add(AndroidJavaObject.OpenDialog);
+		if (AndroidJavaObject.LastToast != null) output.WriteLine("Toast: " + AndroidJavaObject.LastToast);
 	}
 
 	/// <summary>Device answers: built-in defaults, then "name=value;name=value" from the setting.</summary>
@@ -38,6 +78,9 @@ public static class GameStart
 		{
 			// A new start is a new device: nothing is left from an earlier one.
 			answers.Clear();
+			AndroidJavaObject.Dialogs.Clear();
+			AndroidJavaObject.OpenDialog = AndroidJavaObject.LastToast = null;
+			answers["getString"] = "local-android-id";
 			answers["isInternetOn"] = true;
 			answers["SDK_INT"] = 22;
 			answers["getTheCountryName"] = "India";
@@ -73,6 +116,7 @@ public static class GameStart
 			case "show":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
 					if (!string.IsNullOrEmpty(label.text)) output.WriteLine(label.name + ": " + label.text);
+				ShowPhone(output);
 				break;
 			case "prefs":
 				output.WriteLine(w[1] + " = " + (PlayerPrefs.HasKey(w[1]) ? PlayerPrefs.GetString(w[1], null) ?? PlayerPrefs.GetInt(w[1], int.MinValue) switch

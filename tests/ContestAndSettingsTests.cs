@@ -127,11 +127,13 @@ public class ContestAndSettingsTests
 		Assert.True(Menu.obj_StorePage.activeSelf);
 		Assert.False(Menu.obj_LandingPage.activeSelf);
 
-		// The phone tells the game a new version is out (the Java bridge's message to the "OnNewIntent" object).
+		// The phone holds an update intent: the game's next check finds it.
 		Menu.obj_StorePage.SetActive(false);
 		Menu.obj_LandingPage.SetActive(true);
-		GameObject.Find("OnNewIntent").SendMessage("onNewIntent", "updateData|New boards$Faster matches");
+		Device("checkAnyNewUpdate", "updateData|New boards$Faster matches");
 		OnNewIntentScript notice = OnNewIntentScript.instance;
+		notice.checkTheAnyNewIntent();
+		GameRun.Command("wait 0.1");
 		Assert.True(notice.updatePopUp.activeSelf);
 		Assert.Equal("New boards\nFaster matches\n", notice.updateLabel.text);
 		Application.lastOpenedURL = null;

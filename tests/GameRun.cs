@@ -36,7 +36,7 @@ static class GameRun
 	/// initializer is called through a dynamic method: ConstructorInfo.Invoke of a type initializer that
 	/// has run once does nothing.
 	/// </summary>
-	static void ResetGameStatics()
+	internal static void ResetGameStatics()
 	{
 		foreach (Type type in typeof(MainMenuUI).Assembly.GetTypes())
 		{

@@ -142,11 +142,9 @@ public class LanAndAccountTests
 			Device("isHotSpotOn", 11);
 			CreateLanRoom();
 			Assert.False(PhotonBoltScript.isServer);
-			// The player taps OK on the auto-create dialog; the hotspot comes up two seconds later.
-			Menu.showTheSettingScreen2("Ok");
-			Run("wait 1.5");
+			// The phone's auto-create dialog is answered OK: the hotspot is turned on and the room waits for the game's check.
+			Run("wait 0.5");
 			Assert.True(Menu.MainGameController.hotspotIntializing);
-			Device("isHotSpotOn", 13);
 			Run("wait 1");
 			Assert.True(PhotonBoltScript.isServer && Menu.obj_QuickPlayPanel.activeSelf);
 			Assert.False(Menu.MainGameController.hotspotIntializing);
@@ -227,23 +225,16 @@ public class LanAndAccountTests
 	public void PermissionDeniedAfterItsReasonIsRememberedAndTheNextStartSendsToSettings()
 	{
 		string[] asked = { "READ_PHONE_STATE", "WRITE_EXTERNAL_STORAGE", "ACCESS_COARSE_LOCATION", "RECORD_AUDIO" };
-		GameRun.FirstStart(1f, "SDK_INT=23;requestPermissions=false;shouldShowRequestPermissionRationale=true");
-		// Each reason is shown in turn; the player reads it, taps OK and denies again.
-		foreach (string p in asked)
-		{
-			Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
-			Assert.Equal("neveraskagain", PlayerPrefs.GetString("android.permission." + p));
-			EtcetraMarshMallowPermission.instance.initialRequestExplanationAlertClicked("Ok");
-			EngineLoop.Run(0.2f);
-		}
+		// Each reason is shown in turn; the player taps OK and denies again.
+		GameRun.FirstStart(12f, "SDK_INT=23;requestPermissions=false;shouldShowRequestPermissionRationale=true");
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+		foreach (string p in asked) Assert.Equal("neveraskagain", PlayerPrefs.GetString("android.permission." + p));
 
-		// "Never ask again" was ticked: the next start shows the settings dialog and waits.
-		Relaunch("SDK_INT=23;requestPermissions=false", 2f);
-		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
-		EtcetraMarshMallowPermission.instance.SendMessage("showTheInitialSettingScreen", "Settings");
+		// "Never ask again" was ticked: the next start shows the settings dialog; the player grants the permissions in the settings screen.
+		Relaunch("SDK_INT=23;requestPermissions=false", 0f);
+		for (int i = 0; i < 600 && AndroidJavaObject.OpenDialog == null; i++) EngineLoop.Frame();
+		Assert.Equal("None | You have denied READ_PHONE_STATE permission, please enable it from settings.", AndroidJavaObject.OpenDialog);
 		foreach (string p in asked) Device("android.permission." + p, true);
-		EtcetraMarshMallowPermission.instance.SendMessage("OnApplicationPause", false);
 		EngineLoop.Run(1f);
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 	}

@@ -194,8 +194,6 @@ public class OnlineTests
 		RegisterOnTheServer(friend, "Buddy", "buddy-phone");
 		GameRun.Post("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "2$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
 		// The server's push for this phone arrives through Firebase Messaging.
-		GameServer.Push push = Server.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID);
-		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", push.Data } });
 		GameRun.Command("wait 1");
 		Assert.True(Menu.obj_InvitePage.activeSelf);
 		Assert.Equal("Buddy", Menu.obj_InvitePage.GetComponent<PlayerInviteCardScript>().nameLabel.text);
@@ -223,7 +221,6 @@ public class OnlineTests
 		GameRun.Post("action", "buddylist", "userid", buddy.Id.ToString(), "friendid", me.Id.ToString());
 		GameRun.Post("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "1$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
 		// The challenge's push opens the card; declining goes back to the landing page.
-		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", Server.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID).Data } });
 		GameRun.Command("wait 1");
 		Assert.True(Menu.obj_InvitePage.activeSelf);
 		GameRun.Command("click GoogleRealTime.declineInvitation");

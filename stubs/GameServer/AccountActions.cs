@@ -43,7 +43,7 @@ namespace GameServer
 			u.DeviceId = r["deviceid"];
 			u.Passcode = State.NewPasscode();
 			u.Coins += State.SignUpBonus;
-			State.Mail.Add(new System.Collections.Generic.KeyValuePair<string, string>(email, u.Passcode));
+			State.Mail.Add(new System.Collections.Generic.KeyValuePair<string, string>(email, "Your passcode is " + u.Passcode));
 			return Wrap("CreateUser", new JsonObject
 			{
 				["status"] = "1", ["userid"] = S(u.Id), ["coins"] = S(u.Coins), ["xp"] = S(u.Xp), ["pimage"] = u.Image,
@@ -73,7 +73,7 @@ namespace GameServer
 			if (u != null)
 			{
 				u.Passcode = State.NewPasscode();
-				State.Mail.Add(new System.Collections.Generic.KeyValuePair<string, string>(u.Email, u.Passcode));
+				State.Mail.Add(new System.Collections.Generic.KeyValuePair<string, string>(u.Email, "Your passcode is " + u.Passcode));
 			}
 			return Wrap("SendPasscode", new JsonObject { ["status"] = "1", ["response"] = new JsonObject { ["type"] = u == null ? "1" : "0" } });
 		}
@@ -136,13 +136,15 @@ namespace GameServer
 			return Wrap("InApp", new JsonObject { ["status"] = "1", ["coins"] = S(coins) });
 		}
 
-		/// <summary>Players by XP (duration is accepted; all stored XP counts).</summary>
+		/// <summary>Players by the XP of their matches inside the duration's window: 0 the last day, 1 the last 7 days, 2 the last 30 days.</summary>
 		JsonNode GetLeaderboard(GameRequest r)
 		{
 			var list = new JsonArray();
 			int rank = 0;
-			foreach (User u in State.Users.OrderByDescending(x => x.Xp).ThenBy(x => x.Id).Take(50))
-				list.Add(new JsonObject { ["rank"] = S(++rank), ["id"] = S(u.Id), ["name"] = u.Name, ["xp"] = S(u.Xp), ["image"] = u.Image });
+			DateTime since = DateTime.UtcNow.AddDays(r["duration"] == "2" ? -30 : r["duration"] == "1" ? -7 : -1);
+			foreach (var p in State.Matches.Where(m => m.Time >= since).GroupBy(m => m.UserId).Select(g => (u: State.Users.Find(x => x.Id == g.Key), xp: g.Sum(m => m.Xp)))
+				.Where(p => p.u != null).OrderByDescending(p => p.xp).ThenBy(p => p.u.Id).Take(50))
+				list.Add(new JsonObject { ["rank"] = S(++rank), ["id"] = S(p.u.Id), ["name"] = p.u.Name, ["xp"] = S(p.xp), ["image"] = p.u.Image });
 			return Wrap("GetLeaderboard", new JsonObject { ["status"] = "1", ["list"] = list });
 		}
 

@@ -67,12 +67,15 @@ namespace GameServer
 			return Wrap("addfbbuddy", new JsonObject { ["status"] = "1", ["remains"] = remains });
 		}
 
-		/// <summary>An invite sent from the invite dialog: the sender earns the referral bonus once per distinct recipient list.</summary>
+		/// <summary>An invite sent from the invite dialog (its result, {"to":[ids]}): the sender earns the referral bonus once per invited friend.</summary>
 		JsonNode ReferFriend(GameRequest r)
 		{
 			User me = State.Find(r["from"]);
-			if (me == null || r["to"].Length == 0 || !State.Referrals.Add(S(me.Id) + "|" + r["to"])) return Status("referfriend", "0");
-			me.Coins += State.ReferralBonus;
+			JsonNode sent = null;
+			try { sent = JsonNode.Parse(r["to"])?["to"]; } catch (Exception e) when (e is System.Text.Json.JsonException || e is InvalidOperationException) { }
+			int invited = me == null || !(sent is JsonArray ids) ? 0 : ids.Count(id => State.Referrals.Add(S(me.Id) + "|" + id));
+			if (invited == 0) return Status("referfriend", "0");
+			me.Coins += invited * State.ReferralBonus;
 			return Wrap("referfriend", new JsonObject { ["status"] = "1", ["coins"] = S(me.Coins) });
 		}
 

@@ -41,6 +41,8 @@ namespace GameServer
 		public bool VerifyInAppPurchases;
 		/// <summary>Optional request log (one line per request).</summary>
 		public Action<string> Log;
+		/// <summary>The file of the data folder that <see cref="Stop"/> saves the state to (none when null).</summary>
+		public string StateFile;
 
 		public GameServerState State { get; }
 		public int Port { get; private set; }
@@ -105,6 +107,7 @@ namespace GameServer
 			listener = null;
 			if (l == null) return;
 			try { l.Stop(); l.Close(); } catch (ObjectDisposedException) { }
+			if (StateFile != null) State.Save(StateFile);
 		}
 
 		public void Dispose() { Stop(); }

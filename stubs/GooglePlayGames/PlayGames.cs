@@ -1,6 +1,7 @@
-// Stand-in for Google Play Games (GooglePlayGames, .BasicApi, .BasicApi.Multiplayer): sign-in of a local player from settings, scores, turn-based calls.
+// Stand-in for Google Play Games (GooglePlayGames, .BasicApi, .BasicApi.Multiplayer): sign-in of a local player from settings, scores, achievements (their screen printed on standard error), turn-based calls.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.Multiplayer;
 using UnityEngine;
@@ -91,6 +92,12 @@ namespace GooglePlayGames
 			if (ok) { double old; if (!achievements.TryGetValue(achievementID, out old) || progress > old) achievements[achievementID] = Math.Min(100.0, progress); }
 			Log("ReportProgress " + achievementID + " " + progress + " -> " + ok);
 			PlayGamesRunner.Later(delegate { if (callback != null) callback(ok); });
+		}
+
+		/// <summary>Google's achievements screen: the reported achievements and their progress, printed.</summary>
+		public void ShowAchievementsUI()
+		{
+			Console.Error.WriteLine("[achievements] " + (achievements.Count == 0 ? "none" : string.Join(", ", achievements.Select(a => a.Key + " " + a.Value + "%"))));
 		}
 
 		public void RegisterInvitationDelegate(InvitationReceivedDelegate invitationDelegate)

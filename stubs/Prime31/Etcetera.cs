@@ -1,4 +1,4 @@
-// Stand-in for the Prime31 Etcetera Android plug-in (Prime31.EtceteraAndroid, EtceteraAndroidManager) and Prime31.Utils: permission checks and requests answer from the device-answer table (UnityEngine.AndroidJavaObject.DeviceAnswers), alerts are answered with their first button, e-mail and review prompts show nothing.
+// Stand-in for the Prime31 Etcetera Android plug-in (Prime31.EtceteraAndroid, EtceteraAndroidManager) and Prime31.Utils: permission checks and requests answer from the device-answer table (UnityEngine.AndroidJavaObject.DeviceAnswers), alerts are answered with their first button, the e-mail composer and the review prompt are printed on standard error.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -80,9 +80,9 @@ namespace Prime31
 			ServiceCallbacks.After(1, () => EtceteraAndroidManager.AlertButtonClicked(positiveButton));
 		}
 
-		public static void showEmailComposer(string toAddress, string subject, string text, bool isHTML) { }
+		public static void showEmailComposer(string toAddress, string subject, string text, bool isHTML) { Console.Error.WriteLine("[e-mail composer] to " + toAddress + ": " + subject); }
 
-		public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool isCustomLayout) { }
+		public static void askForReview(int launchesUntilPrompt, int hoursUntilFirstPrompt, int hoursBetweenPrompts, string title, string message, bool isCustomLayout) { Console.Error.WriteLine("[review prompt] " + title + " " + message); }
 	}
 
 	public static class Utils
