@@ -77,6 +77,7 @@ public static class MainScene
 		BuildFriendsList(ui, prefabs);
 		BuildChat(ui, prefabs);
 		BuildRows(menu, ui, prefabs);
+		BuildMenuLabels(menu, game, ui, prefabs);
 
 		WireParts(menu, game, ui);
 		BoardObjects.Build(game);
@@ -153,6 +154,137 @@ public static class MainScene
 		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<GoogleRealTime>(), 3, "GameScreenUserTexture");
 		GameScenes.Sized(UnityEngine.Object.FindObjectOfType<TournamentMode>(), 9, "UserTournamentPoints", "UserCurrentBG", "AITournamentPoints", "AICurrentBG",
 			"UserTournamentPointsPause", "UserCurrentBGPause", "AITournamentPointsPause", "AICurrentBGPause", "UserTournamentGameScreen", "AITournamentGameScreen");
+	}
+
+	/// <summary>
+	/// The labels that the menu scripts write, each an active child of the page or popup that shows it and named
+	/// after its field (the pages and popups start closed), and the references between those pages.
+	/// </summary>
+	static void BuildMenuLabels(MainMenuUI menu, GameController game, Transform ui, Transform prefabs)
+	{
+		// The message popup: its text and four buttons; the first three carry their labels. The striker page's buttons close it.
+		PopUPScript popup = Of<PopUPScript>(ui);
+		Labels(popup, popup.transform, "popUpTxt");
+		for (int i = 0; i < popup.popupBtn.Length; i++)
+		{
+			popup.popupBtn[i] = GameScenes.Add<UIButton>("popupBtn" + i, popup.transform);
+		}
+		for (int i = 1; i <= 3; i++)
+		{
+			Labels(popup, popup.popupBtn[i - 1].transform, "btn" + i);
+		}
+		BuyStriker buy = Of<BuyStriker>(ui);
+		buy.popupObj = popup.gameObject;
+		Panel(buy, "obj_popupPanel", buy.transform, "strikername", "descp");
+
+		// The store is its own page, with the packs' prices, coin counts and offers.
+		StoreScript store = Of<StoreScript>(ui);
+		menu.obj_StorePage = store.gameObject;
+		Labels(store, store.transform, "priceLabel0", "priceLabel1", "priceLabel2", "priceLabel3", "priceLabel4", "priceLabel5", "priceLabel6", "priceLabel7", "priceLabelRemoveAd0");
+		for (int i = 0; i < store.titleText.Length; i++)
+		{
+			store.titleText[i] = GameScenes.Add<UILabel>("titleText" + i, store.transform);
+		}
+		for (int i = 0; i < store.offerHolder.Length; i++)
+		{
+			store.offerHolder[i] = GameScenes.Obj("offerHolder" + i, store.transform, false);
+			store.offertext[i] = GameScenes.Add<UILabel>("offertext" + i, store.offerHolder[i].transform);
+		}
+		store.gameObject.SetActive(false);
+
+		// The board page: each board's holder of its status label, and the popup naming a bought or unlocked board.
+		BoardselectionScript boards = Of<BoardselectionScript>(ui);
+		Transform boardPage = GameScenes.Wire(menu, "obj_BoardSelection", ui, false).transform;
+		for (int i = 0; i < boards.afterUnlocked.Length; i++)
+		{
+			boards.afterUnlocked[i] = GameScenes.Obj("afterUnlocked" + i, boardPage, false);
+		}
+		Panel(boards, "successfullyPurchasedPopup", boardPage, "popupBoardName", "popupDescription");
+
+		// The power bar keeps its own printer; the settings page has one for each volume slider.
+		game.SliderScript = game.sliderVal = Of<SliderValuePrinter>(ui);
+		SettingsScript settings = Of<SettingsScript>(ui);
+		foreach (string field in new[] { "sliderscriptmusic", "sliderscriptSound" })
+		{
+			SliderValuePrinter printer = GameScenes.Add<SliderValuePrinter>(field, menu.Obj_SettingsScreen.transform);
+			printer.slider = GameScenes.Add<UIProgressBar>("slider", printer.transform);
+			printer.valueLabel = GameScenes.Add<UILabel>("valueLabel", printer.transform);
+			GameScenes.Set(settings, field, printer);
+		}
+
+		// Sign-in and account: the profile name on the landing page, the daily bonus, the sign-out card, the e-mail sign-in errors.
+		GoogleRealTime google = Of<GoogleRealTime>(ui);
+		Labels(google, menu.obj_LandingPage.transform, "playerName");
+		Panel(google, "obj_DailyBonus", ui, "DailyBonusTxt");
+		SignOutScript signOut = Of<SignOutScript>(ui);
+		Panel(signOut, "Popup", signOut.transform, "UserName", "Coins", "XP");
+		OnlineSyncingPopup syncing = Of<OnlineSyncingPopup>(ui);
+		Transform newUser = Panel(syncing, "NewUser", syncing.transform);
+		Panel(syncing, "NewUserUsernameError", newUser, "NewUserUsernameErrorText");
+		Panel(syncing, "NewUserEmailIdError", newUser, "NewUserEmailIdErrorText");
+		Panel(syncing, "ReturningUserEmailIdError", Panel(syncing, "ReturningUserEmailId", syncing.transform), "ReturningUserEmailIdErrorText");
+		Panel(syncing, "ReturningUserPasscodeError", Panel(syncing, "ReturningUserPasscode", syncing.transform), "ReturningUserPasscodeErrorText");
+
+		// Friends: one profile card, opened from every friend row; the statistics page; the share-coins popups; the challenge card.
+		UserProfile profile = Of<UserProfile>(ui);
+		GameScenes.Parts(profile);
+		profile.gameObject.SetActive(false);
+		foreach (FriendsListItem row in prefabs.gameObject.GetComponentsInChildren<FriendsListItem>(true))
+		{
+			UnityEngine.Object.DestroyImmediate(row.userprofile);
+			row.userprofile = profile.gameObject;
+		}
+		AchievementsScript statistics = Of<AchievementsScript>(ui);
+		menu.obj_AchivementPage = statistics.gameObject;
+		GameScenes.Parts(statistics);
+		statistics.gameObject.SetActive(false);
+		ShareCoins share = menu.obj_ShareCoins.GetComponent<ShareCoins>();
+		Panel(share, "sharePopUpContainer", share.transform, "sharePopUpLabel");
+		Panel(share, "requestPopUpContainer", share.transform, "requestPopUpLabel");
+		Panel(share, "messagePopUpContainer", share.transform, "messagePopUpLabel");
+		Panel(share, "LoadingScreenContainer", share.transform, "LoadingMessageLabel");
+		GameScenes.Parts(menu.obj_InvitePage.GetComponent<PlayerInviteCardScript>());
+
+		// The promo popup and the update notice.
+		GameScenes.Parts(Of<DeeplinkPopup>(ui));
+		OnNewIntentScript intent = UnityEngine.Object.FindObjectOfType<OnNewIntentScript>();
+		Panel(intent, "updatePopUp", intent.transform, "updateLabel");
+
+		// The contest: its home page, the prize popup, and the leaderboard's own line, shown with the rank tabs.
+		GameOn gameOn = Of<GameOn>(ui);
+		Labels(gameOn, Panel(menu, "gameOnHomepage", ui, "gameonHomepagebannerText"), "gameonContentHead", "gameonContentDesc");
+		Panel(menu, "gameonClaimprizePopup", ui, "gameOnClaimPrizeTitle", "gameonClaimprizePopuptext");
+		LeaderBoard board = menu.obj_LeaderBoardPage.GetComponent<LeaderBoard>();
+		board.myrankContainer = GameScenes.Obj("myrankContainer", board.transform, false);
+		board.MyRankList.transform.SetParent(board.myrankContainer.transform, false);
+
+		// The landing page's cross-promo strip: two offers, as the inspector lists them.
+		Goodies goodies = menu.obj_LandingPage.GetComponent<Goodies>();
+		goodies.GoodiesList.Add(new GoodiesOffer { AdType = "1", Desc = "Play Cricket Stars", SmallCaption = "Install and get", BonusCoins = "500", AppUrl = "https://play.google.com/store/apps/details?id=com.example.cricketstars" });
+		goodies.GoodiesList.Add(new GoodiesOffer { AdType = "0", Desc = "Try Ludo Kings", AppUrl = "https://play.google.com/store/apps/details?id=com.example.ludokings" });
+	}
+
+	/// <summary>The scene's component of type T under the UI root, open or closed.</summary>
+	static T Of<T>(Transform ui) where T : Component
+	{
+		return ui.gameObject.GetComponentInChildren<T>(true);
+	}
+
+	/// <summary>Target's panel or popup (its GameObject field): a closed child of parent holding target's labels.</summary>
+	static Transform Panel(object target, string panel, Transform parent, params string[] labels)
+	{
+		Transform t = GameScenes.Wire(target, panel, parent, false).transform;
+		Labels(target, t, labels);
+		return t;
+	}
+
+	/// <summary>Target's label fields, each an active child of parent named after its field.</summary>
+	static void Labels(object target, Transform parent, params string[] labels)
+	{
+		foreach (string label in labels)
+		{
+			GameScenes.Wire(target, label, parent, true, typeof(UILabel));
+		}
 	}
 
 	static void BuildLandingPage(MainMenuUI menu, Transform ui, Transform prefabs)
@@ -368,7 +500,7 @@ public static class MainScene
 
 		// The spin wheel popup (opened by nothing in the menus): six prizes, shown four times round,
 		// under a marker button that names the prize.
-		SlotMachineScript slot = GameScenes.Add<SlotMachineScript>("SlotMachine", ui, false);
+		SlotMachineScript slot = GameScenes.Add<SlotMachineScript>("SlotMachine", ui);
 		slot.noofitems = 6;
 		slot.coinsValue = new[] { "25", "50", "75", "100", "150", "250" };
 		slot.multipleOfnoofitemsToDisplay = 4;
