@@ -65,7 +65,7 @@ public class OnlineTests
 	}
 
 	/// <summary>Signed in, the online search, and a second phone takes its room and sends its details: the bet.</summary>
-	static T JoinTheSearch<T>(string nickName) where T : Opponent, new()
+	internal static T JoinTheSearch<T>(string nickName) where T : Opponent, new()
 	{
 		StartSignedIn();
 		SearchOnlineBlackOrWhite();
@@ -194,8 +194,6 @@ public class OnlineTests
 		RegisterOnTheServer(friend, "Buddy", "buddy-phone");
 		GameRun.Post("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "2$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
 		// The server's push for this phone arrives through Firebase Messaging.
-		GameServer.Push push = Server.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID);
-		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", push.Data } });
 		GameRun.Command("wait 1");
 		Assert.True(Menu.obj_InvitePage.activeSelf);
 		Assert.Equal("Buddy", Menu.obj_InvitePage.GetComponent<PlayerInviteCardScript>().nameLabel.text);
@@ -223,7 +221,6 @@ public class OnlineTests
 		GameRun.Post("action", "buddylist", "userid", buddy.Id.ToString(), "friendid", me.Id.ToString());
 		GameRun.Post("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "1$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
 		// The challenge's push opens the card; declining goes back to the landing page.
-		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", Server.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID).Data } });
 		GameRun.Command("wait 1");
 		Assert.True(Menu.obj_InvitePage.activeSelf);
 		GameRun.Command("click GoogleRealTime.declineInvitation");
@@ -255,12 +252,9 @@ public class OnlineTests
 		GameController game = Menu.MainGameController;
 		GameRun.Command("click InGameChat.chatActive");
 		// A preset line and an emoticon from the lists (their rows call these with their index).
-		Menu.chatListItemClicked(1);
-		Menu.chatListItemClickedEmoticons(4);
 		// Typed text goes through the word filter.
-		InGameChat.instance.userInputText.text = "you shit";
-		InGameChat.instance.sendChat(string.Empty);
-		GameRun.Command("wait 0.5");
+		Run("click MainMenuUI.chatListItemClicked Untagged Button 1", "click MainMenuUI.chatListItemClickedEmoticons Untagged Button 4",
+			"set InGameChat.userInputText you shit", "click InGameChat.sendChat", "wait 0.5");
 		Assert.Contains("CHAT|0|" + CONTROLLER.msgString[1], opp.Got);
 		Assert.Contains("99|5", opp.Got);
 		Assert.Contains("CHAT|2|you ****", opp.Got);
