@@ -382,18 +382,9 @@ public static class MainScene
 	/// <summary>Target's panel or popup (its GameObject field): a closed child of parent holding target's labels.</summary>
 	static Transform Panel(object target, string panel, Transform parent, params string[] labels)
 	{
-		Transform t = GameScenes.Wire(target, panel, parent, false).transform;
+		Transform t = Part(target, panel, parent);
 		Labels(target, t, labels);
 		return t;
-	}
-
-	/// <summary>Target's label fields, each an active child of parent named after its field.</summary>
-	static void Labels(object target, Transform parent, params string[] labels)
-	{
-		foreach (string label in labels)
-		{
-			GameScenes.Wire(target, label, parent, true, typeof(UILabel));
-		}
 	}
 
 	static void BuildLandingPage(MainMenuUI menu, Transform ui, Transform prefabs)
