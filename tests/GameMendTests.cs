@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static GameRun;
@@ -70,7 +69,6 @@ public class GameMendTests
 		Post("action", "GetUID", "logintype", "gp", "uid", friend, "username", "Buddy", "deviceid", "buddy-" + friend);
 		Post("action", "PushNotificationRegister", "deviceid", "buddy-" + friend, "deviceregistrationid", "buddy-token");
 		Post("action", "PushNotificationSend", "logintype", "gp", "senderloginid", friend, "challengetype", "2$0", "receiverloginid", CONTROLLER.profileUserID, "receiversignedby", "0");
-		Firebase.Messaging.FirebaseMessaging.DeliverMessage("server", new Dictionary<string, string> { { "message", Server.Pushes.FindLast(p => p.DeviceId == CONTROLLER.DeviceID).Data } });
 		Run("wait 1", "click GoogleRealTime.declineInvitation", "wait 1");
 		// The fields the challenger's OnNewIntentScript reads: kind, mode, sender, name, picture, reply (2: declined).
 		string[] reply = Server.Pushes.FindLast(p => p.DeviceId == "buddy-" + friend).Data.Split('|');

@@ -34,9 +34,7 @@ public class MenuSceneTests
 	{
 		FirstStart();
 		Click("MainMenuUI.actionsToLandingPageButtons 12");
-		Menu.settingScript.sliderscriptmusic.slider.value = 0.3f;
-		Menu.settingScript.sliderscriptSound.slider.value = 0.85f;
-		Run("wait 0.2", "click MainMenuUI.actionsToSettingsPage 0");
+		Run("set SettingsScript.sliderscriptmusic.slider 0.3", "set SettingsScript.sliderscriptSound.slider 0.85", "wait 0.2", "click MainMenuUI.actionsToSettingsPage 0");
 		Assert.Equal(30, PlayerPrefs.GetInt("musicval"));
 		Assert.Equal(85, PlayerPrefs.GetInt("soundval"));
 	}

@@ -143,8 +143,8 @@ public static class MainScene
 		Labels(game, screen, "UserNameText");
 		Labels(game, game.ins.transform, "InsTxt");
 		Labels(Live<InGameChat>(), screen, "notification");
-		Labels(game, Part(game, "objChatIncomeMsgPanel", screen), "labelIncomMsg");
-		Labels(menu, Part(menu, "TutTxtHolder", Part(menu, "TutScene", screen)), "TutTxt");
+		Panel(game, "objChatIncomeMsgPanel", screen, "labelIncomMsg");
+		Panel(menu, "TutTxtHolder", Part(menu, "TutScene", screen), "TutTxt");
 		TimerBarScript timer = Live<TimerBarScript>();
 		Labels(timer, screen, "TimerTxt");
 		// The blitz clock closes the same game screen and opens the same result screen as the menu.
@@ -171,7 +171,7 @@ public static class MainScene
 		// Pass-and-play names, typed side by side or facing each other.
 		Transform passAndPlay = Part(menu, "passAndPlaymenuScreen", ui);
 		Labels(menu, GameScenes.Wire(game, "passandPlaySameSideui", passAndPlay, true).transform, "passAndPlayPlayer1Name", "passAndPlayPlayer2Name");
-		Labels(game, Part(game, "passandPlayOppsideui", passAndPlay), "passandPlayOppsideuiPlayer1Name", "passandPlayOppsideuiPlayer2Name");
+		Panel(game, "passandPlayOppsideui", passAndPlay, "passandPlayOppsideuiPlayer1Name", "passandPlayOppsideuiPlayer2Name");
 
 		// The result: the win or loss animation with its texts, then the rewards.
 		Transform result = menu.obj_Result.transform;
@@ -184,11 +184,11 @@ public static class MainScene
 		results.lossCoins.text = "+0 Coins";
 		results.lossXp.text = "+0 XP";
 		Transform stats = Part(results, "resultHolder", result);
-		Labels(results, Part(results, "WonScreenSinglePlayer", stats),
+		Panel(results, "WonScreenSinglePlayer", stats,
 			"UserPointsSingle", "WSSingle", "BSSingle", "PACSingle", "KOCSingle", "CTQSingle", "WonStreakSingle", "UserXPSSingle", "UserCoinsSingle");
-		Labels(results, Part(results, "WonScreen", stats), "UserPoints", "WS", "BS", "PAC", "KOC", "CTQ", "WonStreak", "UserXPS", "UserCoins", "username", "oppName", "playagainTxt");
+		Panel(results, "WonScreen", stats, "UserPoints", "WS", "BS", "PAC", "KOC", "CTQ", "WonStreak", "UserXPS", "UserCoins", "username", "oppName", "playagainTxt");
 		TrickShotsMode trickShots = Live<TrickShotsMode>();
-		Labels(trickShots, Part(trickShots, "stats", result), "userPoints", "OpponentPoints", "ResultTxt", "ResultCoin", "ResultXp");
+		Panel(trickShots, "stats", result, "userPoints", "OpponentPoints", "ResultTxt", "ResultCoin", "ResultXp");
 
 		// The tournament table, with the points of each board.
 		TournamentMode tournament = Live<TournamentMode>();
@@ -212,7 +212,7 @@ public static class MainScene
 		PhotonBoltScript bolt = Live<PhotonBoltScript>();
 		Labels(search, GameScenes.Wire(bolt, "onlineMultiplayerSearching", room, true).transform, "Timer");
 		// A LAN room made here: the code a friend types to join it.
-		Labels(bolt, Part(bolt, "screenCreatedRoom", ui), "sharableIpAddress", "yourIpAddress1");
+		Panel(bolt, "screenCreatedRoom", ui, "sharableIpAddress", "yourIpAddress1");
 	}
 
 	static T Live<T>() where T : UnityEngine.Object
