@@ -345,6 +345,7 @@ public class FriendsListItem : MonoBehaviour
 			else
 			{
 				MainMenuUI.instance.obj_PopUp.ShowThePopup("Please check your Internet connection.",0);
+				return;
 			}
 			
 			if(ButtonType == 0)
