@@ -1441,11 +1441,11 @@ public class FriendsListScript : MonoBehaviour
     /// <summary>
     /// Collects the ids of checked rows from the invite list and from the search results, then
     /// sends one request. Toggle i is paired with row i, so both collections must have been filled
-    /// in row order. Only onClickSelectAll empties inviteFriendID, so ids from an earlier call
-    /// remain in it.
+    /// in row order. inviteFriendID is emptied first, so only the rows checked now are sent.
     /// </summary>
     public void inviteAllFriends()
     {
+        inviteFriendID.Clear();
         if (uiIniteFriendsGridItems.Count > 0)
         {
             for (int i = 0; i < uiIniteFriendsGridItems.Count; i++)
