@@ -54,7 +54,7 @@ public class FullAdBanner : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(1);
 
-		StartCoroutine("_hideAd");
+		HideMe();
 	}
 	public void ShowMe(){
 		Debug.Log ("sdfsdfsd==="+imageLoaded);
