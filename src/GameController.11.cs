@@ -106,9 +106,9 @@ public partial class GameController : MonoBehaviour
 				AngleToHOLE = (AngleToHOLE + 360) % 360;
 				float DistanceHoleToCoin = DistanceBetweenTwoVector2s (theItsHole.transform.position, coin [coinToCointToIndex [i]].clip.transform.position);
 
-				// Point on the pocket-to-coin line, extended past the target coin by strikerRadius
+				// Point on the pocket-to-coin line, extended past the target coin by carromMenRadius
 				// + carromMenRadius. It is where the striking coin's centre must be at contact.
-				Vector3 strikerCollisionVector3ToBeUsed = findApoint (theItsHole.transform.position, AngleToHOLE, DistanceHoleToCoin + (strikerRadius + carromMenRadius));
+				Vector3 strikerCollisionVector3ToBeUsed = findApoint (theItsHole.transform.position, AngleToHOLE, DistanceHoleToCoin + (carromMenRadius + carromMenRadius));
 
 				for (byte j = 0; j < noOfCoins; j++) {
 					CoinInfo betweenCoin = coin [j];
@@ -780,7 +780,7 @@ public partial class GameController : MonoBehaviour
 		touchWorldPos = striker.transform.position;
 		touchWorldPos += new Vector3(cosValue * computerPullLength, 0f, sinValue * computerPullLength);
 
-		strikerAngle = AngleBetweenTwoVectors (striker.transform.position, strikerCollisionVector3);
+		strikerAngle = AngleBetweenTwoVectors (striker.transform.position, strikerCollisionVector3ToBeUsedFurther);
 		// Adding 180 turns the striker-to-target angle into the pull direction; the second line
 		// keeps it within 0..360.
 		strikerAngle = (strikerAngle + 180f) % 360f;
