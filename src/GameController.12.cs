@@ -45,24 +45,12 @@ public partial class GameController : MonoBehaviour
                         InitAndGetAllCoinsInTheCircle();
                         PlaceTheDueInTheCircle(coin);
                     }
-                    else
-                    {
-                        CoinInfo coin = pocketedWhiteCoinsArray[noOfPocketedWhiteCoins];
-                        InitAndGetAllCoinsInTheCircle();
-                        PlaceTheDueInTheCircle(coin);
-                    }
                 }
                 else if (userCoin == "black")
                 {
                     if (noOfPocketedBlackCoins >= 1)
                     {
                         noOfPocketedBlackCoins--;
-                        CoinInfo coin = pocketedBlackCoinsArray[noOfPocketedBlackCoins];
-                        InitAndGetAllCoinsInTheCircle();
-                        PlaceTheDueInTheCircle(coin);
-                    }
-                    else
-                    {
                         CoinInfo coin = pocketedBlackCoinsArray[noOfPocketedBlackCoins];
                         InitAndGetAllCoinsInTheCircle();
                         PlaceTheDueInTheCircle(coin);
@@ -83,12 +71,6 @@ public partial class GameController : MonoBehaviour
                         InitAndGetAllCoinsInTheCircle();
                         PlaceTheDueInTheCircle(coin);
                     }
-                    else
-                    {
-                        CoinInfo coin = pocketedWhiteCoinsArray[noOfPocketedWhiteCoins];
-                        InitAndGetAllCoinsInTheCircle();
-                        PlaceTheDueInTheCircle(coin);
-                    }
                 }
                 else if (computerCoin == "black")
                 {
@@ -96,12 +78,6 @@ public partial class GameController : MonoBehaviour
                     {
                         noOfPocketedBlackCoins--;
                         noOfPocketedBlackCoinsAI--;
-                        CoinInfo coin = pocketedBlackCoinsArray[noOfPocketedBlackCoins];
-                        InitAndGetAllCoinsInTheCircle();
-                        PlaceTheDueInTheCircle(coin);
-                    }
-                    else
-                    {
                         CoinInfo coin = pocketedBlackCoinsArray[noOfPocketedBlackCoins];
                         InitAndGetAllCoinsInTheCircle();
                         PlaceTheDueInTheCircle(coin);
@@ -170,6 +146,11 @@ public partial class GameController : MonoBehaviour
                     }
 
                 }
+            }
+
+            if (PocCoinNum < 0)
+            {
+                return;
             }
 
             // When the top of the pocketed stack is the Queen, it swaps places with the coin below
