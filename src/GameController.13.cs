@@ -1211,16 +1211,22 @@ public partial class GameController : MonoBehaviour {
 							if(strikeBy=="user")
 							{
 								int temp=noOfPocketedWhiteCoins;
+								var tempArray=pocketedWhiteCoinsArray;
 								noOfPocketedWhiteCoins=noOfPocketedFreeStyleCoinsByUser;
 								pocketedWhiteCoinsArray=pocketedUserCoinArray;
 								PayTheWhiteCoinAsPenalty("user");
+								noOfPocketedWhiteCoins=temp;
+								pocketedWhiteCoinsArray=tempArray;
 							}
 							else
 							{
 								int temp=noOfPocketedWhiteCoins;
+								var tempArray=pocketedWhiteCoinsArray;
 								noOfPocketedWhiteCoins=noOfPocketedFreeStyleCoinsByAI;
 								pocketedWhiteCoinsArray=pocketedAICoinArray;
 								PayTheWhiteCoinAsPenalty("computer");
+								noOfPocketedWhiteCoins=temp;
+								pocketedWhiteCoinsArray=tempArray;
 							}
 							//as normally turn change happens at start of the "PayTheWhiteCoinAsPenalty()" method
 							if(strikeBy == "user")strikeBy = "computer";
