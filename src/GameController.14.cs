@@ -833,6 +833,13 @@ public partial class GameController : MonoBehaviour {
 					winnerScore = 1;
 				}
 			}
+			if (winner != string.Empty)
+			{
+				if (CONTROLLER.MY_TEAM == CONTROLLER.COMPUTER)
+				{
+					winner = "computer";
+				}
+			}
 		}
 	}
 
