@@ -69,6 +69,7 @@ public partial class GameController : MonoBehaviour
                 else
                 {
                     winner = "computer";
+                    winnerScore = FreestyleUserPts - FreestyleAIPts;
                     Resultui.ResultReason.text = string.Empty;
                 }
             }
@@ -100,7 +101,7 @@ public partial class GameController : MonoBehaviour
             else
             {
                 winner = "computer";
-                winnerScore = FreestyleAIPts;
+                winnerScore = FreestyleAIPts - FreestyleUserPts;
                 Resultui.ResultReason.text = string.Empty;
             }
         }
