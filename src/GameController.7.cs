@@ -14,7 +14,7 @@ public partial class GameController : MonoBehaviour {
 	        	coin[cointoSpin].p0 = new Vector2(animObj.transform.position.x, animObj.transform.position.z);
 			coin[cointoSpin].p1 = new Vector2(animObj.transform.position.x, animObj.transform.position.z);
 		
-			coin[cointoSpin].clip.transform.position = new Vector3(animObj.transform.position.x, 11, animObj.transform.position.z);
+			coin[cointoSpin].clip.transform.position = new Vector3(animObj.transform.position.x, heightval, animObj.transform.position.z);
 			// While the coin still has x velocity it spins about the vertical axis at height 11,
 			// 22 degrees per call. At that rate spinval reaches 352 on the sixteenth call and
 			// wraps to 0 on the next.
