@@ -608,7 +608,7 @@ public partial class GameController : MonoBehaviour
                         }
                     }
 
-                    if (!MainMenuUI.instance.score.text.Contains(string.Empty))
+                    if (MainMenuUI.instance.score.text != string.Empty)
                     {
                         MainMenuUI.instance.scorecard.PlayForward();
                         Invoke("AnimEnd", 2f);
@@ -631,7 +631,7 @@ public partial class GameController : MonoBehaviour
                 MainMenuUI.instance.scoreTexture.color = new Color32(43, 139, 13, 200);
                 MainMenuUI.instance.score.text = (noOfCoinsPocketedInThisTurn+ " COIN POCKETED!!!");
             }
-            if (!MainMenuUI.instance.score.text.Contains(string.Empty))
+            if (MainMenuUI.instance.score.text != string.Empty)
             {
                 MainMenuUI.instance.scorecard.PlayForward();
                 Invoke("AnimEnd", 2f);
@@ -1002,7 +1002,8 @@ public partial class GameController : MonoBehaviour
     /// </summary>
     private void PostUpdateVectorForTrickShot()
     {
-        for (int i = 0; i < noOfCoins-1; i++)
+        isAdditionalCoinMoved = false;
+        for (int i = 0; i < noOfCoins-1 && !isAdditionalCoinMoved; i++)
         {
             CoinInfo v1 = coin[i];
             Vector3 tempTVec = new Vector3(v1.p1.x,0,v1.p1.y);
