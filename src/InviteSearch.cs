@@ -123,9 +123,9 @@ public class InviteSearch : MonoBehaviour {
 					n++;
 					FriendsListScript.instance.uiIniteFriendsGridItems [i].SetActive (false);
 					FriendsListScript.instance.invitableFriendsToggle [i].value = false;
-					// Repositioning runs only while the last list entry is processed, after every
+					// Repositioning runs once the last match has been placed, after every
 					// item has been placed.
-					if (i == FriendsListScript.instance.uiIniteFriendsGridItems.Count - 1) {
+					if (n == m) {
 						FriendsListScript.instance.inviteScrollviewComponent.ResetPosition ();
 						FriendsListScript.instance.searchInviteGrid1.repositionNow = true;
 						FriendsListScript.instance.searchInviteGrid2.repositionNow = true;
