@@ -274,7 +274,7 @@ public partial class MainMenuUI : MonoBehaviour {
 						}
 					}
 				} else {
-					if(SelectedGameType.Contains("BlackWhite")){
+					if(SelectedGameType.Contains("BlackWhite") && !PlayerPrefs.HasKey("SavedGameDataBlackWhite")){
 							if(int.Parse(CONTROLLER.coinsValue.ToString()) >= 50){
 							int randNum = UnityEngine.Random.Range(0, 100);
 							if (randNum <= 75) {
@@ -313,7 +313,7 @@ public partial class MainMenuUI : MonoBehaviour {
 							queenCoveredBy = "Not Yet Covered";
 						MainGameController.unFinishedMathStats.text = "[b]MATCH STATS[/b]\nUser - "+userName+"\nComputer - "+aiName+"\nQueenCoveredBy - "+queenCoveredBy;
 					}
-					else if(SelectedGameType.Contains("FreeStyle"))
+					else if(SelectedGameType.Contains("FreeStyle") && !PlayerPrefs.HasKey("SavedGameDataFreeStyle"))
 					{
 						if(int.Parse(CONTROLLER.coinsValue.ToString()) >= 75){
 							MenugameMode = 2;
