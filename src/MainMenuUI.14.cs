@@ -169,6 +169,7 @@ public partial class MainMenuUI : MonoBehaviour
         MainGameController.FreestyleUserPts = 0;
         MainGameController.FreestyleAIPts = 0;
         r++;
+        bool wasMultiOrFake = CONTROLLER.isMultiPlayer || CONTROLLER.FakePlayer;
         // On a play-again the opponent's avatar, name and multiplayer flags stay in place.
         // Otherwise the opponent slots go back to the default picture and "MOBILE" name, and
         // multiplayer mode is exited.
@@ -377,9 +378,9 @@ public partial class MainMenuUI : MonoBehaviour
         // state.
         MainGameController.TrickShotScript.CheckTrickShotNoForMulti();
         MainGameController.TrickShotScript.CheckTrickShotNo();
-        // The disconnect runs while the multiplayer flags are still read here, and it is skipped
-        // on a play-again so the session survives for the rematch.
-        if (CONTROLLER.isMultiPlayer || CONTROLLER.FakePlayer)
+        // The disconnect uses the multiplayer flags as they stood before they were cleared above,
+        // and it is skipped on a play-again so the session survives for the rematch.
+        if (wasMultiOrFake)
         {
 
             if (isPlayagain == false)
