@@ -765,9 +765,8 @@ public partial class MainMenuUI : MonoBehaviour
                         friendXP += (string)node["AIList"]["list"][i]["player_xp"] + "|";
                         friendName += (string)node["AIList"]["list"][i]["player_name"] + "|";
 
-                        CONTROLLER.FakePlayerName.Add(friendName);
-                        CONTROLLER.FakePlayerName.Add(friendName);
-                        CONTROLLER.FakePlayerXP.Add(friendXP);
+                        CONTROLLER.FakePlayerName.Add((string)node["AIList"]["list"][i]["player_name"]);
+                        CONTROLLER.FakePlayerXP.Add((string)node["AIList"]["list"][i]["player_xp"]);
                     }
 
                     // All three cached keys end up holding the newest lists whether or not the
