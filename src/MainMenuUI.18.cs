@@ -300,7 +300,7 @@ public void InitialstartTutorial(){
 		if (!CONTROLLER.isMultiPlayer && !CONTROLLER.FakePlayer && CONTROLLER.gameMode != "Trickshot" && CONTROLLER.gameMode != "Timer" && CONTROLLER.gameMode != "Tournament")
 		{
 			if(obj<10){
-				StartCoroutine(startTutorialObj(obj));
+				StartCoroutine("startTutorialObj", obj);
 				if(obj!=3){
 					for(int i=0;i<tutorialObj.Length;i++){
 						tutorialObj[i].SetActive(false);
@@ -309,6 +309,7 @@ public void InitialstartTutorial(){
 					strikeno=3;
 				}
 			}else if(obj==10){
+				StopCoroutine("startTutorialObj");
 				StopCoroutine(startTutorialObj(1));	
 				StopCoroutine(startTutorialObj(2));
 				StopCoroutine(startTutorialObj(3));	
@@ -325,7 +326,7 @@ public void InitialstartTutorial(){
 		{
 			if (obj == 10)
 			{				
-				StopCoroutine(startTutorialObj(0));
+				StopCoroutine("startTutorialObj");
 				StopCoroutine(startTutorialObj(1));
 				StopCoroutine(startTutorialObj(2));
 				StopCoroutine(startTutorialObj(3));
@@ -397,12 +398,12 @@ public void InitialstartTutorial(){
 			TutorialScene+=1;
 			TutTxtHolder.SetActive(true);
 			TutTxt.text=CONTROLLER.TutuTxt[TutorialScene];
-			StartCoroutine(startTutorialObj(TutorialScene));
+			StartCoroutine("startTutorialObj", TutorialScene);
 			
 		}else{
 			TutorialScene=0;
 			TutTxt.text=CONTROLLER.TutuTxt[TutorialScene];
-			StartCoroutine(startTutorialObj(TutorialScene));
+			StartCoroutine("startTutorialObj", TutorialScene);
 		}
 	}
 
@@ -678,6 +679,12 @@ public void InitialstartTutorial(){
 			if (asInt == 1)
 			{
 				_JsonParse_LeaderBoard(_download.text);
+			}
+			else
+			{
+				LeaderBoard.instance.LoadingScreenObject.SetActive(false);
+				gameOnLoadingText.text = string.Empty;
+				gameOnLoading.SetActive(false);
 			}
 		}
 	}
