@@ -430,7 +430,7 @@ public partial class MainMenuUI : MonoBehaviour
             string message = (string)jsonNode["GameONScoreUpdate"]["message"];
 
             string calcScore = (string)jsonNode["GameONScoreUpdate"]["calc"];
-            float calc = float.Parse(calcScore);
+            float calc = float.Parse(calcScore, System.Globalization.CultureInfo.InvariantCulture);
 
             string cScore = (string)jsonNode["GameONScoreUpdate"]["current_score"];
             MainGameController.ResultScreenScript.tournamentScript.gameOnBonusmultifier.text = string.Empty + calc + "x";
@@ -761,8 +761,13 @@ public partial class MainMenuUI : MonoBehaviour
             isfromGPSEnabled = true;
             currentLocationCanCall = false;
             instance.objNative.Call("getTheLocationByGpsProvider", gameObject.name, "currentLocationReceived");
-            Invoke("currentLocationReceived", 4f);
+            Invoke("currentLocationTimedOut", 4f);
         }
+    }
+
+    private void currentLocationTimedOut()
+    {
+        currentLocationReceived(null);
     }
 
     private void currentLocationReceived(string data)
@@ -832,7 +837,7 @@ public partial class MainMenuUI : MonoBehaviour
             {
                 currentLocationCanCall = false;
                 objNative.Call("getTheLocationByNetworkProvider", gameObject.name, "currentLocationReceived");
-                Invoke("currentLocationReceived", 4f);
+                Invoke("currentLocationTimedOut", 4f);
             }
         }
 
