@@ -319,11 +319,12 @@ public partial class MainMenuUI : MonoBehaviour
                 friendsListUi.SetActive(false);
             }
 
-            // RejoinRandomCount is zeroed every frame here, so the "> 40" check below can only
-            // pass if an increment survives, which needs this block to stop running.
+            // RejoinRandomCount is zeroed here whenever the rejoin screen is hidden, so the "> 40"
+            // check below counts frames spent on that screen.
             if (!PhotonBoltScript.isMultiplayer && !PhotonBoltScript.instance.isForceToClose)
             {
-                RejoinRandomCount = 0;
+                if (!obj_RejoinScreen.activeSelf)
+                    RejoinRandomCount = 0;
 
                 if (checkTheInternet() && CONTROLLER.isMultiPlayer&&!obj_PopUp.popupPanel.activeSelf)
                 {
@@ -578,6 +579,7 @@ public partial class MainMenuUI : MonoBehaviour
         // This is called every frame while timerOn is set, and it counts down the shared timer
         // field, not timer1.
         timerOn = true;
+        float? frameTimer = null;
         for (int j = 0; j < alertGridItems.Count; j++)
         {
             GameObject test1 = alertGridItems[j];
@@ -589,13 +591,16 @@ public partial class MainMenuUI : MonoBehaviour
             if (ca1.alertType == 1)
             {
                 counter1.SetActive(true);
-                // All type-1 alerts subtract from the same timer, so with two of them the
-                // countdown runs twice as fast.
-                timer -= Time.deltaTime;
-                int minutes = Mathf.FloorToInt(timer / 60);
+                // All type-1 alerts share one timer, which is counted down once per call.
+                if (frameTimer == null)
+                {
+                    timer -= Time.deltaTime;
+                    frameTimer = timer;
+                }
+                int minutes = Mathf.FloorToInt(frameTimer.Value / 60);
                 // minutes*60 + seconds is the whole-second part of timer. For example, 75.6 gives
                 // 1*60 + 15 = 75.
-                int seconds = (int)(timer % 60);
+                int seconds = (int)(frameTimer.Value % 60);
                 int totalTimer = (minutes * 60) + seconds;
                 counterText.text = "" + totalTimer;
                 counterText.text = counterText.text + " SECS LEFT";
