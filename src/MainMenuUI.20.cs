@@ -14,7 +14,7 @@ public partial class MainMenuUI : MonoBehaviour
         yield return null;
         if (PlayerPrefs.HasKey(GlobalTimer.SESSIONS.GameOnTime.ToString()))
         {
-            if ((!PlayerPrefs.HasKey("qualifier1DurationDetail")))
+            if ((!PlayerPrefs.HasKey("qualifier1Duration")))
             {
                 PlayerPrefs.SetString("qualifier1Duration", "1542911401|1543861799");
                 PlayerPrefs.SetString("qualifier1Round", "1");
@@ -533,7 +533,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if(CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if(GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
+            if(GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
             {
                 GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] = null;
             }
@@ -551,7 +551,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
             {
                 GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] = null;
             }
@@ -568,7 +568,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["MTS"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["MTS"] != null)
             {
                 return (int)GameClientInstance.CurrentRoom.CustomProperties["MTS"];
             }
@@ -587,7 +587,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
             {
                 GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] = null;
             }
@@ -604,7 +604,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["SCPR"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["SCPR"] != null)
             {
                 return GameClientInstance.CurrentRoom.CustomProperties["SCPR"].ToString();
             }
@@ -624,7 +624,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
             {
                 GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] = null;
             }
@@ -641,7 +641,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["SPIR"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["SPIR"] != null)
             {
                 return GameClientInstance.CurrentRoom.CustomProperties["SPIR"].ToString();
             }
@@ -659,7 +659,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
             {
                 GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] = null;
             }
@@ -676,7 +676,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["SMT"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["SMT"] != null)
             {
                 return GameClientInstance.CurrentRoom.CustomProperties["SMT"].ToString();
             }
@@ -696,7 +696,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] != null)
             {
                 GameClientInstance.CurrentRoom.CustomProperties["KEYNAME"] = null;
             }
@@ -713,7 +713,7 @@ public partial class MainMenuUI : MonoBehaviour
     {
         if (CONTROLLER.isMultiPlayer && !PhotonBoltScript.isMultiplayer && !obj_PopUp.popupPanel.activeSelf)
         {
-            if (GameClientInstance.CurrentRoom.CustomProperties["STV"] != null)
+            if (GameClientInstance.CurrentRoom != null && GameClientInstance.CurrentRoom.CustomProperties["STV"] != null)
             {
                 return GameClientInstance.CurrentRoom.CustomProperties["STV"].ToString();
             }
