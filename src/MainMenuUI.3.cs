@@ -327,8 +327,6 @@ public partial class MainMenuUI : MonoBehaviour
 
     void checkWifiname()
     {
-        // This may still tick after actionToCreateOrJoinRoom while the flag is false. Such ticks
-        // do nothing because the flag is false, and tempcount does not advance.
         if (MainGameController.hotspotIntializing)
         {
             tempcount++;
@@ -338,8 +336,9 @@ public partial class MainMenuUI : MonoBehaviour
             {
                 instance.googlePlayScript.showTheCustomizeToast("Please wait your connection intializing...", 0);
                 MainGameController.hotspotIntializing = false;
-                // Unlike checkhotspotState, this branch does not cancel the repeating invoke. Only
-                // the hotspotIntializing guard above stops later ticks from doing anything.
+                // Like checkhotspotState, stop polling before actionToCreateOrJoinRoom runs.
+                cancelinvokecheckhotspotState();
+                tempcount = 0;
                 actionToCreateOrJoinRoom();
 
             }
