@@ -775,8 +775,8 @@ public partial class MainMenuUI : MonoBehaviour
 		{
 
 			// While the client is not in the Joined state, the sync overlay and a "Synching" toast
-			// are shown when the game screen is active, and the method calls itself again on the
-			// same frame.
+			// are shown when the game screen is active, and the method is scheduled to run again
+			// on a later frame.
 			if (instance.GameClientInstance.State != ClientState.Joined)
 			{
 				if (instance.obj_GameScreen.activeSelf)
@@ -784,7 +784,7 @@ public partial class MainMenuUI : MonoBehaviour
 					instance.MainGameController.multiplayerSync.SetActive(true);
 					instance.googlePlayScript.showTheCustomizeToast("Please wait...Synching", 70);
 				}
-				Rejoinupdate();
+				Invoke("Rejoinupdate", 0f);
 			}
 			else
 			{
@@ -848,7 +848,7 @@ public partial class MainMenuUI : MonoBehaviour
 		}
 		else
 		{
-			Rejoinupdate();
+			Invoke("Rejoinupdate", 0f);
 		}
 	}
 
