@@ -351,9 +351,9 @@ public class MultiPlayerScript : MonoBehaviour {
 			tosscript.betamt = 200;
 		}
 		// Deducts the stake from the coin string. Example: from a game-on entry betamt is 500, so
-		// "1000" becomes "500", while offlineSpendCoins is still passed 200.
+		// "1000" becomes "500", and offlineSpendCoins is passed the same 500.
 		CONTROLLER.coinsValue = (int.Parse(CONTROLLER.coinsValue) - (int)tosscript.betamt).ToString();
-		MainMenuUI.instance.offlineSpendCoins(200);
+		MainMenuUI.instance.offlineSpendCoins((int)tosscript.betamt);
 
 		OpponentFixed.SetActive(false);
 		UserFixed.SetActive(false);
