@@ -286,6 +286,7 @@ public class OnlineSyncingPopup : MonoBehaviour
     private System.Collections.IEnumerator SendPasscode()
     {
         yield return StartCoroutine(PHPManager.Instance.SendPasscode(ReturningUserEmailIdInput.value));
+        LoadingPopup.SetActive(false);
         if (PHPManager.Instance.SendPasscodeType == 0) // Success
         {
             HideReturnignUserEmailId();
