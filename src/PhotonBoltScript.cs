@@ -349,10 +349,9 @@ public class PhotonBoltScript : Bolt.GlobalEventListener
                             }
 
                             instance.uiGridItems.Clear();
-                            // The list is set to null here. listOfHostUsers adds to it with no
-                            // null check, so it has to be recreated, as startTheClient does,
-                            // before any host is added.
-                            instance.uiGridItems = null;
+                            // The list is recreated here, as startTheClient does, because
+                            // listOfHostUsers adds to it with no null check.
+                            instance.uiGridItems = new List<GameObject>();
                             waitingText.SetActive(true);
                         }
                         refreshTime = 10.0f;
