@@ -597,15 +597,16 @@ public class PopUPScript : MonoBehaviour
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.solvira.realcarrom");
 			}
 			Debug.Log("Paused statusokbtn===" + multiPlayerPauseStatus);
-			// Clearing the text here means the opponent-left check below sees an empty string, so
-			// that block does not run after this line.
+			// The opponent-left check below uses the message as it was before the text is cleared
+			// here.
+			bool opponentLeft = popUpTxt.text.Contains("Your Opponent has left the game");
 			popUpTxt.text = string.Empty;
 			base.transform.gameObject.SetActive(value: false);
 			MainMenuUI.instance.MainGameController.Resultui.okbtn.SetActive(value: false);
 			MainMenuUI.instance.obj_GameScreen.SetActive(value: false);
 			Debug.Log("Paused statusokbtn==sssssssss=" + multiPlayerPauseStatus);
 			CONTROLLER.isFromGameOn = false;
-			if (popUpTxt.text.Contains("Your Opponent has left the game") && CONTROLLER.isMultiPlayer)
+			if (opponentLeft && CONTROLLER.isMultiPlayer)
 			{
 				// Raises event 3 only while a room is joined. Without Bolt the client then
 				// disconnects and reconnects to the region master. With Bolt it disconnects and
