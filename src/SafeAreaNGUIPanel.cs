@@ -55,9 +55,9 @@ public class SafeAreaNGUIPanel : MonoBehaviour
     public void SetSafeAreaPanel()
     {
         // Turns the safe area from screen pixels into panel units. For example, on a 2000x1000
-        // screen with a 1000-unit-wide panel and a safe-area x of 100, x = 100*1000/2000*0.5 = 25.
-        finalPanelSize = new Rect((safeAreaPosition.x * panelSize.x) / screenSize.x * screenRatio,
-            (safeAreaPosition.y * panelSize.y) / screenSize.y * screenRatio,
+        // screen with a 1000-unit-wide panel and a safe-area x of 100, x = 100*1000/2000 = 50.
+        finalPanelSize = new Rect((safeAreaPosition.x * panelSize.x) / screenSize.x,
+            (safeAreaPosition.y * panelSize.y) / screenSize.y,
             (safeAreaSize.x / screenSize.x) * panelSize.x,
             (safeAreaSize.y / screenSize.y) * panelSize.y);
 
