@@ -520,6 +520,7 @@ public class ShareCoins : MonoBehaviour {
 
 		if (!String.IsNullOrEmpty(download.error))
 		{
+			showMessagePopupwithText("Network error");
 		}
 		else
 		{
