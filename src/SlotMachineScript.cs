@@ -247,7 +247,7 @@ public class SlotMachineScript : MonoBehaviour
 		// does nothing.
 		for (int index = 0; index < tweenScale.Length; index++) {
 			if (tweenScale [index] == null) {
-				tweenScale [index] = obj.GetComponent<TweenScale> ();
+				tweenScale [index] = obj.AddComponent<TweenScale> ();
 				if (tweenScale [index] == null) {
 					tweenScale [index] = obj.AddComponent<TweenScale> ();
 				}
