@@ -34,11 +34,12 @@ public class TimerBarScript : MonoBehaviour
                     if (MainMenuUI.instance.isFrommpassandPlay && CONTROLLER.gameMode == "Timer" && MainMenuUI.instance.MainGameController.winner == string.Empty && !CONTROLLER.isMultiPlayer && !CONTROLLER.FakePlayer)
                     {
                         // Pass-and-play timer mode ends once the two players' combined points
-                        // reach 30, and the user is always recorded as the winner.
+                        // reach 30, and the player with more points is recorded as the winner.
                         if (MainMenuUI.instance.MainGameController.FreestyleUserPts + MainMenuUI.instance.MainGameController.FreestyleAIPts >= 30 && !CONTROLLER.isMultiPlayer)
                         {
-                            MainMenuUI.instance.MainGameController.winner = "user";
-                            MainMenuUI.instance.MainGameController.winnerScore = MainMenuUI.instance.MainGameController.FreestyleUserPts;
+                            bool secondAhead = MainMenuUI.instance.MainGameController.FreestyleAIPts > MainMenuUI.instance.MainGameController.FreestyleUserPts;
+                            MainMenuUI.instance.MainGameController.winner = secondAhead ? "computer" : "user";
+                            MainMenuUI.instance.MainGameController.winnerScore = secondAhead ? MainMenuUI.instance.MainGameController.FreestyleAIPts : MainMenuUI.instance.MainGameController.FreestyleUserPts;
                             MainMenuUI.instance.SelectedGameType = "FreeStyle";
                             MainMenuUI.instance.obj_Result.SetActive(true);
                             MainMenuUI.instance.obj_GameScreen.SetActive(false);
