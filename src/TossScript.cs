@@ -447,6 +447,10 @@ public class TossScript : MonoBehaviour
 
     public void checkTheBet()
     {
+        if (mpscript.UserFixed.activeSelf)
+        {
+            return;
+        }
         int val = int.Parse(BetTxt.text);
         // At the 200 floor or the last submitted bet, lowering is blocked while raising stays
         // available.
