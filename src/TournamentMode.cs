@@ -2234,7 +2234,8 @@ public class TournamentMode : MonoBehaviour {
                 else {
                     Debug.Log("updatePointInTableMulti Userwinning Ctd333::" + Userval + "::" + Userval);
                     ResultTitle.text = "YOU HAVE LOST THE TOURNAMENT";
-                    resultscript.lossResultstatisticsTournamentMultiPlayer();
+                    if (!GoogleRealTime.isSigned || CONTROLLER.isFromGameOn)
+                        resultscript.lossResultstatisticsTournamentMultiPlayer();
                     main.winner = "computer";
                     string difference = (Userval - AIVal).ToString();
                     string gameOnleft = (8 - boardCount).ToString();
