@@ -51,10 +51,15 @@ public class TrickShotLevelUI : MonoBehaviour
         // Only Playing or Completed levels start; a Locked level does nothing when clicked.
         if (dataparts[1].Contains("Playing") || dataparts[1].Contains("Completed"))
         {
-            // Starting a level costs 25 coins offline; the balance is a string and is not checked
-            // here before subtracting, so it can go negative.
+            // Starting a level costs 25 coins offline; with fewer, the store popup opens and the
+            // level does not start.
             if (!CONTROLLER.isMultiPlayer && !CONTROLLER.FakePlayer)
             {
+                if (int.Parse((string)CONTROLLER.coinsValue) < 25)
+                {
+                    MainMenuUI.instance.StorePopup.SetActive(true);
+                    return;
+                }
                 CONTROLLER.coinsValue = 
                     ((int.Parse((string)CONTROLLER.coinsValue) - 25).ToString());
                 MainMenuUI.instance.offlineSpendCoins(25);
