@@ -248,12 +248,7 @@ public class TrickShotsMode : MonoBehaviour
 			ResultCoin.gameObject.SetActive(false);
 		}
 
-		// In multiplayer the loss path also records won statistics right after the screen switch.
-		// The XP and coin labels are hidden first because multiplayer rewards are set elsewhere.
-		if(CONTROLLER.isMultiPlayer)
-		{
-			MainMenuUI.instance.MainGameController.ResultScreenScript.wonResultstatisticsTrick();
-		}
+		// The XP and coin labels are hidden because multiplayer rewards are set elsewhere.
 	}
 
 	public void TrickShotPointsCalculation()
@@ -892,8 +887,8 @@ public class TrickShotsMode : MonoBehaviour
 			}
 			else
 			{
-				userPoints.text = "POINTS : " + MainMenuUI.instance.UserPointsPassAndplaySide.text;
-				OpponentPoints.text = "POINTS : " + MainMenuUI.instance.AIPointsPassAndPlaySide.text;
+				userPoints.text = "POINTS : " + (CONTROLLER.passAndPlayMode == 1 ? MainMenuUI.instance.UserPointsPassAndplaySide.text : MainMenuUI.instance.UserPointsPassAndplay.text);
+				OpponentPoints.text = "POINTS : " + (CONTROLLER.passAndPlayMode == 1 ? MainMenuUI.instance.AIPointsPassAndPlaySide.text : MainMenuUI.instance.AIPointsPassAndPlay.text);
 			}
 
 			if (CONTROLLER.passAndPlayMode == 1 && !CONTROLLER.isMultiPlayer)
