@@ -92,6 +92,8 @@ public class OnlineTests
 		GameRun.Command("click TossScript.RaisingStakes 2");
 		GameRun.Command("wait 0.5");
 		Assert.Contains("8|200", opp.Got);
+		// The confirmed stake is locked.
+		Assert.False(Menu.mpScript.tosscript.plus.enabled);
 		opp.Send("8|200");
 		opp.Send("9|1|" + CONTROLLER.COMPUTER + "|50");
 		GameRun.Command("wait 5");
@@ -163,6 +165,13 @@ public class OnlineTests
 		GameRun.Command("wait 3");
 		System.Environment.SetEnvironmentVariable("GPG_FRIENDS", null);
 		FriendsListItem row = FriendsListScript.instance.uiGridItems[0].GetComponent<FriendsListItem>();
+		// With no internet the tap only says so: no challenge is sent.
+		Device("isInternetOn", false);
+		row.ChallengeOrInviteBtn();
+		GameRun.Command("wait 1");
+		Assert.Equal("Please check your Internet connection.", Popup());
+		Assert.DoesNotContain(Server.Alerts, a => a.To == Server.Find(friend).Id);
+		Device("isInternetOn", true);
 		row.ChallengeOrInviteBtn();
 		GameRun.Command("wait 1");
 

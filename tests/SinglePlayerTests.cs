@@ -167,6 +167,20 @@ public class SinglePlayerTests
 	}
 
 	[Fact]
+	public void TooFewCoinsForATrickShotLevelOpenTheStoreAndTheLevelDoesNotStart()
+	{
+		GameRun.FirstStart();
+		ChooseSinglePlayer(3, 4);
+		ToEntryFee();
+		Run("click MainMenuUI.entryForSinglePlayerMatch 1", "wait 3");
+		CONTROLLER.coinsValue = "20";
+		Click("TrickShotButtonClick.OnClick");
+		Assert.True(Menu.StorePopup.activeSelf);
+		Assert.False(Menu.obj_GameScreen.activeSelf);
+		Assert.Equal("20", (string)CONTROLLER.coinsValue);
+	}
+
+	[Fact]
 	public void TournamentChargesOneFiftyAndRecordsItsFirstBoard()
 	{
 		StartMatch(2, 3, 0, 2);
