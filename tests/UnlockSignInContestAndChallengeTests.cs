@@ -4,7 +4,7 @@ using Xunit;
 using static GameRun;
 
 /// <summary>Board video unlock, the account kept at sign-in, the contest after the splash, a declined challenge, a refused raise.</summary>
-public class GameMendTests
+public class UnlockSignInContestAndChallengeTests
 {
 	[Fact]
 	public void BoardWatchVideoButtonUnlocksThatBoardForNow()
