@@ -2,7 +2,6 @@ using GoogleMobileAds.Api;
 using GoogleMobileAds.Api.Mediation.MoPub;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq;
 using DG.Tweening;
 
 public class AnimationScript : MonoBehaviour {

@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Prime31;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using System;
 /// <summary>
 /// Survives scene loads, so the token and message handlers stay registered for the whole session.
 /// </summary>

@@ -1,11 +1,9 @@
 using UnityEngine;
-using UnityEngine.UI;
 using GoogleMobileAds.Api;
 using System;
 using Facebook.Unity;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
-using Firebase.Analytics;
 using Firebase.Messaging;
 
 public partial class GameController : MonoBehaviour

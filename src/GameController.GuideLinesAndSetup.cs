@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Linq;
 using System.Security.Cryptography;
 using DG.Tweening;

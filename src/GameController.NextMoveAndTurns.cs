@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using DG.Tweening;
 
 public partial class GameController : MonoBehaviour {

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using Types = System.Collections.Generic.Dictionary<string, object>;
 
 public partial class GameController : MonoBehaviour
 {

@@ -1,6 +1,4 @@
-using System.Text;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public partial class GameController : MonoBehaviour {
 

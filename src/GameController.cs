@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using System;
 using Random = UnityEngine.Random;
 
 public partial class GameController : MonoBehaviour

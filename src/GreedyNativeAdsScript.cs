@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
 using System;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Puts a cached native ad image on the renderers and switches the floating gameplay ad on or off.

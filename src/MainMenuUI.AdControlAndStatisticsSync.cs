@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SocialPlatforms;
 #if UNITY_ANDROID || UNITY_IOS || UNITY_WSA_10_0
-using System.Collections.Generic;
 using Facebook.Unity;
 using CodeStage.AntiCheat.ObscuredTypes;
 

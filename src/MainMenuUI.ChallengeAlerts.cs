@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using SimpleJSON;
 using UnityEngine;
-using UnityEngine.Networking;
 
 public partial class MainMenuUI : MonoBehaviour
 {

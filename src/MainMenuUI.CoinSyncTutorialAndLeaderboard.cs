@@ -1,9 +1,6 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
-using DG.Tweening.Core;
 using Prime31;
 using SimpleJSON;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using SimpleJSON;
-using System;
 
 public partial class MainMenuUI : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using System.Text;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Firebase.Analytics;
 using Firebase.Messaging;
 using Facebook.Unity;
 using System.Linq;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Facebook.Unity;
 using ExitGames.Client.Photon.LoadBalancing;
-using Firebase.Analytics;
 using Firebase;
 using DG.Tweening;
 using System.Security.Cryptography;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Text;
 using System.Text.RegularExpressions;
 using System;
 using UnityEngine.UI;

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using GreedyGame.Runtime;
 using SimpleJSON;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 using System;
 public partial class MainMenuUI : MonoBehaviour

@@ -1,9 +1,7 @@
 using UnityEngine;
-using UnityEngine.Networking;
 using System;
 using ExitGames.Client.Photon.LoadBalancing;
 using System.Collections.Generic;
-using Firebase.Analytics;
 using DG.Tweening;
 using UnityEngine.SocialPlatforms;
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
 using SimpleJSON;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using ExitGames.Client.Photon;
 using ExitGames.Client.Photon.LoadBalancing;
-using UnityEngine;
 
 /// <summary>
 /// The game's Photon LoadBalancing client (MainMenuUI.GameClientInstance). Match messages travel

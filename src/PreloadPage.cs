@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
 using System.Collections.Generic;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
-using UnityEngine.UI;
 using UnityEngine;
-using DG.Tweening;
 using UnityEngine.SceneManagement;  
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
-using GreedyGame.Runtime;
 using System;
 
-using UnityEngine.SceneManagement;
 
 using Facebook.Unity;
 using UnityEngine.UI;

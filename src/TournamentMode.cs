@@ -1,7 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using DG.Tweening;
 using valbeliaCrypto.PackData;
-using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 using SimpleJSON;
 

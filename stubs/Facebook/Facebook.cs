@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SimpleJSON;
 using StandIns;
-using UnityEngine;
 
 namespace Facebook.Unity
 {

@@ -1,6 +1,5 @@
 // Stand-in for the game's web server (PHP endpoints): account, coins/XP, purchases, statistics, ad control and bot list actions.
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Text.Json.Nodes;
 

@@ -1,5 +1,4 @@
 // Stand-in for Photon LoadBalancing (ExitGames.Client.Photon.LoadBalancing): codes, states and option classes.
-using ExitGames.Client.Photon;
 
 namespace ExitGames.Client.Photon.LoadBalancing
 {

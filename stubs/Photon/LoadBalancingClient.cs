@@ -1,7 +1,6 @@
 // Stand-in for Photon LoadBalancing (ExitGames.Client.Photon.LoadBalancing): the client; rooms live in one in-process "cloud" (PhotonCloud).
 using System;
 using System.Collections.Generic;
-using ExitGames.Client.Photon;
 
 namespace ExitGames.Client.Photon.LoadBalancing
 {

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ExitGames.Client.Photon;
 using ExitGames.Client.Photon.LoadBalancing;
 
 namespace ExitGames.Client.Photon.LoadBalancing

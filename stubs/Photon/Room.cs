@@ -1,7 +1,6 @@
 // Stand-in for Photon LoadBalancing (ExitGames.Client.Photon.LoadBalancing): RoomInfo, Room and Player as a client sees them.
 using System;
 using System.Collections.Generic;
-using ExitGames.Client.Photon;
 
 namespace ExitGames.Client.Photon.LoadBalancing
 {

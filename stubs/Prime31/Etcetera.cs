@@ -1,7 +1,6 @@
 // Stand-in for the Prime31 Etcetera Android plug-in (Prime31.EtceteraAndroid, EtceteraAndroidManager) and Prime31.Utils: permission checks and requests answer from the device-answer table (UnityEngine.AndroidJavaObject.DeviceAnswers), alerts are answered with their first button, the e-mail composer and the review prompt are printed on standard error.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.SceneManagement): scenes registered by the game, loaded by index or name, with the engine's filling of serialized fields.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

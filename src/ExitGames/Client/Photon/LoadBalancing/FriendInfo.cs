@@ -1,4 +1,3 @@
-using ExitGames.Client.Photon;
 
 
 namespace ExitGames.Client.Photon.LoadBalancing
