@@ -546,7 +546,7 @@ public partial class GameController : MonoBehaviour
         whiteCoinIndicator.transform.position = new Vector3(whiteCoinIndicator.transform.position.x, 0f, 273f * CONTROLLER.MinScaleRatio);
         blackCoinIndicator.transform.position = new Vector3(blackCoinIndicator.transform.position.x, 0f, 273f * CONTROLLER.MinScaleRatio);
     }
-    public void fot()
+    public void ShowTheRotationIndicator()
     {
         action = 0; 
         rotationIndicator.transform.position = new Vector3(0f, 0f, 0f);

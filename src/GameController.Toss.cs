@@ -67,8 +67,7 @@ public partial class GameController : MonoBehaviour
 		striker.transform.localScale = strikerNormalScale;
 		coin[strikerIndex].coinStatus = "onBoard";
 
-		// fot shows the rotation indicator at the board centre and sets action 0.
-		fot();
+		ShowTheRotationIndicator();
 		if (tossWonBy == "computer" && !CONTROLLER.isMultiPlayer)
 			action = 101;
 		// The rotate-the-board tutorial waits a moment; a rotation made before then cancels it.
