@@ -307,11 +307,6 @@ public void InitialstartTutorial(){
 				}
 			}else if(obj==10){
 				StopCoroutine("startTutorialObj");
-				StopCoroutine(startTutorialObj(1));	
-				StopCoroutine(startTutorialObj(2));
-				StopCoroutine(startTutorialObj(3));	
-				StopCoroutine(startTutorialObj(4));
-				StopCoroutine(startTutorialObj(5));
 				TutScene.SetActive(false);
 				TutorialScene=101;
 				for(int i=0;i<tutorialObj.Length;i++){
@@ -324,11 +319,6 @@ public void InitialstartTutorial(){
 			if (obj == 10)
 			{				
 				StopCoroutine("startTutorialObj");
-				StopCoroutine(startTutorialObj(1));
-				StopCoroutine(startTutorialObj(2));
-				StopCoroutine(startTutorialObj(3));
-				StopCoroutine(startTutorialObj(4));
-				StopCoroutine(startTutorialObj(5));
 				TutScene.SetActive(false);
 				TutorialScene = 101;
 				for (int i = 0; i < tutorialObj.Length; i++)

@@ -300,7 +300,6 @@ public class OnlineSyncingPopup : MonoBehaviour
         }
         else if (PHPManager.Instance.SendPasscodeType == 1) // Failure
         {
-            LoadingPopup.SetActive(false);
             ReturningUserEmailIdErrorText.text = "seems like this email id is not in use.";
             Show(ReturningUserEmailIdError);
         }

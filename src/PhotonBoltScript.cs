@@ -349,9 +349,6 @@ public class PhotonBoltScript : Bolt.GlobalEventListener
                             }
 
                             instance.uiGridItems.Clear();
-                            // The list is recreated here, as startTheClient does, because
-                            // listOfHostUsers adds to it with no null check.
-                            instance.uiGridItems = new List<GameObject>();
                             waitingText.SetActive(true);
                         }
                         refreshTime = 10.0f;

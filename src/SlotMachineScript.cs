@@ -248,9 +248,6 @@ public class SlotMachineScript : MonoBehaviour
 		for (int index = 0; index < tweenScale.Length; index++) {
 			if (tweenScale [index] == null) {
 				tweenScale [index] = obj.AddComponent<TweenScale> ();
-				if (tweenScale [index] == null) {
-					tweenScale [index] = obj.AddComponent<TweenScale> ();
-				}
 				tweenScale [index].from = fromPosition;
 				tweenScale [index].to = toPosition;
 				tweenScale [index].style = style;
