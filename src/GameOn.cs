@@ -72,7 +72,7 @@ public class GameOn : MonoBehaviour {
 		{
 			form.AddField("username", CONTROLLER.UserName);
 		}
-		WWW download = new WWW("http://203.0.113.40/Gameon/GORC2019/unity/unitytophpjson.php", form); //gameon live
+		WWW download = new WWW("https://203.0.113.40/Gameon/GORC2019/unity/unitytophpjson.php", form); //gameon live
 		yield return download;
         Debug.Log("Form==gameonDetails==" + download.text);
         Debug.Log("Form==gameonDetails==1"+ CONTROLLER.solviraUserID + CONTROLLER.TargetPlatform + MainMenuUI.instance.countryname + CONTROLLER.UserName);

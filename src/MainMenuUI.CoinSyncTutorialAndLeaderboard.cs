@@ -651,7 +651,7 @@ public void InitialstartTutorial(){
 		_form.AddField("username", CONTROLLER.UserName);
 		_form.AddField("device_type", CONTROLLER.TargetPlatform);
 		_form.AddField("country", instance.countryname);
-		WWW _download = new WWW("http://192.168.1.40/Gameon/GORC2019/unity/unitytophpjson.php", _form);
+		WWW _download = new WWW("https://203.0.113.40/Gameon/GORC2019/unity/unitytophpjson.php", _form);
 		yield return _download;
 		if (!string.IsNullOrEmpty(_download.error))
 		{

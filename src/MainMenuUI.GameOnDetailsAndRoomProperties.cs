@@ -388,7 +388,7 @@ public partial class MainMenuUI : MonoBehaviour
         form.AddField("email", qualifierWinnerEmailadressText.text);
         form.AddField("mobile", qualifierWinnerPhonenumberText.text);
         form.AddField("country", countryname);
-        WWW download = new WWW("http://192.168.1.40/Gameon/GORC2019/unity/unitytophpjson.php", form);
+        WWW download = new WWW("https://203.0.113.40/Gameon/GORC2019/unity/unitytophpjson.php", form);
         yield return download;
         if (!string.IsNullOrEmpty(download.error))
         {

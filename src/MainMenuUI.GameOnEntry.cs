@@ -57,7 +57,7 @@ public partial class MainMenuUI : MonoBehaviour
         _form.AddField("device_type", CONTROLLER.TargetPlatform);
         _form.AddField("country", countryname);
 
-        WWW _download = new WWW("http://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", _form);
+        WWW _download = new WWW("https://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", _form);
         yield return _download;
 
         if (gameOnLoading.activeSelf)
@@ -336,7 +336,7 @@ public partial class MainMenuUI : MonoBehaviour
         form.AddField("longitude", longitude);
         form.AddField("country", countryname);
 
-        WWW download = new WWW("http://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", form);
+        WWW download = new WWW("https://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", form);
         yield return download;
 
         if (!string.IsNullOrEmpty(download.error))
@@ -412,7 +412,7 @@ public partial class MainMenuUI : MonoBehaviour
         form.AddField("match_id", matchId);
         form.AddField("play_string", MainGameController.ResultScreenScript.tournamentScript.gameOnMatchStats);
 
-        WWW download = new WWW("http://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", form);
+        WWW download = new WWW("https://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", form);
         yield return download;
 
         if (!string.IsNullOrEmpty(download.error))
@@ -552,7 +552,7 @@ public partial class MainMenuUI : MonoBehaviour
         form.AddField("longitude", longitude);
         form.AddField("country", countryname);
 
-        WWW download = new WWW("http://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", form);
+        WWW download = new WWW("https://203.0.113.40/Gameon/contest/unity/unitytophpjson.php", form);
         yield return download;
 
         if (!string.IsNullOrEmpty(download.error))

@@ -475,7 +475,7 @@ public partial class MainMenuUI : MonoBehaviour
         form.AddField("username", CONTROLLER.UserName);
         form.AddField("device_type", CONTROLLER.TargetPlatform);
         form.AddField("email", qualifierWinnerEmailadressText.text);
-        WWW download = new WWW("http://api.example/unity/unitytophpjson.php", form);
+        WWW download = new WWW("https://api.example/unity/unitytophpjson.php", form);
         yield return download;
         // On a network error the popup stays open and nothing is stored, so the player can submit
         // again.
@@ -528,7 +528,7 @@ public partial class MainMenuUI : MonoBehaviour
         form.AddField("user_id", CONTROLLER.solviraUserID);
         form.AddField("username", CONTROLLER.UserName);
         form.AddField("device_type", CONTROLLER.TargetPlatform);
-        WWW download = new WWW("http://api.example/unity/unitytophpjson.php", form);
+        WWW download = new WWW("https://api.example/unity/unitytophpjson.php", form);
         yield return download;
         if (!string.IsNullOrEmpty(download.error))
         {
