@@ -150,7 +150,7 @@ public partial class GameController : MonoBehaviour {
 					PlaceTheQueenBackOnTheBoard();
 				}
 			}
-			else if(((strikerPocketedInThisTurn || (isQueenCoverd && CONTROLLER.gameMode=="Timer")) && noOfCoinsPocketedInThisTurn==1) || (strikerPocketedInThisTurn && noOfCoinsPocketedInThisTurn>=1)) //striker pocketed along with other coins - in which case penalty for striker which is queen cover plus penalty for one coin
+			else if(((strikerPocketedInThisTurn || (isQueenCoverd && CONTROLLER.gameMode=="Timer")) && noOfCoinsPocketedInThisTurn==1) || (strikerPocketedInThisTurn && noOfCoinsPocketedInThisTurn>=1 && (CONTROLLER.gameMode=="FreeStyle" || CONTROLLER.gameMode=="Timer"))) //striker pocketed alone, or along with other coins in FreeStyle and Timer - in which case penalty for striker which is queen cover plus penalty for one coin; with other coins in the other modes the per-coin branch below charges
 			{
 				// Every third striker foul refreshes the ads, and the counter returns to zero.
 				greedyAdRefresh++;

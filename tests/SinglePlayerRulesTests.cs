@@ -68,6 +68,16 @@ public class SinglePlayerRulesTests
 		Assert.Equal("computer", Game.strikeBy);
 	}
 
+	[Fact]
+	public void StrikerWithOwnCoinsPaysThemAllBackAndOneMore()
+	{
+		StartMatch();
+		Shot(13, 17);
+		Shot(19, 16);
+		Assert.Equal("onBoard", Game.coin[16].coinStatus);
+		Assert.Equal(1, F<int>("noOfPocketedWhiteCoins"));
+	}
+
 	/// <summary>White's nine coins, the last one with the queen when <paramref name="queen"/>.</summary>
 	static void PocketAllWhite(bool queen)
 	{
