@@ -65,11 +65,16 @@ public class SafeAreaNGUIPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Before this is called, _anchor and anchorOffset need values; the shown code never assigns
-    /// either, so the switch would dereference a null _anchor.
+    /// Moves this object's UIAnchor in from the safe-area inset. The first call takes the anchor
+    /// and keeps its pixel offset as the base, so a repeat call gives the same offset.
     /// </summary>
     public void SetSafeAreaAnchor()
     {
+        if (_anchor == null)
+        {
+            _anchor = GetComponent<UIAnchor>();
+            anchorOffset = _anchor.pixelOffset;
+        }
         switch (_anchor.side)
         {
             case UIAnchor.Side.Bottom:
