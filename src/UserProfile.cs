@@ -45,7 +45,7 @@ public class UserProfile : MonoBehaviour
 		}	
 		else if (buttonText.text.Contains ("UNFRIEND")) 
 		{
-			// Only relabels the button; this branch makes no friends-list call.
+			FriendsListScript.instance.removeAsFriend (instance.fromFriendListItem.friendNwid);
 			buttonText.text = "ADD AS FRIEND";
 
 		}
