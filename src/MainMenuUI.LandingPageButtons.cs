@@ -1124,8 +1124,8 @@ public partial class MainMenuUI : MonoBehaviour {
                             if (int.Parse((string)CONTROLLER.coinsValue) >= 200) {
                                 CONTROLLER.isCAF = true;
                                 obj_LandingPage.SetActive(false);
-                                actionsToChallengeAFriendModeSelection();
                                 CONTROLLER.CurrentPage = obj_ChalengeFriendModeSelection;
+                                actionsToChallengeAFriendModeSelection();
                                 CONTROLLER.PreviousPage = obj_LandingPage;
                                 CAFBW.group = 1;
                                 CAFFS.group = 1;

@@ -94,8 +94,8 @@ public partial class MainMenuUI : MonoBehaviour {
 
                         obj_LandingPage.SetActive(false);
 
-                        actionsToChallengeAFriendModeSelection();
                         CONTROLLER.CurrentPage = obj_ChalengeFriendModeSelection;
+                        actionsToChallengeAFriendModeSelection();
                         CONTROLLER.PreviousPage = obj_LandingPage;
                         // Putting the toggles back into a shared group makes them act as one
                         // exclusive choice on the selection page.

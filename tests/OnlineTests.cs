@@ -161,6 +161,7 @@ public class OnlineTests
 		System.Environment.SetEnvironmentVariable("GPG_FRIENDS", friend + "=Buddy");
 		GameRun.Command("click MainMenuUI.actionsToLandingPageButtons 233");
 		GameRun.Command("wait 1");
+		Assert.Same(Menu.friendsListUi, CONTROLLER.CurrentPage);
 		GameRun.Command("click FriendsListScript.findAndShowTheFriendsList");
 		GameRun.Command("wait 3");
 		System.Environment.SetEnvironmentVariable("GPG_FRIENDS", null);
